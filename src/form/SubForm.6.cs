@@ -1,4 +1,3 @@
-using UnityEngine;
 
 namespace form {
 	/// <summary>
@@ -20,7 +19,7 @@ namespace form {
 				}
 
 				// 確定した.
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					if (frame_ < STAMP_GETPRIZE_ANIME1[1]) {
 						frame_ = STAMP_GETPRIZE_ANIME1[1] - 1;
 					} else if (frame_ < STAMP_GETPRIZE_ANIME1[2]) {
@@ -36,7 +35,7 @@ namespace form {
 						if (prizeType == 1) {
 							data.TenantData prizeTenant = apdat_.tenantData_[prizeId];
 							data.TenantData.DiscoverTenant(prizeTenant);
-							if (bririlin.unity.util.BitUtil.Check(prizeTenant.flag_, 262144)) {
+							if (kairo.unity.util.BitUtil.Check(prizeTenant.flag_, 262144)) {
 								prizeTenant.AddHaveNum();
 							}
 						} else if (prizeType == 2) {
@@ -126,7 +125,7 @@ namespace form {
 					page_ = (page_ + 1) % 3;
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					game.Request request = (game.Request)ary1.ElementAt(select_);
 					if (! apdat_.CheckAlreadyEvent(135) && request.request_type_ == 14) {
 						apdat_.ExecEvent(135, null, null);
@@ -155,7 +154,7 @@ namespace form {
 					page_ = (page_ + 1) % requestNum;
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					game.Request request = (game.Request)ary1.ElementAt(page_);
 					data.StampRequestData requestData = apdat_.stampRequestData_[request.stampRequestDataId_];
 					if (request.isAchive_ || game.UserData.DEBUG_REQUEST_OK == 1) {
@@ -245,7 +244,7 @@ namespace form {
 					apdat_.PlayJingle(6);
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					if (frame_ < STAMP_ACHIVE_ANIME[page_]) {
 						frame_ = STAMP_ACHIVE_ANIME[page_];
 					} else if (frame_ >= STAMP_ACHIVE_ANIME[page_]) {
@@ -281,7 +280,7 @@ namespace form {
 					scrollValue_ = select_ - dispNum + 1;
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					base.Pop();
 				} else if (apdat_.IsPushSoftLabel(3)) {
 					base.Pop();
@@ -310,17 +309,17 @@ namespace form {
 					scrollValue_ = select_ - dispNum + 1;
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					data.BusinessData business = (data.BusinessData)ary1.ElementAt(select_);
 					if (business.haveMode_ == 1 && business.haveNum_ == 0) {
 						return false;
 					}
-					if (bririlin.unity.util.BitUtil.Check(business.flag_, 16)) {
+					if (kairo.unity.util.BitUtil.Check(business.flag_, 16)) {
 						if (! udat_.ChPayHeartPoint(business.cost_)) {
 							apdat_.ExecEvent(12, null, null);
 							return false;
 						}
-						if (bririlin.unity.util.BitUtil.Check(business.flag_, 8)) {
+						if (kairo.unity.util.BitUtil.Check(business.flag_, 8)) {
 							udat_.SubHeartPoint(business.cost_);
 						}
 					}
@@ -444,7 +443,7 @@ namespace form {
 					page_ = (page_ + 1) % countryNum;
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					object[] countryInfo = (object[])ary1.ElementAt(page_);
 					data.CountryData country = (data.CountryData)countryInfo[0];
 					if (country.state_ == 1) {
@@ -468,7 +467,7 @@ namespace form {
 					apdat_.PlayJingle(7);
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					if (value1_ == 0) {
 						if (frame_ >= MANYHUMAN_ANIME[MANYHUMAN_ANIME.Length - 1]) {
 							base.Pop();
@@ -500,7 +499,7 @@ namespace form {
 					scrollValue_ = select_ - dispNum + 1;
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					data.CustomerData tradeCustomer = (data.CustomerData)ary1.ElementAt(select_);
 					SubForm tradeItemForm = new SubForm(TYPE_BUSINESS_TRADE_ITEM);
 					tradeItemForm.customerData_ = tradeCustomer;
@@ -525,7 +524,7 @@ namespace form {
 					scrollValue_ = select_ - dispNum + 1;
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					data.ClerkData tradeClerk = (data.ClerkData)ary1.ElementAt(select_);
 					udat_.tradeData_[5] = tradeClerk.id_;
 					base.Pop();
@@ -560,7 +559,7 @@ namespace form {
 					scrollValue_ = select_ - dispNum + 1;
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					int selectItemId = ((java.lang.JInteger)ary1.ElementAt(select_)).IntValue();
 					if (selectItemId == -1) {
 						if (udat_.tradeItemData_.Size() >= countryData_.GetCargMax()) {
@@ -613,7 +612,7 @@ namespace form {
 					scrollValue_ = select_ - dispNum + 1;
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					data.ItemData addItem = (data.ItemData)ary1.ElementAt(select_);
 					udat_.tradeItemData_.AddElement(new java.lang.JInteger(addItem.id_));
 					ary1.RemoveElementAt(select_);
@@ -669,7 +668,7 @@ namespace form {
 					return false;
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					if (page_ == 0) {
 						if (select_ == 0) {
 							if (! apdat_.CheckAlreadyEvent(TYPE_TENANT_INFO_CLERKROOM)) {
@@ -722,7 +721,7 @@ namespace form {
 					}
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					if (frame_ < TRADE_RETURN_ANIME[page_]) {
 						frame_ = TRADE_RETURN_ANIME[page_];
 					} else if (frame_ >= TRADE_RETURN_ANIME[page_]) {
@@ -749,15 +748,15 @@ namespace form {
 							if (! apdat_.CheckAlreadyEvent(157) && udat_.tradeFalseNum_ >= 2) {
 								apdat_.ExecEvent(157, null, null);
 							}
-							if (bririlin.unity.util.BitUtil.Check(returnCountry.flag_, 2)) {
+							if (kairo.unity.util.BitUtil.Check(returnCountry.flag_, 2)) {
 								if (! apdat_.CheckAlreadyEvent(314)) {
 									apdat_.ExecEvent(314, null, null);
 								}
-							} else if (bririlin.unity.util.BitUtil.Check(returnCountry.flag_, 4)) {
+							} else if (kairo.unity.util.BitUtil.Check(returnCountry.flag_, 4)) {
 								if (! apdat_.CheckAlreadyEvent(315)) {
 									apdat_.ExecEvent(315, null, null);
 								}
-							} else if (bririlin.unity.util.BitUtil.Check(returnCountry.flag_, 8) && ! apdat_.CheckAlreadyEvent(316)) {
+							} else if (kairo.unity.util.BitUtil.Check(returnCountry.flag_, 8) && ! apdat_.CheckAlreadyEvent(316)) {
 								apdat_.ExecEvent(316, null, null);
 							}
 							base.Pop();
@@ -777,12 +776,12 @@ namespace form {
 					}
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					base.Pop();
 				}
 
 			} else if (type_ == TYPE_BUSINESS_TRADE_COUNTRY_UP) {
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					if (frame_ < COUNTRY_PUP_ANIME[2] - 5) {
 						frame_ = COUNTRY_PUP_ANIME[2] - 5;
 					} else if (frame_ < COUNTRY_PUP_ANIME[3]) {
@@ -800,7 +799,7 @@ namespace form {
 								int skipNum = i;
 								for (int j = 0; j < apdat_.customerData_.Length; j++) {
 									data.CustomerData customer = apdat_.customerData_[j];
-									if (bririlin.unity.util.BitUtil.Check(customer.flag_, 2)) {
+									if (kairo.unity.util.BitUtil.Check(customer.flag_, 2)) {
 										continue;
 									}
 									if (customer.state_ != 2) {
@@ -817,7 +816,7 @@ namespace form {
 								if (presentCustomer == null) {
 									for (int j = 0; j < apdat_.customerData_.Length; j++) {
 										data.CustomerData customer = apdat_.customerData_[j];
-										if (bririlin.unity.util.BitUtil.Check(customer.flag_, 2)) {
+										if (kairo.unity.util.BitUtil.Check(customer.flag_, 2)) {
 											continue;
 										}
 										if (customer.fromCountry_ == upCountry.id_) {
@@ -844,7 +843,7 @@ namespace form {
 				}
 
 			} else if (type_ == TYPE_BUSINESS_TRADE_SP_PRESENT) {
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					if (frame_ < TRADE_SPGET_ANIME[TRADE_SPGET_ANIME.Length - 1]) {
 						frame_ = TRADE_SPGET_ANIME[TRADE_SPGET_ANIME.Length - 1];
 					} else {
@@ -853,7 +852,7 @@ namespace form {
 				}
 
 			} else if (type_ == TYPE_BUSINESS_TRADE_PUP) {
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					if (frame_ < CLERK_BPUP_ANIME[2] - 5) {
 						frame_ = CLERK_BPUP_ANIME[2] - 5;
 					} else if (frame_ < CLERK_BPUP_ANIME[3]) {
@@ -885,7 +884,7 @@ namespace form {
 						tradeCountry.tradeMoney_ += tradeMoney;
 						for (int i = 0; i < udat_.tradeItemData_.Size(); i++) {
 							data.ItemData tradeItem = apdat_.itemData_[((java.lang.JInteger)udat_.tradeItemData_.ElementAt(i)).IntValue()];
-							tradeItem.tradeStateFlag_ = bririlin.unity.util.BitUtil.On(tradeItem.tradeStateFlag_, 1 << tradeCountry.id_);
+							tradeItem.tradeStateFlag_ = kairo.unity.util.BitUtil.On(tradeItem.tradeStateFlag_, 1 << tradeCountry.id_);
 						}
 						tradeClerk.tradeNum_++;
 						apdat_.frmGame_.PlayMainBGM();
@@ -908,7 +907,7 @@ namespace form {
 					scrollValue_ = select_ - dispNum + 1;
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					if (select_ == 0) {
 						data.BusinessData asBusiness = businessData_;
 						if (! udat_.ChPayHeartPoint(asBusiness.cost_)) {
@@ -938,7 +937,7 @@ namespace form {
 					apdat_.PlayJingle(7);
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					if (frame_ >= ASEVENT_ANIME_TIME[ASEVENT_ANIME_TIME.Length - 1]) {
 						data.BusinessData asBusiness = businessData_;
 						if (asBusiness.type_ == 20) {
@@ -1011,7 +1010,7 @@ namespace form {
 					scrollValue_ = select_ - dispNum + 1;
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					return base.Pop();
 				}
 				if (apdat_.IsPushSoftLabel(3)) {
@@ -1043,7 +1042,7 @@ namespace form {
 					scrollValue_ = select_ - dispNum + 1;
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					if (shopMode_helpMsgCnt > 0) {
 						shopMode_helpMsgCnt = 0;
 						SetHelpMsgInit(value1_);
@@ -1119,7 +1118,7 @@ namespace form {
 					}
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					if (isTenantConfirm_) {
 						base.Pop();
 					} else if (type_ == TYPE_TENANT_INFO) {
@@ -1198,7 +1197,7 @@ namespace form {
 					scrollValue_ = select_ - dispNum + 1;
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					data.ClerkData newClerk = (data.ClerkData)ary1.ElementAt(select_);
 					game.Tenant clerkRoom = tenant_;
 					int talkEventId = TYPE_GET_OBJ_FROM_AWARD;
@@ -1245,7 +1244,7 @@ namespace form {
 				}
 				formMan_.DrawAllForms();
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					game.Tenant equipTenant = tenant_;
 					int equipItemId = ((java.lang.JInteger)ary1.ElementAt(select_)).IntValue();
 					if (equipItemId == -1) {
@@ -1327,7 +1326,7 @@ namespace form {
 					}
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM)) || apdat_.IsPushSoftLabel(TYPE_BUSINESS_TRADE_ITEMADD)) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM)) || apdat_.IsPushSoftLabel(TYPE_BUSINESS_TRADE_ITEMADD)) {
 					bool isRenewal = type_ == TYPE_TENANT_BUILDINFO_RENEWAL;
 					int buildCost = GetBuildInfoEva(0, true, isRenewal);
 					int renewalCost = GetBuildInfoEva(1, true, isRenewal);
@@ -1354,7 +1353,7 @@ namespace form {
 					} else if (type_ == TYPE_TENANT_BUILDINFO_RENEWAL) {
 						buildTenant = tenant_;
 						buildTenant.ChangeState(0);
-						buildTenant.flag_ = bririlin.unity.util.BitUtil.On(buildTenant.flag_, 2);
+						buildTenant.flag_ = kairo.unity.util.BitUtil.On(buildTenant.flag_, 2);
 						buildTenant.buildStoneNum_ = stoneNum;
 						apdat_.AddPopupMessage(7, (string)null);
 					}
@@ -1403,7 +1402,7 @@ namespace form {
 
 			} else if (type_ == TYPE_TENANT_BUILD_START) {
 				formMan_.DrawAllForms();
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					if (value1_ == 0) {
 						apdat_.PlaySe(20);
 					}
@@ -1421,7 +1420,7 @@ namespace form {
 					apdat_.PlayJingle(7);
 				}
 				int animeEnd = TENANT_BUILDEND_ANIME[page_];
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					if (frame_ < animeEnd) {
 						if (page_ == 0) {
 							frame_ = animeEnd;
@@ -1452,7 +1451,7 @@ namespace form {
 				if (canvas_.CheckKeyRepeat(262144)) {
 					page_ = (page_ + 1) % spotNum;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					udat_.ReleasePowerSpotDataNew();
 					base.Pop();
 				} else if (apdat_.IsPushSoftLabel(3)) {
@@ -1468,7 +1467,7 @@ namespace form {
 				if (canvas_.CheckKeyRepeat(524288)) {
 					select_ = (select_ + 1) % menuNum;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					if (select_ == 0) {
 						SubForm businessForm = new SubForm(35);
 						base.Push(businessForm);
@@ -1505,7 +1504,7 @@ namespace form {
 				if (canvas_.CheckKeyRepeat(262144)) {
 					page_ = (page_ + 1) % countryNum;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					object[] countryInfo = (object[])ary1.ElementAt(page_);
 					data.CountryData country = (data.CountryData)countryInfo[0];
 					if (country.state_ == 1) {
@@ -1534,7 +1533,7 @@ namespace form {
 				if (scrollValue_ + dispNum <= select_) {
 					scrollValue_ = select_ - dispNum + 1;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					data.CustomerData customer = (data.CustomerData)ary1.ElementAt(select_);
 					if (customer.state_ == 2) {
 						SubForm customerForm = new SubForm(24);
@@ -1560,7 +1559,7 @@ namespace form {
 				if (scrollValue_ + dispNum <= select_) {
 					scrollValue_ = select_ - dispNum + 1;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					base.Pop();
 				} else if (apdat_.IsPushSoftLabel(3)) {
 					base.Pop();
@@ -1588,7 +1587,7 @@ namespace form {
 				if (canvas_.CheckKeyRepeat(262144)) {
 					page_ = (page_ + 1) % pageNum;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					data.ClerkData clerk = (data.ClerkData)ary1.ElementAt(select_);
 					SubForm clerkForm = new SubForm(25);
 					clerkForm.clerkData_ = clerk;
@@ -1612,7 +1611,7 @@ namespace form {
 				if (scrollValue_ + dispNum <= select_) {
 					scrollValue_ = select_ - dispNum + 1;
 				}
-				if (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM)) {
+				if (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM)) {
 					udat_.ReleaseItemDataNew();
 					base.Pop();
 				} else if (apdat_.IsPushSoftLabel(3)) {
@@ -1622,7 +1621,7 @@ namespace form {
 
 			} else if (type_ == TYPE_INFO_ALLMAP) {
 				formMan_.DrawAllForms();
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					base.Pop();
 				} else if (apdat_.IsPushSoftLabel(3)) {
 					base.Pop();
@@ -1650,7 +1649,7 @@ namespace form {
 				if (canvas_.CheckKeyRepeat(262144)) {
 					page_ = (page_ + 1) % pageNum;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					if (! isConfirm_) {
 						game.Tenant jumpTenant = (game.Tenant)ary1.ElementAt(select_);
 						data.TenantData jumpTenantData = jumpTenant.GetTenantData();
@@ -1685,7 +1684,7 @@ namespace form {
 				if (scrollValue_ + dispNum <= select_) {
 					scrollValue_ = select_ - dispNum + 1;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					base.Pop();
 				} else if (apdat_.IsPushSoftLabel(3)) {
 					base.Pop();
@@ -1696,7 +1695,7 @@ namespace form {
 					apdat_.PlayJingle(7);
 				}
 				int[] animeAry = GetFullMoonAnimeAry(value1_);
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					if (value1_ == 0) {
 						if (frame_ < animeAry[animeAry.Length - 1]) {
 							if (frame_ < PYRAMID_CHARMUP_ANIME[2] - 10) {
@@ -1743,7 +1742,7 @@ namespace form {
 					apdat_.PlayJingle(7);
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					if (frame_ < 40) {
 						frame_ = 40;
 					} else if (frame_ >= 40) {
@@ -1795,7 +1794,7 @@ namespace form {
 				}
 
 				// 確定した.
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					// アニメーション終了
 					if (frame_ < GETOBJ_STAMP_ANIME[GETOBJ_STAMP_ANIME.Length - 1]) {
 						frame_ = GETOBJ_STAMP_ANIME[GETOBJ_STAMP_ANIME.Length - 1];
@@ -1813,7 +1812,7 @@ namespace form {
 					apdat_.PlayJingle(7);
 				}
 
-				if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_INFO_CLERKROOM))) {
 					if (frame_ < 40) {
 						frame_ = 40;
 					} else if (frame_ >= 40) {
