@@ -1,0 +1,373 @@
+using kairo.unity.ui;
+using kairo.unity.util;
+using java.util;
+using java.lang;
+using main;
+using data;
+using game;
+
+namespace form
+{
+	public partial class SubForm : MyFormBase
+	{
+		public SubForm() : this(0, 0, 0) {}
+
+		public SubForm(int type) : this(type, 0, 0) {}
+
+		// (x, y): where a menu opens (origin of DrawMenu2)
+		public SubForm(int type, int x, int y) : base(4)
+		{
+			type_ = type;
+			x_ = x;
+			y_ = y;
+			prizeList_ = new Vector();
+			mapchips = new Mapchip[2];
+			mapchips_next = new Mapchip[2];
+		}
+
+		public override bool Init()
+		{
+			return _init();
+		}
+
+		// true while the form is still on the form stack
+		public new bool CheckUsable()
+		{
+			FormManager f = FormManager.GetInstance();
+			for (int i = 0; i < f.GetFormsNum(); i++)
+			{
+				if (f.GetForm(i) == this) return true;
+			}
+			return false;
+		}
+
+		//---------------------------------------------------------- factories
+		public static SubForm MakeDialog(string text)
+		{
+			return MakeDialog(text, "OK", 0);
+		}
+
+		public static SubForm MakeDialog(string text, string cmds)
+		{
+			return MakeDialog(text, cmds, 0);
+		}
+
+		// button dialog (type 1): cmds = button names separated by tabs; result_ = chosen button
+		public static SubForm MakeDialog(string text, string cmds, int defaultSelect)
+		{
+			SubForm f = new SubForm(1);
+			f.InitDialog(text, cmds);
+			f.select_ = defaultSelect;
+			return f;
+		}
+
+		// the dialog shown when the network is not available (BootForm); a plain dialog
+		public static SubForm MakeNoMymenu(string text)
+		{
+			return MakeDialog(text);
+		}
+
+		public void InitDialog(string text, string cmds)
+		{
+			text_ = text;
+			selectButtons_ = string.IsNullOrEmpty(cmds) ? new object[0] : StringUtil.Split(cmds, "\t");
+		}
+
+		// talk window (type 0) on the line index of talk.txt ("x\tnext\tpage\tpage…"), args fill <0>, <1>…
+		public static SubForm MakeTalkForm(int index, string args)
+		{
+			return MakeTalkForm(index, args, 0, -1);
+		}
+
+		public static SubForm MakeTalkForm(int index, string args, int charaType, int charaIndex)
+		{
+			string t = AppData.talks_[index];
+			if (args != null) t = StringUtil.Replace(t, args);
+			string[] a = StringUtil.Split(t, "\t");
+			string[] pages = new string[a.Length - 2];
+			JSystem.Arraycopy(a, 2, pages, 0, pages.Length);
+			SubForm f = MakeTalk(pages, JInteger.ParseInt(a[1]), args);
+			f.humanCharaType_ = charaType;
+			f.humanCharaIndex_ = charaIndex;
+			return f;
+		}
+
+		// index -1: text is the talk itself
+		public static SubForm MakeTalkForm(int index, string text, string args)
+		{
+			if (index >= 0) return MakeTalkForm(index, args);
+			return MakeTalk(new string[] { string.IsNullOrEmpty(args) ? text : StringUtil.Replace(text, args) }, -1, args);
+		}
+
+		private static SubForm MakeTalk(string[] pages, int next, string args)
+		{
+			SubForm f = new SubForm(0);
+			f.textAry_ = pages;
+			f.nextIndex_ = next;
+			f.talkArg_ = args;
+			f.textLay_ = new TextLayout();
+			f.textLay_.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+			f.textLay_.SetText(pages[0]);
+			return f;
+		}
+
+		// news (type 10): eventIds_ = news type (0/1 pick the jingle)
+		public static SubForm MakeNews(int id, string args)
+		{
+			AppData ap = AppData.GetInstance();
+			SubForm f = new SubForm(10);
+			f.eventIds_ = new int[] { ap.newsTypes_[id] };
+			f.text_ = Fill(ap.newsTitles_[id], args);
+			f.textAry_ = new string[] { Fill(ap.newsTexts_[id], args) };
+			return f;
+		}
+
+		// event message (type 14): pages separated by tabs
+		public static SubForm MakeEvent(string msg, string args)
+		{
+			SubForm f = new SubForm(14);
+			f.textAry_ = StringUtil.Split(msg, "\t");
+			for (int i = 0; i < f.textAry_.Length; i++) f.textAry_[i] = Fill(f.textAry_[i], args);
+			f.pagesNum_ = f.textAry_.Length;
+			return f;
+		}
+
+		// script wait: an empty auto-closing form (type 15) that holds for frames
+		public static SubForm MakeWait(int frames)
+		{
+			SubForm f = new SubForm(15);
+			f.wait_ = frames;
+			return f;
+		}
+
+		private static string Fill(string s, string args)
+		{
+			return args == null ? s : StringUtil.Replace(s, args);
+		}
+
+		// cost of the build/renewal points chosen on TYPE_TENANT_BUILDINFO(_RENEWAL): 0 money, 1 hearts, 2 stones
+		public int GetBuildInfoEva(int kind, bool chosen, bool renewal)
+		{
+			throw new System.NotImplementedException("SubForm.GetBuildInfoEva");
+		}
+
+		// stamps of a request: icon and count
+		public void DrawStampIcon(Graphics g, int x, int y, int icon, int num, int anchor)
+		{
+			string s = "×" + num;
+			int w = 22 + g.GetFont().StringWidth(s);
+			if (anchor == 2) x -= w / 2;
+			else if (anchor == 4) x -= w;
+			DrawStamp(g, x, y, icon);
+			g.DrawString(s, x + 22, y + 4);
+		}
+
+		//---------------------------------------------------------- effects of this form (as AppData's)
+		public void AddEffectAnime(int id, int sx, int sy, int wait, int value)
+		{
+			effect_.AddElement(new int[] { id, -wait, sx, sy, value });
+		}
+
+		public void AddEffectVStop(int id, int sx, int sy, int wait, int value)
+		{
+			effect_.AddElement(new int[] { id, -wait, sx, sy * 100, apdat_.GetEffectV0(id), apdat_.GetEffectA(id), value });
+		}
+
+		public void UpdateEffect()
+		{
+			for (int i = 0; i < effect_.Size(); i++)
+			{
+				int[] eff = (int[])effect_.ElementAt(i);
+				int[] d = AppData.EFFECT_DATA[eff[0]];
+				if (d[0] == 1 && eff[1] >= 0 && eff[1] < d[2])
+				{
+					eff[4] += eff[5];
+					eff[3] += eff[4];
+				}
+				eff[1]++;
+				if (eff[1] >= d[3])
+				{
+					effect_.RemoveElementAt(i);
+					i--;
+				}
+			}
+		}
+
+		//---------------------------------------------------------- drawing
+		public override void Draw(Graphics g)
+		{
+			base.Draw(g);
+			if (type_ == 16)
+			{
+				Draw_clearPoint(g);
+			}
+			else if (type_ == 39)
+			{
+				Draw_stampAssociation(g, type_);
+			}
+			else if (type_ == TYPE_INFO_ALLMAP || type_ == TYPE_PYRAMID_CONTEST)
+			{
+				DrawCommonAllMap(g, type_);
+			}
+			else if (type_ == TYPE_PYRAMID_ASSOCIATION || (type_ >= TYPE_CUSTOMER_AP_PY && type_ <= TYPE_CAPSTONE_LIST)
+				|| type_ == TYPE_MUMMY_CHANGE_CLERK || type_ == TYPE_CAMEL_GET || type_ == TYPE_UFO || type_ == TYPE_UFO_FALL)
+			{
+				_draw3(g);
+			}
+			else if (IsMenu())
+			{
+				if (menus_ == null) return;
+				int ox = g.GetOriginX(), oy = g.GetOriginY();
+				g.SetOrigin(x_, y_);
+				DrawMenu2(g, type_ == 2 ? 0 : (type_ == 19 ? 2 : 1));
+				if (type_ == 2) DrawMenu_btmBar(g);
+				g.SetOrigin(ox, oy);
+			}
+			else
+			{
+				DrawPlain(g);
+			}
+		}
+
+		// The screens whose own drawing is not in the project: their texts, subject and list as lines.
+		private void DrawPlain(Graphics g)
+		{
+			g.SetColor(SC_WINDOW_BLACK);
+			int y = 40;
+			string head = Subject();
+			if (head.Length > 0)
+			{
+				g.DrawString(head, 120, y, 2);
+				y += 20;
+			}
+			string body = text_;
+			if (type_ == 0 || type_ == 12 || type_ == 24)
+			{
+				body = textLay_ == null || type_ == 12 && page_ >= apdat_.manualTexts_.Length ? null : textLay_.GetText();
+			}
+			else if ((type_ == 10 || type_ == 14) && textAry_ != null)
+			{
+				if (type_ == 10 && text_ != null) y = Lines(g, text_, y);
+				body = textAry_[System.Math.Min(page_, textAry_.Length - 1)];
+			}
+			if (body != null) y = Lines(g, body, y);
+			if (type_ == 0 || type_ == 10 || type_ == 14) surface.GameView.AddTouch(2);
+			if (selectButtons_ != null)
+			{
+				int n = selectButtons_.Length;
+				for (int i = 0; i < n; i++)
+				{
+					Draw_btmMsg(g, (string)selectButtons_[i], 120 + (i * 2 + 1 - n) * 40, 200, i == select_, i == select_, i, true);
+				}
+			}
+			else if (type_ == 22 || type_ == 23 || type_ == TYPE_AS_EVENT_INFO)
+			{
+				Draw_btmMsg(g, "はい", 80, 200, select_ == 0, select_ == 0, 0, true);
+				Draw_btmMsg(g, "いいえ", 160, 200, select_ == 1, select_ == 1, 1, true);
+			}
+			else if (type_ == 11)
+			{
+				for (int i = 0; i < CONFIG_NAMES.Length; i++)
+				{
+					string[] c = (string[])CONFIG_NAMES[i];
+					int v = GetTouchValue(CONFIG_VALUES[i], 0);
+					if (i == CONFIG_ORIENTATION) v = v == -1 ? 0 : 1;
+					Draw_btmMsg(g, c[0] + " " + (c.Length > v + 1 ? c[v + 1] : "" + v), y + 20 * i, i == select_, i == select_, i);
+				}
+			}
+			else if (type_ == 20)
+			{
+				string[] items = { apdat_.frmTitle_.newGameName_, UserData.USER_NAME[udat_.userNameId_], "ゲームスタート" };
+				for (int i = 0; i < items.Length; i++) Draw_btmMsg(g, items[i], y + 24 * i, i == select_, i == select_, i);
+			}
+			else
+			{
+				Vector list = type_ == 21 ? buildList_[page_] : ary1;
+				if (list == null || list.Size() == 0 || type_ == 40 || type_ == TYPE_BUSINESS_TOUR) return;
+				if (IsPaged())
+				{
+					g.DrawString(Nm(list.ElementAt(System.Math.Min(page_, list.Size() - 1))), 120, y, 2);
+					return;
+				}
+				for (int i = scrollValue_; i < list.Size() && i < scrollValue_ + 5; i++)
+				{
+					Draw_btmMsg(g, Nm(list.ElementAt(i)), y + 22 * (i - scrollValue_), i == select_, i == select_, i);
+				}
+			}
+		}
+
+		// lists browsed with left/right (page_ picks the element)
+		private bool IsPaged()
+		{
+			return type_ == 43 || type_ == TYPE_BUSINESS_COUNTRYSELECT3 || type_ == TYPE_INFO_COUNTRY || type_ == TYPE_SPFLOOR_DICTIONARY
+				|| type_ == TYPE_TENANT_INFO || type_ == TYPE_TENANT_INFO_CLERKROOM;
+		}
+
+		private int Lines(Graphics g, string s, int y)
+		{
+			string[] ls = StringUtil.Split(StringUtil.Replace(s, "<br>", "\n"), "\n");
+			for (int i = 0; i < ls.Length; i++, y += 18) g.DrawString(ls[i], 120, y, 2);
+			return y;
+		}
+
+		// what the screen is about
+		private string Subject()
+		{
+			if (type_ == TYPE_GET_OBJ || type_ == TYPE_GET_OBJ_FROM_CHARA || type_ == TYPE_GET_OBJ_FROM_AWARD || type_ == TYPE_GET_OBJ_FROM_STAMP)
+			{
+				int v = getObjValue_;
+				switch (getObjType_)
+				{
+					case 0: return YEN(v);
+					case 2: return apdat_.tenantData_[v].name_;
+					case 3: return UserData.CAPSTONE_POPUP_NAME[v];
+					case 4: return apdat_.clerkData_[v].name_;
+					case 5: return apdat_.customerData_[v].name_;
+					case 7: return apdat_.itemData_[v].name_;
+				}
+				return string.Empty;
+			}
+			if (type_ == 0)
+			{
+				if (humanCharaType_ == 1 && humanCharaIndex_ >= 0) return apdat_.clerkData_[humanCharaIndex_].name_;
+				return humanCharaName_ ?? string.Empty;
+			}
+			if (type_ == 41) return Nm(stampPrizeData_);
+			object o = (object)clerkData_ ?? (object)customerData_ ?? (object)tenant_ ?? (object)tenantData_ ?? (object)countryData_
+				?? (object)businessData_ ?? (object)itemData_ ?? (object)request_;
+			return Nm(o);
+		}
+
+		private string Nm(object o)
+		{
+			switch (o)
+			{
+				case string s: return s;
+				case string[] s: return s[0];
+				case object[] a: return Nm(a[0]);
+				case ClerkData c: return c.name_;
+				case CustomerData c: return c.name_;
+				case ItemData c: return c.name_;
+				case TenantData c: return c.name_;
+				case CountryData c: return c.name_;
+				case PowerSpotData c: return c.name_;
+				case BusinessData c: return c.GetName();
+				case Tenant t: return t.GetTenantData().name_;
+				case Request r: return r.GetRequestName();
+				case int[] a: return type_ == TYPE_CAPSTONE_LIST ? UserData.CAPSTONE_POPUP_NAME[a[0]] : string.Join(" ", a);
+				case JInteger n:
+				{
+					int v = n.IntValue();
+					if (v == -99) return string.Empty;
+					if (v < 0) return type_ == 21 ? (v == -1 ? "撤去" : "移動") : (type_ == 27 || type_ == 28) ? "全員" : type_ == TYPE_BUSINESS_TRADE_ITEM ? "追加" : "外す";
+					if (type_ == 21) return apdat_.tenantData_[v].name_;
+					if (type_ == 27) return apdat_.clerkData_[v].name_;
+					if (type_ == 28 || type_ == 29) return ClerkData.POLICY_NAME[v];
+					if (type_ == 33) return ClerkData.SKILL_NAME[v];
+					return apdat_.itemData_[v].name_;
+				}
+			}
+			return string.Empty;
+		}
+	}
+}

@@ -1,0 +1,48 @@
+namespace surface {
+	using kairo.unity.io;
+	using kairo.unity.surface;
+
+	// the pad below the game view (on the console host keys come as commands, so it has no touch areas)
+	public class GamePad : SurfaceBase {
+
+		public const int MODE_VIRTUAL = 0;
+		public const int MODE_PLAIN = 1;
+		public const int MODE_FULL = 2;
+
+		// pad heights at 320 dots wide
+		public const float SIZE_FULL = 120;
+		public static int SIZE_PLAIN = 65;
+		public const float SIZE_PLAIN_MIN = 40;
+
+		public static bool versionVisible_;
+		public bool hide_;
+		public bool visibleTouchRange_;
+		public bool cursorKeyIsTouch_;
+
+		int mode_;
+
+		static GamePad instance_;
+
+		public static GamePad GetInstance() {
+			if(instance_ == null) instance_ = new GamePad();
+			return instance_;
+		}
+
+		public static void Load(JarInflater inflater) {
+			throw new System.NotImplementedException("GamePad.Load");
+		}
+
+		public int GetMode() {
+			return mode_;
+		}
+
+		public void SetMode(int mode) {
+			mode_ = mode;
+		}
+
+		// nothing can touch it: it has no touch areas
+		public bool IsTouch() {
+			return false;
+		}
+	}
+}

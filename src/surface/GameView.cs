@@ -1,0 +1,149 @@
+namespace surface {
+	using System.Collections.Generic;
+	using kairo.unity.form;
+	using kairo.unity.io;
+	using kairo.unity.surface;
+	using kairo.unity.ui;
+
+	// the game's screen: forms draw on it and register their touch areas here
+	public class GameView : SurfaceBase {
+
+		static GameView instance_;
+
+		// touch areas of the frame being drawn and of the last drawn one, with the Seb each shows (or null)
+		Dictionary<TouchComponent, Seb> adding_ = new Dictionary<TouchComponent, Seb>();
+		Dictionary<TouchComponent, Seb> drawn_ = new Dictionary<TouchComponent, Seb>();
+
+		// a touch came since the last draw
+		bool touched_;
+
+		public static GameView GetInstance() {
+			if(instance_ == null) instance_ = new GameView();
+			return instance_;
+		}
+
+		public static void Load(JarInflater inflater) {
+			throw new System.NotImplementedException("GameView.Load");
+		}
+
+		public int GetGameWidth() {
+			return 240;
+		}
+
+		public int GetGameHeight() {
+			return (int)(GetHeight() * 100 / GetScaleRatio() + 0.01f);
+		}
+
+		// no side soft keys beside a 240-wide game
+		public int GetSideSoftWidth() {
+			return 0;
+		}
+
+		public bool IsHorizontal() {
+			return GetWidth() > GetHeight();
+		}
+
+		public bool IsTouch() {
+			return touched_;
+		}
+
+		// the whole view: a touch is the fire key
+		public static void AddTouch(int id) {
+			AddTouch(id, null);
+		}
+
+		public static void AddTouch(int id, TouchOption option) {
+			GameView v = GetInstance();
+			v.Add(id, 0, 0, v.GetGameWidth(), v.GetGameHeight(), 20, option, null, 0, 0);
+		}
+
+		// draws the Seb's frame at x,y; the frame's bounds are the area
+		public static void AddTouch(Graphics g, int id, int x, int y, Seb seb, int frame, int value) {
+			seb.DrawFrame(g, x, y, seb.GetManager().img, frame, -1);
+			int x0 = int.MaxValue, y0 = int.MaxValue, x1 = int.MinValue, y1 = int.MinValue;
+			foreach(int[] sp in seb.GetSprites(frame)) {
+				x0 = System.Math.Min(x0, sp[6]);
+				y0 = System.Math.Min(y0, sp[7]);
+				x1 = System.Math.Max(x1, sp[6] + sp[4]);
+				y1 = System.Math.Max(y1, sp[7] + sp[5]);
+			}
+			if(x0 > x1) return;
+			x += g.GetOriginX();
+			y += g.GetOriginY();
+			GetInstance().Add(id, x + x0, y + y0, x1 - x0, y1 - y0, value, null, seb, x, y);
+		}
+
+		public static void AddTouch(Graphics g, int id, int x, int y, int w, int h, int value) {
+			AddTouch(g, id, x, y, w, h, value, null);
+		}
+
+		public static void AddTouch(Graphics g, int id, int x, int y, int w, int h, int value, TouchOption option) {
+			x += g.GetOriginX();
+			y += g.GetOriginY();
+			GetInstance().Add(id, x, y, w, h, value, option, null, x, y);
+		}
+
+		void Add(int id, int x, int y, int w, int h, int value, TouchOption option, Seb seb, int paintX, int paintY) {
+			TouchComponent c = new TouchComponent();
+			c.id = id;
+			c.x = x;
+			c.y = y;
+			c.w = w;
+			c.h = h;
+			c.value = value;
+			c.option = option;
+			c.paintX = paintX;
+			c.paintY = paintY;
+			AddComponent(c);
+			adding_[c] = seb;
+		}
+
+		// the last drawn area with this id and value
+		public new TouchComponent GetComponent(int id, int value) {
+			foreach(TouchComponent c in drawn_.Keys) {
+				if(c.id == id && c.value == value) return c;
+			}
+			return null;
+		}
+
+		// a touch effect at x,y; over a Seb area it shows that Seb's frame
+		public TouchEffect AddEffect(int id, float x, float y, int frame, TouchComponent component) {
+			object arg = null;
+			Seb seb;
+			if(frame >= 0 && component != null && drawn_.TryGetValue(component, out seb) && seb != null) {
+				int[] sp = seb.GetSprite(frame, 0);
+				arg = new object[]{ seb.GetManager().img[sp[1]], new float[]{ sp[4], sp[5], sp[2], sp[3], sp[4], sp[5] } };
+				x += sp[6];
+				y += sp[7];
+			}
+			return TouchEffectManager.GetInstance().AddEffect(this, id, x, y, component, arg);
+		}
+
+		// the top form gets the touch: its OnTouchEvent, then the value (type | index) as a key or a selection
+		public override void OnTouch(TouchEvent e) {
+			touched_ = true;
+			FormBase f = form.FormManager.GetInstance().GetTopForm();
+			form.MyFormBase mf = f as form.MyFormBase;
+			if(f == null || (mf != null && !mf.OnTouchEvent(e))) return;
+			int type = (int)(e.component.value & 0xFFFF0000L);
+			int index = (int)(e.component.value & 0xFFFF);
+			Canvas canvas = Canvas.GetInstance();
+			if(type == 0) {
+				canvas.KeyClick(1 << index);
+			} else if(f.GetTouchValue(type, index) == index) {
+				canvas.KeyClick(Canvas.fire);
+			} else {
+				f.SetTouchValue(type, index);
+			}
+		}
+
+		public override void Draw(Graphics g) {
+			base.Draw(g);
+			Dictionary<TouchComponent, Seb> d = drawn_;
+			drawn_ = adding_;
+			adding_ = d;
+			adding_.Clear();
+			touched_ = false;
+		}
+	}
+}

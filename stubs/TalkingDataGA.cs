@@ -1,0 +1,7 @@
+// Stands in for the TalkingData Game Analytics SDK: no analytics are sent.
+public class TalkingDataGA
+{
+	public static void DoSDKCallQuit()
+	{
+	}
+}

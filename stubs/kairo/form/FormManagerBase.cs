@@ -1,0 +1,79 @@
+// Stands in for the framework's form manager (kairo.unity.form.FormManagerBase): the real form stack.
+using System.Collections.Generic;
+using kairo.unity.ui;
+
+namespace kairo.unity.form {
+	public class FormManagerBase {
+		public static FormManagerBase instance_;
+		// held by the host for a whole frame, so that worker threads change the stack between frames
+		internal static readonly object lock_ = new object();
+		private readonly List<FormBase> forms_ = new List<FormBase>();
+		internal int changes_;
+
+		public FormManagerBase() { instance_ = this; }
+
+		public virtual bool Push(FormBase f) {
+			lock(lock_) {
+				forms_.Add(f);
+				return f.Init();
+			}
+		}
+
+		// pushes b (over its parent a)
+		public bool Push(FormBase a, FormBase b) { return Push(b); }
+
+		public bool Pop() {
+			lock(lock_) {
+				FormBase top = GetTopForm();
+				if(top == null) return false;
+				top.Finish();
+				forms_.Remove(top);
+				if(forms_.Count > 0) GetTopForm().Resume();
+				return true;
+			}
+		}
+
+		public bool ChangeCurrentForm(FormBase f, bool keep) {
+			lock(lock_) {
+				RemoveAllForms();
+				changes_++;
+				return Push(f);
+			}
+		}
+
+		public bool RemoveAllForms() {
+			lock(lock_) {
+				while(forms_.Count > 0) {
+					FormBase top = GetTopForm();
+					top.Finish();
+					forms_.Remove(top);
+				}
+				return true;
+			}
+		}
+
+		public FormBase GetTopForm() { lock(lock_) return forms_.Count > 0 ? forms_[forms_.Count - 1] : null; }
+		public FormBase GetCurrentForm() { lock(lock_) return forms_.Count > 0 ? forms_[0] : null; }
+		public FormBase GetForm(int index) { lock(lock_) return forms_[index]; }
+		public int GetFormsNum() { lock(lock_) return forms_.Count; }
+		internal bool Has(FormBase f) { lock(lock_) return forms_.Contains(f); }
+
+		public bool IsPause() { return false; }
+		public long GetFps() { return 1000 / IApplication.frameMs_; }
+		public bool IsCapturing() { return false; }
+
+		// every form is drawn every frame anyway
+		public void DrawAllForms() {}
+
+		public void UpdateFrame() {
+			FormBase top = GetTopForm();
+			if(top != null) top.Update();
+		}
+
+		public void DrawFrame(Graphics g) {
+			FormBase[] forms;
+			lock(lock_) forms = forms_.ToArray();
+			foreach(FormBase f in forms) f.Draw(g);
+		}
+	}
+}

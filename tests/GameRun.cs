@@ -1,0 +1,31 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+// Starts the program as a user does (its own Main), feeds it device commands and keeps what it printed.
+public class GameRun {
+	public string Output;
+	public int ExitCode;
+
+	public static string NewSaveDir() {
+		string dir = Path.Combine(Path.GetTempPath(), "pyramid-test-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		return dir;
+	}
+
+	public static GameRun Start(string saveDir, params string[] commands) {
+		var psi = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Game.dll")) {
+			RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
+			UseShellExecute = false, WorkingDirectory = saveDir,
+		};
+		psi.Environment["GAME_SAVE_DIR"] = saveDir;
+		psi.Environment["GAME_FRAME_MS"] = "5";
+		using var p = Process.Start(psi);
+		var err = p.StandardError.ReadToEndAsync();
+		var outp = p.StandardOutput.ReadToEndAsync();
+		foreach (string c in commands) p.StandardInput.WriteLine(c);
+		p.StandardInput.Close();
+		if (!p.WaitForExit(120000)) { p.Kill(); throw new TimeoutException("the game did not end"); }
+		return new GameRun { Output = outp.Result + err.Result, ExitCode = p.ExitCode };
+	}
+}
