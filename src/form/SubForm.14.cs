@@ -30,17 +30,6 @@ namespace form
 			return _init();
 		}
 
-		// true while the form is still on the form stack
-		public new bool CheckUsable()
-		{
-			FormManager f = FormManager.GetInstance();
-			for (int i = 0; i < f.GetFormsNum(); i++)
-			{
-				if (f.GetForm(i) == this) return true;
-			}
-			return false;
-		}
-
 		//---------------------------------------------------------- factories
 		public static SubForm MakeDialog(string text)
 		{
