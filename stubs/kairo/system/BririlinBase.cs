@@ -14,7 +14,8 @@ namespace kairo.unity.system {
 
 		public bool IsInit() { return init_; }
 		// the local service always holds a user id
-		protected bool CheckUserId() { return true; }
+		// the local service has registered no user id with the friend service
+		protected bool CheckUserId() { return false; }
 		protected int GetLatestVersion() { return appliVersion_; }
 
 		protected virtual void OnInit() {}
