@@ -8,7 +8,7 @@ using data;
 namespace game
 {
 	// プレイヤー(王国)の状態
-	public class UserData
+	public partial class UserData
 	{
 		public const int DEBUG_REQUEST_OK = 0;
 		// 移動機能(TenantData.ProcMoveTenant2, TBMODE_M_TENANT1/2)は揃っている
@@ -35,9 +35,6 @@ namespace game
 		public static int[] TRADE_RET_VALUE { get { throw new NotImplementedException("UserData.TRADE_RET_VALUE"); } }
 		public static string[] TRADE_RET_MSG { get { throw new NotImplementedException("UserData.TRADE_RET_MSG"); } }
 		// monthCnt_ の時刻
-		public static int CLERK_TIME_STOP_WORK { get { throw new NotImplementedException("UserData.CLERK_TIME_STOP_WORK"); } }
-		public static int CUSTOMER_TIME_RETURN { get { throw new NotImplementedException("UserData.CUSTOMER_TIME_RETURN"); } }
-		public static int CUSTOMER_TIME_STOPUSETENANT { get { throw new NotImplementedException("UserData.CUSTOMER_TIME_STOPUSETENANT"); } }
 
 		public static string[] chRankUpTermDataAry;			// ChRankUpTerm が満たせない条件を入れる
 
@@ -255,16 +252,6 @@ namespace game
 			}
 		}
 
-		public int GetPyramidTopY()
-		{
-			throw new NotImplementedException("UserData.GetPyramidTopY");
-		}
-
-		public int GetPyramidStoneNum()
-		{
-			throw new NotImplementedException("UserData.GetPyramidStoneNum");
-		}
-
 		public bool ChRankUpTerm()
 		{
 			throw new NotImplementedException("UserData.ChRankUpTerm");
@@ -275,11 +262,6 @@ namespace game
 			throw new NotImplementedException("UserData.SetClearPoint");
 		}
 
-		public void Update_nodeEdge()
-		{
-			throw new NotImplementedException("UserData.Update_nodeEdge");
-		}
-
 		//---------------------------------------------
 		// 石・キャップストーン
 		//---------------------------------------------
@@ -288,24 +270,9 @@ namespace game
 			truckStoneNum_ += add;
 		}
 
-		public void UpdateTruck()
-		{
-			throw new NotImplementedException("UserData.UpdateTruck");
-		}
-
 		public void AddCapstone(int kind)
 		{
 			capstoneHaveNum_[kind]++;
-		}
-
-		public void UpdateCapstoneSetableNum()
-		{
-			throw new NotImplementedException("UserData.UpdateCapstoneSetableNum");
-		}
-
-		public bool ChHitCapstone(int x, int y, int[] capStone)
-		{
-			throw new NotImplementedException("UserData.ChHitCapstone");
 		}
 
 		//---------------------------------------------
@@ -453,31 +420,6 @@ namespace game
 			}
 		}
 
-		public void ChCustomerAppear()
-		{
-			throw new NotImplementedException("UserData.ChCustomerAppear");
-		}
-
-		public int[] SetAppearCharaTypeAndDataId(int mode, bool flag)
-		{
-			throw new NotImplementedException("UserData.SetAppearCharaTypeAndDataId");
-		}
-
-		public Human AppearHuman(int uid, int objType, int dataId)
-		{
-			throw new NotImplementedException("UserData.AppearHuman");
-		}
-
-		public void SetAppearParam(Human human)
-		{
-			throw new NotImplementedException("UserData.SetAppearParam");
-		}
-
-		public void RegistRBWindow(int[] data)
-		{
-			throw new NotImplementedException("UserData.RegistRBWindow");
-		}
-
 		//---------------------------------------------
 		// 描画
 		//---------------------------------------------
@@ -486,24 +428,5 @@ namespace game
 			dispBtmBar_ = disp;
 		}
 
-		public void Draw_rightTopCommonInfo(Graphics g, int x, int y, bool flag)
-		{
-			throw new NotImplementedException("UserData.Draw_rightTopCommonInfo");
-		}
-
-		public static void SetDispPlayerData(int seb, int imgId, int anime, int direct, int frame, int objType)
-		{
-			throw new NotImplementedException("UserData.SetDispPlayerData");
-		}
-
-		public static void DrawDispPlayer(Graphics g, int x, int y)
-		{
-			throw new NotImplementedException("UserData.DrawDispPlayer");
-		}
-
-		public static void DrawDispPlayer(Graphics g, int x, int y, int anime)
-		{
-			throw new NotImplementedException("UserData.DrawDispPlayer");
-		}
 	}
 }
