@@ -155,7 +155,8 @@ namespace kairo.unity.ui {
 					started_ = true;
 					service.Start();
 				}
-				if(service != null) Try(service.Update);
+				// the game has quit once its forms are all removed: the service is not driven any more
+				if(service != null && (fm == null || fm.GetFormsNum() > 0)) Try(service.Update);
 				if(sm != null) Try(() => sm.Draw(g));
 				else if(fm != null) Try(() => fm.DrawFrame(g));
 			}
