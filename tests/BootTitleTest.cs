@@ -8,7 +8,7 @@ using Xunit;
 
 // Issue 3: boot (J1-J4) and title (J6), the high-score screen (J27), the generic dialogs (§2a).
 public class BootTitleTest {
-	const string Title = "wait 150";	// boot is over and the title menu is up
+	const string Title = "wait 400";	// boot is over and the title menu is up
 
 	static string Save(params string[] cmds) {
 		GameRun run = GameRun.Start(GameRun.NewSaveDir(), cmds);

@@ -2,8 +2,12 @@ namespace form {
 	using java.lang;
 	using kairo.unity.graphics;
 	using kairo.unity.m3d4.util3d;
+	using kairo.unity.surface;
 	using kairo.unity.ui;
+	using kairo.unity.util;
+	using data;
 	using game;
+	using main;
 	using surface;
 
 	// the running kingdom (form 9)
@@ -13,11 +17,23 @@ namespace form {
 		public const int VIEW_W = 240;
 		public const int VIEW_H = 218;
 		public const int BOTTOM_INFO_BAR = 22;
+		public const int TOP_BAR = 22;
 
-		// soft labels per state; state 1 (placing a building) has "back" on the right
-		public static readonly int[][] softLabels_ = { null, new int[]{ 0, 3 } };
+		// soft labels {left, right} per state: 0 normal (1 = "ﾒﾆｭｰ"), 1 placing a building ("back" on the right)
+		public static readonly int[][] softLabels_ = { new int[]{ 1, 0 }, new int[]{ 0, 3 } };
 
-		// 0 normal, 1 placing a building, 6/7 sale and door modes
+		// touch areas: a mapchip of the view (value = address), the menu button of the top bar
+		const int TOUCH_MAPCHIP = 100;
+		const int TOUCH_MENU = 101;
+		const int ADDRESS_UNIT = 1000;
+
+		// time of a week that passes each frame (UserData.WEEK_CNT a week); the speed setting doubles it
+		public const int TIME_ADD = 30;
+		// customers come every so many frames while the pyramid is open, at most so many at once
+		const int CUSTOMER_APPEAR_CNT = 60;
+		const int CUSTOMER_MAX = 12;
+
+		// 0 normal, 1 placing a building, 6/7 sale and renewal modes
 		public int state_;
 
 		// map zoom in percent
@@ -38,23 +54,415 @@ namespace form {
 		// the building whose rect follows the cursor while placing
 		internal data.TenantData buildTenant_;
 
+		UserData udat_;
+		Camera camera_;
+		int customerCnt_;
+
 		public GameForm() : base(9) {}
 
 		public override bool Init() {
 			base.Init();
-			throw new System.NotImplementedException("GameForm.Init");
+			udat_ = UserData.GetInstance();
+			camera_ = Camera.GetInstance();
+			Map.GetInstance().Setup();
+			Camera.SetDrawCenter(0, TOP_BAR, VIEW_W, VIEW_H);
+			camera_.ChangeState(Camera.STATE_NORMAL);
+			customerCnt_ = 0;
+			buildTenant_ = null;
+			ChangeState(0);
+			ResetOffscreen();
+			PlayMainBGM();
+			return true;
+		}
+
+		public override bool Resume() {
+			SetStateSoftLabel();
+			SetAllDraw();
+			return true;
 		}
 
 		public override bool Update() {
-			throw new System.NotImplementedException("GameForm.Update");
+			base.Update();
+			if(state_ == 0 && apdat_.IsPushSoftLabel(softLabels_[0][0])) {
+				OpenMainMenu();
+				return true;
+			}
+			if(state_ == 1) {
+				TenantData.UpdateHelpMsg();
+				if(apdat_.IsPushSoftLabel(softLabels_[1][1])) {
+					ClearTenantRect();
+					ChangeState(0);
+					return true;
+				}
+			}
+			UpdateTime();
+			camera_.Update_pos();
+			UpdateHumans();
+			VehicleManager.GetInstance().Update();
+			for(int i = 0; i < udat_.tenantList_.Size(); i++) {
+				Tenant tenant = (Tenant)udat_.tenantList_.ElementAt(i);
+				tenant.Update();
+			}
+			udat_.UpdateRBWindow();
+			apdat_.UpdateEffect();
+			apdat_.UpdatePopupMessage();
+			if(state_ == 0 && canvas_.CheckKeyPulse(Canvas.fire)) {
+				OpenSelected();
+			}
+			return true;
 		}
 
+		//---------------------------------------------------------- time
+		// a week passes in UserData.WEEK_CNT; 4 weeks a month, 12 months a year
+		void UpdateTime() {
+			if(udat_.monthCnt_ == 0) {
+				AppearClerks();
+			}
+			udat_.monthCnt_ += apdat_.save_.ints[13] == 1 ? TIME_ADD * 2 : TIME_ADD;
+			if(udat_.monthCnt_ >= UserData.WEEK_CNT) {
+				udat_.monthCnt_ = 0;
+				NextWeek();
+			}
+			apdat_.save_.ints[4] = udat_.monthCnt_ * AppData.WEEK_TIME / UserData.WEEK_CNT;
+			// customers come in the daytime while the pyramid is open (ﾋﾟﾗﾐｯﾄﾞOPEN!)
+			if(udat_.ChEventFlg(UserData.EVENTFLAG_OPEN) && udat_.monthCnt_ < UserData.CUSTOMER_TIME_STOPUSETENANT) {
+				if(++customerCnt_ >= CUSTOMER_APPEAR_CNT) {
+					customerCnt_ = 0;
+					AppearCustomer();
+				}
+			}
+		}
+
+		public void NextWeek() {
+			apdat_.save_.ints[3]++;
+			if(apdat_.save_.ints[3] >= UserData.WEEK_NUM) {
+				apdat_.save_.ints[3] = 0;
+				NextMonth();
+			}
+			for(int i = 0; i < apdat_.clerkData_.Length; i++) {
+				if(apdat_.clerkData_[i].state_ == ClerkData.STATE_FINDED) {
+					apdat_.clerkData_[i].Update_business();
+				}
+			}
+			for(int i = 0; i < udat_.businessClerkPupTimeWeek_.Length; i++) {
+				udat_.businessClerkPupTimeWeek_[i] = AppData.ClampMin(udat_.businessClerkPupTimeWeek_[i] - 1, 0);
+			}
+			for(int i = 0; i < udat_.stairList_.Size(); i++) {
+				((Stair)udat_.stairList_.ElementAt(i)).Update();
+			}
+			udat_.ChCustomerAppear();
+			UpdateDelayEvents();
+			SetAllDraw();
+		}
+
+		// the month ends: upkeep of the finished buildings and the salaries are paid (records of the ending month),
+		// then the new month's records start empty
+		public void NextMonth() {
+			int upkeep = 0;
+			for(int i = 0; i < udat_.tenantList_.Size(); i++) {
+				Tenant tenant = (Tenant)udat_.tenantList_.ElementAt(i);
+				if(tenant.state_ != Tenant.STATE_BUILD) {
+					upkeep += tenant.GetTenantData().upkeep_;
+				}
+			}
+			int salary = 0;
+			for(int i = 0; i < apdat_.clerkData_.Length; i++) {
+				if(apdat_.clerkData_[i].state_ == ClerkData.STATE_FINDED) {
+					salary += apdat_.clerkData_[i].GetSalary();
+				}
+			}
+			apdat_.SubMoney(upkeep, UserData.RECORD_UPKEEP);
+			apdat_.SubMoney(salary, UserData.RECORD_SALARY);
+			udat_.priMonthUpKeep_ = upkeep + salary;
+			apdat_.save_.ints[2]++;
+			if(apdat_.save_.ints[2] >= 12) {
+				apdat_.save_.ints[2] = 0;
+				apdat_.save_.ints[1]++;
+			}
+			int month = apdat_.save_.ints[2];
+			foreach(int[] r in udat_.records_[month]) {
+				r[0] = r[1] = 0;
+			}
+			for(int i = 0; i < udat_.tenantList_.Size(); i++) {
+				int[] r = ((Tenant)udat_.tenantList_.ElementAt(i)).records_[month];
+				r[0] = r[1] = 0;
+			}
+		}
+
+		// script delays (script op 6) count down a week at a time; a due one goes on with its script
+		void UpdateDelayEvents() {
+			for(int i = 0; i < apdat_.delayEvents_.Size(); i++) {
+				DelayEvent e = (DelayEvent)apdat_.delayEvents_.ElementAt(i);
+				if(--e.wait_ > 0) {
+					continue;
+				}
+				apdat_.delayEvents_.RemoveElementAt(i--);
+				apdat_.ExecuteScript(apdat_.GetDelayScript(e.delayId_), true, e.args_, e.argi_, e.line_);
+			}
+		}
+
+		//---------------------------------------------------------- people
+		// in the morning every clerk comes to work through the entrance
+		void AppearClerks() {
+			int wait = 0;
+			for(int i = 0; i < apdat_.clerkData_.Length; i++) {
+				ClerkData clerk = apdat_.clerkData_[i];
+				if(clerk.state_ != ClerkData.STATE_FINDED || udat_.GetHuman(0, clerk.id_) != null) {
+					continue;
+				}
+				Human human = udat_.AppearHuman(Human.GetHumanUniqueId(), Human.OBJTYPE_CLERK, clerk.id_);
+				if(human != null && udat_.EnterHuman(human, wait)) {
+					wait += 20;
+				}
+			}
+		}
+
+		void AppearCustomer() {
+			if(udat_.GetHumanNum(Human.OBJTYPE_CUSTOMER) >= CUSTOMER_MAX) {
+				return;
+			}
+			int[] chara = udat_.SetAppearCharaTypeAndDataId(0, false);
+			if(chara == null) {
+				return;
+			}
+			Human human = udat_.AppearHuman(Human.GetHumanUniqueId(), chara[0], chara[1]);
+			if(udat_.EnterHuman(human, 0)) {
+				human.GetCustomerData().AddSatisfactPoint(CustomerData.SATISFACT_VISIT, 0);
+			}
+		}
+
+		// people on the map; the riders of carpets and ships move with them
+		void UpdateHumans() {
+			for(int i = 0; i < udat_.humans_.Size(); i++) {
+				Human human = (Human)udat_.humans_.ElementAt(i);
+				if(!BitUtil.Check(human.flag_, Human.FLAG_NOTDISP)) {
+					human.Control();
+				}
+				if(human.Update()) {
+					udat_.humans_.RemoveElement(human);
+					i--;
+				}
+			}
+		}
+
+		//---------------------------------------------------------- keys and touch
+		void OpenMainMenu() {
+			Push(new SubForm(2, 4, TOP_BAR + 4));
+		}
+
+		// fire: what the cursor is on (a person or a facility), or the main menu
+		void OpenSelected() {
+			SubForm f = null;
+			Human human = camera_.subHuman_;
+			Tenant tenant = camera_.subTenant_;
+			if(human != null) {
+				if(human.objType_ == Human.OBJTYPE_CLERK) {
+					f = new SubForm(25);
+					f.clerkData_ = human.GetClerkData();
+				} else {
+					f = new SubForm(24);
+					f.customerData_ = human.GetCustomerData();
+				}
+			} else if(tenant != null && TenantData.IsDispInfoTenant(tenant.GetTenantData())) {
+				f = new SubForm(tenant.GetTenantData().storeType_ == TenantData.STORETYPE_CLERKROOM ? SubForm.TYPE_TENANT_INFO_CLERKROOM : SubForm.TYPE_TENANT_INFO);
+				f.tenant_ = tenant;
+				f.tenantData_ = tenant.GetTenantData();
+			}
+			if(f == null) {
+				OpenMainMenu();
+				return;
+			}
+			f.isFromMainWindow_ = true;
+			Push(f);
+		}
+
+		// a touched mapchip: the cursor glides there; touched again, it is fire
+		public override bool OnTouchEvent(TouchEvent e) {
+			TouchComponent c = e.component;
+			if(c.id == TOUCH_MENU) {
+				if(state_ == 0) OpenMainMenu();
+				return false;
+			}
+			if(c.id != TOUCH_MAPCHIP) {
+				return true;
+			}
+			int[] address = { (int)c.value % ADDRESS_UNIT, (int)c.value / ADDRESS_UNIT };
+			if(address[0] == Camera.camera_address[0] && address[1] == Camera.camera_address[1] && camera_.cursorCnt_ < Camera.CURSOR_MAX) {
+				canvas_.KeyClick(Canvas.fire);
+				return false;
+			}
+			int[] spos = Map.MAPCHIP_SPOS[address[1]][address[0]];
+			Camera.camera_gopos[0] = spos[0] + Camera.T_W / 2;
+			Camera.camera_gopos[1] = spos[1] + Camera.TR_H / 2;
+			Camera.touched_cursor_pos.Set(Camera.camera_gopos[0], Camera.camera_gopos[1], 0);
+			camera_.subHuman_ = null;
+			camera_.ChangeState(Camera.STATE_MOVE);
+			camera_.cursorCnt_ = 0;
+			return false;
+		}
+
+		//---------------------------------------------------------- drawing
 		public override void Draw(Graphics g) {
-			throw new System.NotImplementedException("GameForm.Draw");
+			base.Draw(g);
+			DrawMap(g);
+			if(udat_.dispBtmBar_ && state_ == 0) {
+				DrawBtmBar(g);
+			}
+			if(state_ == 1) {
+				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
+				g.DrawString(LT(TenantData.tbmode_helpMsg), 120, view_.GetGameHeight() - BOTTOM_INFO_BAR + 4, 2);
+			}
+			udat_.DrawRBWindow(g, view_.GetGameHeight() - BOTTOM_INFO_BAR);
+			apdat_.DrawPopupMessage(g, view_.GetGameHeight() - BOTTOM_INFO_BAR);
+			DrawTopBar(g);
 		}
 
+		// the map: the static part (ground, outline) from the offscreen, then buildings and people in depth order
+		void DrawMap(Graphics g) {
+			if(offscreen_ == null || allDraw_) {
+				if(offscreen_ != null) offscreen_.Dispose();
+				offscreen_ = Offscreen.CreateOffscreen(null, RenderMap, MapLayout, 0);
+				allDraw_ = false;
+			}
+			g.ClipRect(0, TOP_BAR, VIEW_W, view_.GetGameHeight() - TOP_BAR, true);
+			g.DrawImage(apdat_.resCom_.img[RESCOM_IMG_SKY + SkyIndex()], 0, TOP_BAR);
+			int[] cpos = new int[2];
+			Camera.ConvertScreenToCamera(0, apdat_.mapchip_.Length * Camera.TR_H, cpos);
+			g.DrawImage(offscreen_.Image, cpos[0], cpos[1]);
+			apdat_.gameObjectSize_[3] = 0;
+			for(int i = 0; i < udat_.tenantList_.Size(); i++) {
+				((Tenant)udat_.tenantList_.ElementAt(i)).Draw(g, i);
+			}
+			for(int i = 0; i < udat_.stairList_.Size(); i++) {
+				((Stair)udat_.stairList_.ElementAt(i)).Draw(g, i);
+			}
+			for(int i = 0; i < udat_.humans_.Size(); i++) {
+				((Human)udat_.humans_.ElementAt(i)).Draw(g, i);
+			}
+			if(buildTenant_ != null && state_ == 1) {
+				Camera.ConvertScreenToCamera(Map.MAPCHIP_SPOS[Camera.camera_address[1]][Camera.camera_address[0]], cpos);
+				for(int y = 0; y < buildTenant_.sizeH_; y++) {
+					for(int x = 0; x < buildTenant_.sizeW_; x++) {
+						apdat_.InsertGameObject(3, 13, 0, cpos[1] + 1, 0, 0, 0, cpos[0] + x * Camera.T_W, cpos[1] - (y + 1) * Camera.TR_H);
+					}
+				}
+			}
+			apdat_.Zsort(3);
+			apdat_.DrawZSortObjects(g, 3);
+			for(int i = 0; i < udat_.humans_.Size(); i++) {
+				Human human = (Human)udat_.humans_.ElementAt(i);
+				if(!BitUtil.Check(human.flag_, Human.FLAG_NOTDISP)) {
+					Camera.ConvertScreenToCamera(human.screen_pos_, cpos);
+					human.DrawEffect(g, cpos[0], cpos[1]);
+				}
+			}
+			apdat_.DrawEffect(g);
+			camera_.Draw_cameraPos(g);
+			g.PopClip();
+			AddMapTouch(g);
+		}
+
+		// the offscreen holds the whole map: ground and the pyramid's outline, the top row first
+		bool RenderMap(Graphics g, Offscreen o) {
+			Mapchip[][] map = apdat_.mapchip_;
+			for(int y = 0; y < map.Length; y++) {
+				for(int x = 0; x < map[y].Length; x++) {
+					Mapchip m = map[y][x];
+					int dx = x * Camera.T_W;
+					int dy = (map.Length - 1 - y) * Camera.TR_H;
+					if(y == 0) {
+						g.DrawImage(apdat_.resComT_.img[RESCOMT_IMG_GROUND], dx, dy + Camera.T_H);
+					}
+					for(int d = 0; d < m.outTriangle_.Length; d++) {
+						if(m.outTriangle_[d] != Mapchip.OUTTRI_NOTHING) {
+							apdat_.DrawSeb(g, dx, dy, apdat_.resComT_.seb[Mapchip.GetOutTriSeb(d, m.outTriangle_[d])], apdat_.resComT_.img[RESCOMT_IMG_OUTTRI], Mapchip.GetOutTriFrame(d, m.outTriangle_[d]));
+						}
+					}
+				}
+			}
+			return true;
+		}
+
+		void MapLayout(out int width, out int height, out Image.Format format, out Image.Filter filter) {
+			width = apdat_.mapchip_[0].Length * Camera.T_W;
+			height = apdat_.mapchip_.Length * Camera.TR_H;
+			format = Image.Format.RGB_OPAQUE;
+			filter = Image.Filter.NEAREST;
+		}
+
+		// the sky by the time of the week (Map.SKYIMG_CNT)
+		int SkyIndex() {
+			int n = 0;
+			for(int i = 0; i < Map.SKYIMG_CNT.Length; i++) {
+				if(udat_.monthCnt_ >= Map.SKYIMG_CNT[i]) n = i;
+			}
+			return n;
+		}
+
+		// each mapchip in the view can be touched
+		void AddMapTouch(Graphics g) {
+			int[] cpos = new int[2];
+			int bottom = view_.GetGameHeight() - BOTTOM_INFO_BAR;
+			for(int y = 0; y < apdat_.mapchip_.Length; y++) {
+				for(int x = 0; x < apdat_.mapchip_[y].Length; x++) {
+					Camera.ConvertScreenToCamera(Map.MAPCHIP_SPOS[y][x], cpos);
+					int top = cpos[1] - Camera.TR_H;
+					if(cpos[0] + Camera.T_W <= 0 || cpos[0] >= VIEW_W || cpos[1] <= TOP_BAR || top >= bottom) {
+						continue;
+					}
+					GameView.AddTouch(g, TOUCH_MAPCHIP, cpos[0], top, Camera.T_W, Camera.TR_H, y * ADDRESS_UNIT + x);
+				}
+			}
+		}
+
+		// top bar: date and money on the right, the menu button on the left
+		void DrawTopBar(Graphics g) {
+			g.DrawScaledImage(apdat_.resCom_.img[RESCOM_IMG_TOPBAR], 0, 0, VIEW_W, TOP_BAR, 0, 0, 1, TOP_BAR);
+			if(state_ == 0) {
+				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
+				g.DrawString(AppData.softLabels_[softLabels_[0][0]], 4, 5);
+				GameView.AddTouch(g, TOUCH_MENU, 0, 0, 40, TOP_BAR, 0);
+			}
+			udat_.Draw_rightTopCommonInfo(g, 0, 0, false);
+			offYear_ = apdat_.save_.ints[1];
+			offMonth_ = apdat_.save_.ints[2];
+			offHour_ = apdat_.save_.ints[4];
+			offMoney_ = (int)apdat_.save_.lngs[0];
+			offSeason_ = apdat_.GetSeason();
+		}
+
+		// what the cursor is on: the person's or the facility's name
+		void DrawBtmBar(Graphics g) {
+			int y = view_.GetGameHeight() - BOTTOM_INFO_BAR;
+			g.DrawScaledImage(apdat_.resCom_.img[RESCOM_IMG_TOPBAR], 0, y, VIEW_W, BOTTOM_INFO_BAR, 0, 0, 1, TOP_BAR);
+			g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
+			string name = null;
+			if(camera_.subHuman_ != null) {
+				Human h = camera_.subHuman_;
+				name = h.objType_ == Human.OBJTYPE_CLERK ? h.GetClerkData().name_ + " " + ClerkData.WORKING_NAME[h.GetClerkData().work_] : h.GetCustomerData().name_;
+			} else if(camera_.subTenant_ != null) {
+				name = camera_.subTenant_.GetTenantData().name_;
+			}
+			if(name != null) {
+				g.DrawString(LT(name), 8, y + 5);
+			}
+		}
+
+		// images of the packs (placeholders: only their indices matter)
+		const int RESCOM_IMG_SKY = 1;
+		const int RESCOM_IMG_TOPBAR = 76;
+		const int RESCOMT_IMG_GROUND = 0;
+		const int RESCOMT_IMG_OUTTRI = 1;
+
+		//---------------------------------------------------------- state
 		public void ChangeState(int state) {
 			state_ = state;
+			SetStateSoftLabel();
+		}
+
+		void SetStateSoftLabel() {
+			int[] labels = softLabels_[state_ == 1 ? 1 : 0];
+			SetSoftLabel(AppData.softLabels_[labels[0]], AppData.softLabels_[labels[1]], null, null);
 		}
 
 		public int GetScale() {
@@ -107,8 +515,52 @@ namespace form {
 			throw new System.NotImplementedException("GameForm.ChActBusiness");
 		}
 
+		// can tenantData stand with its bottom left at address (move: the building being moved may be there)?
+		// exec: the reason it cannot is shown as the help message
 		public bool ChBuildTenant(int[] address, bool exec, data.TenantData tenantData, bool move) {
-			throw new System.NotImplementedException("GameForm.ChBuildTenant");
+			string msg = BuildError(address, tenantData, move);
+			if(msg != null && exec) {
+				TenantData.SetHelpMsg(msg);
+			}
+			return msg == null;
+		}
+
+		string BuildError(int[] address, TenantData tenantData, bool move) {
+			Mapchip[][] map = apdat_.mapchip_;
+			if(address[0] < 0 || address[1] < 0 || address[0] + tenantData.sizeW_ > map[0].Length) {
+				return TenantData.TBMODE_HELPMSG_OUTMAP;
+			}
+			if(address[1] + tenantData.sizeH_ > map.Length) {
+				return TenantData.TBMODE_HELPMSG_NOTSELECT07;
+			}
+			for(int x = address[0]; x < address[0] + tenantData.sizeW_; x++) {
+				for(int y = address[1]; y < address[1] + tenantData.sizeH_; y++) {
+					if(!Map.IsInMap(x, y)) {
+						return TenantData.TBMODE_HELPMSG_NOTSELECT03;
+					}
+					Tenant t = map[y][x].GetTenant();
+					if(t != null && !(move && t == TenantData.moveBaseTenant_)) {
+						return TenantData.TBMODE_HELPMSG_EXISTTENANT;
+					}
+					if(map[y][x].GetStair() != null) {
+						return TenantData.TBMODE_HELPMSG_EXISTSTAIR;
+					}
+				}
+				if(address[1] > 0) {
+					Mapchip below = map[address[1] - 1][x];
+					Tenant t = below.GetTenant();
+					if(t != null && BitUtil.Check(t.GetTenantData().flag_, TenantData.FLAG_ENTRANCE)) {
+						return TenantData.TBMODE_HELPMSG_NOTSELECT05;
+					}
+					if(!below.isExistObj_ || (move && t == TenantData.moveBaseTenant_)) {
+						return TenantData.TBMODE_HELPMSG_AIRTENANT;
+					}
+				}
+			}
+			if(!move && !apdat_.ChPayMoney(TenantData.GetBuildCost(tenantData, address[1]))) {
+				return TenantData.TBMODE_HELPMSG_NOMONEY;
+			}
+			return null;
 		}
 
 		public bool ChBuildCapstone(int[] address, bool exec, data.TenantData tenantData, int topY) {

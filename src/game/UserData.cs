@@ -1,4 +1,6 @@
 using System;
+using java.io;
+using java.lang;
 using java.util;
 using kairo.unity.ui;
 using kairo.unity.util;
@@ -20,21 +22,52 @@ namespace game
 		}
 
 		// 内容が初版にない表・値
-		public static string[] USER_NAME { get { throw new NotImplementedException("UserData.USER_NAME"); } }
-		public static string[] PUP_STR { get { throw new NotImplementedException("UserData.PUP_STR"); } }
-		public static int[] PUP_WAIT { get { throw new NotImplementedException("UserData.PUP_WAIT"); } }
+		// 呼び名(新規ゲーム画面で選ぶ。イベントの主人公名)
+		public static readonly string[] USER_NAME = { "王様", "女王様", "ファラオ" };
+		// ポップアップ(AppData.AddPopupMessage の id。<0> = 引数)。空きは呼ばれない id
+		public static readonly string[] PUP_STR = {
+			"", "<0>を手に入れました", "", "", "", "ハートを<0>個手に入れました", "", "リニューアルを始めました",
+			"経営計画「<0>」が使えます", "経営計画「<0>」を手に入れました", "<0>さんが仲間になりました", "<0>さんが来てくれるようになりました",
+			"<0>を建てられるようになりました", "「<0>」ができるようになりました", "", "<0>を手に入れました", "", "", "", "", "",
+			"<0>が完成しました", "報酬として<0>を受け取りました", "「貿易」ができるようになりました", "貿易で<0>の売上!",
+			"<0>へ貿易に出発しました", "<0>を手に入れました", "", "<0>さんが気に入ってくれたようです", "<0>さんがまた来てくれました",
+			"<0>さんの様子がなんだか変です…", "<0>さんの正体が気になります…", "ピラミッドの魅力が<0>上がりました", "<0>币を手に入れました",
+			"船が使えるようになりました", "", "所持金 <0>币", "建設許可証を手に入れました", "建設許可証を手に入れました",
+			"「指導」ができるようになりました", "パワースポット「<0>」を発見!" };
+		// 出るまでの待ち(フレーム)
+		public static readonly int[] PUP_WAIT = new int[PUP_STR.Length];
 		public static string[][] CPOINT_STR { get { throw new NotImplementedException("UserData.CPOINT_STR"); } }
 		public static string[] CAPSTONE_NAME { get { throw new NotImplementedException("UserData.CAPSTONE_NAME"); } }
 		public static string[] CAPSTONE_POPUP_NAME { get { throw new NotImplementedException("UserData.CAPSTONE_POPUP_NAME"); } }
-		public static string[] RANKUPTERM_STR_L1 { get { throw new NotImplementedException("UserData.RANKUPTERM_STR_L1"); } }
-		public static string[] RANKUPTERM_STR_L2 { get { throw new NotImplementedException("UserData.RANKUPTERM_STR_L2"); } }
-		public static string[] RANKUPTERM_STR_L1_EN { get { throw new NotImplementedException("UserData.RANKUPTERM_STR_L1_EN"); } }
-		public static string[] RANKUPTERM_HEADER_STR_L1_EN { get { throw new NotImplementedException("UserData.RANKUPTERM_HEADER_STR_L1_EN"); } }
-		public static string[][] CHRANKUPTERM_DATA { get { throw new NotImplementedException("UserData.CHRANKUPTERM_DATA"); } }
-		public static int[] RECORD_MONTH_ID { get { throw new NotImplementedException("UserData.RECORD_MONTH_ID"); } }
+		// ピラミッド協会のランク(0:未加盟 … 6:最高)ごとの昇格条件 {種類, 値}: 0 ﾋﾟﾗﾐｯﾄﾞの魅力, 1 Pﾊﾟﾜｰ, 2 コンテスト金賞
+		public static readonly string[][] CHRANKUPTERM_DATA = {
+			new string[] { "0", "30" }, new string[] { "0", "100" }, new string[] { "1", "60" }, new string[] { "0", "300" },
+			new string[] { "1", "200" }, new string[] { "2", "1" }, new string[] { "2", "1" } };
+		static readonly string[] RANKUPTERM_NAME = { "ﾋﾟﾗﾐｯﾄﾞの魅力 <0>以上", "Pﾊﾟﾜｰ <0>以上", "コンテストで金賞" };
+		static readonly string[] RANKUPTERM_NAME_EN = { "Pyramid charm <0> or more", "P-power <0> or more", "Gold prize in the contest" };
+		public static readonly string[] RANKUPTERM_STR_L2 = { "加盟の条件", "ランクアップの条件", "ランクアップの条件", "ランクアップの条件",
+			"ランクアップの条件", "ランクアップの条件", "最高ランクです" };
+		public static readonly string[] RANKUPTERM_STR_L1 = TermNames(RANKUPTERM_NAME, true);
+		public static readonly string[] RANKUPTERM_STR_L1_EN = TermNames(RANKUPTERM_NAME_EN, false);
+		public static readonly string[] RANKUPTERM_HEADER_STR_L1_EN = { "To join:", "To rank up:", "To rank up:", "To rank up:",
+			"To rank up:", "To rank up:", "Top rank" };
+
+		static string[] TermNames(string[] names, bool fill)
+		{
+			string[] s = new string[CHRANKUPTERM_DATA.Length];
+			for (int i = 0; i < s.Length; i++) {
+				string[] d = CHRANKUPTERM_DATA[i];
+				s[i] = i == s.Length - 1 ? string.Empty : names[JInteger.ParseInt(d[0])];
+				if (fill) {
+					s[i] = StringUtil.Replace(s[i], d[1]);
+				}
+			}
+			return s;
+		}
+		// 今月の収入に数える収支記録の種類(売上, 貿易)
+		public static readonly int[] RECORD_MONTH_ID = { 0, 2 };
 		public static int[] TRADE_RET_VALUE { get { throw new NotImplementedException("UserData.TRADE_RET_VALUE"); } }
 		public static string[] TRADE_RET_MSG { get { throw new NotImplementedException("UserData.TRADE_RET_MSG"); } }
-		// monthCnt_ の時刻
 
 		public static string[] chRankUpTermDataAry;			// ChRankUpTerm が満たせない条件を入れる
 
@@ -252,9 +285,15 @@ namespace game
 			}
 		}
 
+		// 今のランクの昇格条件を満たしているか。満たさないときは chRankUpTermDataAry[0] に条件
 		public bool ChRankUpTerm()
 		{
-			throw new NotImplementedException("UserData.ChRankUpTerm");
+			string[] d = CHRANKUPTERM_DATA[AppData.ClampMax(pyramidRank_, CHRANKUPTERM_DATA.Length - 1)];
+			int kind = JInteger.ParseInt(d[0]);
+			bool ok = pyramidRank_ < CHRANKUPTERM_DATA.Length - 1
+				&& (kind == 2 ? ChEventFlg(2097152) : dispPyramidParam_[kind] >= JInteger.ParseInt(d[1]));
+			chRankUpTermDataAry = new string[] { RANKUPTERM_STR_L1[AppData.ClampMax(pyramidRank_, CHRANKUPTERM_DATA.Length - 2)] };
+			return ok;
 		}
 
 		public void SetClearPoint()
@@ -426,6 +465,320 @@ namespace game
 		public void SetDispBtmBar(bool disp)
 		{
 			dispBtmBar_ = disp;
+		}
+
+		//---------------------------------------------
+		// セーブ(AppData.SaveGame/LoadGame)。読むときは Setting() のあと、マップを作ってから
+		//---------------------------------------------
+		int[][] SavedArrays()
+		{
+			return new int[][] { tradeData_, stamp_data_, dispPyramidParam_, spPyramidParam_, tbNeedData_, capstoneHaveNum_,
+				capStoneSetableNum, truckAddress_, contestScorePri_, businessClerkPupTimeWeek_ };
+		}
+
+		Vector[] SavedLists()
+		{
+			return new Vector[] { capStoneList_, stamp_list_, createStampPrizeList_, businessList_, tradeItemData_, tradeResultData_, tp_trade_ };
+		}
+
+		public void Serialize(OutputStream os)
+		{
+			WriteInts(os, new int[] { stamp_endCardNum_, pyramidRank_, priMonthUpKeep_, capStoneSelectId_, truckStoneNum_, userNameId_,
+				userNameIdCopy_, contestTopScore_, tradeFalseNum_, snakeChewNum_, digItemNum_, rock_brokenNum_, monthCnt_,
+				chClerkRoomMonth_, heartPoint_, eventFlg2_ });
+			foreach (int[] a in SavedArrays()) {
+				WriteInts(os, a);
+			}
+			foreach (int[][] m in records_) {
+				foreach (int[] a in m) {
+					WriteInts(os, a);
+				}
+			}
+			foreach (long[] a in clear_point) {
+				WriteInts(os, new int[] { (int)(a[0] >> 32), (int)a[0], (int)(a[1] >> 32), (int)a[1] });
+			}
+			// 人 → 施設(人を参照) → 階段 → 依頼 → その他の一覧
+			StreamUtil.WriteShort(os, humans_.Size());
+			for (int i = 0; i < humans_.Size(); i++) {
+				((Human)humans_.ElementAt(i)).Serialize(os);
+			}
+			StreamUtil.WriteShort(os, tenantList_.Size());
+			for (int i = 0; i < tenantList_.Size(); i++) {
+				WriteTenant(os, (Tenant)tenantList_.ElementAt(i));
+			}
+			StreamUtil.WriteShort(os, stairList_.Size());
+			for (int i = 0; i < stairList_.Size(); i++) {
+				((Stair)stairList_.ElementAt(i)).Serialize(os);
+			}
+			StreamUtil.WriteShort(os, stampRequestList_.Size());
+			for (int i = 0; i < stampRequestList_.Size(); i++) {
+				((Request)stampRequestList_.ElementAt(i)).Serialize(os);
+			}
+			foreach (Vector v in SavedLists()) {
+				WriteList(os, v);
+			}
+		}
+
+		public void Deserialize(InputStream s)
+		{
+			int[] v = ReadInts(s);
+			int n = 0;
+			stamp_endCardNum_ = v[n++];
+			pyramidRank_ = v[n++];
+			priMonthUpKeep_ = v[n++];
+			capStoneSelectId_ = v[n++];
+			truckStoneNum_ = v[n++];
+			userNameId_ = v[n++];
+			userNameIdCopy_ = v[n++];
+			contestTopScore_ = v[n++];
+			tradeFalseNum_ = v[n++];
+			snakeChewNum_ = v[n++];
+			digItemNum_ = v[n++];
+			rock_brokenNum_ = v[n++];
+			monthCnt_ = v[n++];
+			chClerkRoomMonth_ = v[n++];
+			heartPoint_ = v[n++];
+			eventFlg2_ = v[n++];
+			foreach (int[] a in SavedArrays()) {
+				Array.Copy(ReadInts(s), a, a.Length);
+			}
+			foreach (int[][] m in records_) {
+				for (int i = 0; i < m.Length; i++) {
+					m[i] = ReadInts(s);
+				}
+			}
+			foreach (long[] a in clear_point) {
+				int[] l = ReadInts(s);
+				a[0] = ((long)l[0] << 32) | (uint)l[1];
+				a[1] = ((long)l[2] << 32) | (uint)l[3];
+			}
+			Human.apdat_ = apdat_;		// Human.Init が設定するもの
+			Human.udat_ = this;
+			Human.canvas_ = Canvas.GetInstance();
+			for (int i = StreamUtil.ReadShort(s); i > 0; i--) {
+				Human human = new Human();
+				human.Deserialize(s);
+				humans_.AddElement(human);
+			}
+			for (int i = StreamUtil.ReadShort(s); i > 0; i--) {
+				tenantList_.AddElement(ReadTenant(s));
+			}
+			for (int i = StreamUtil.ReadShort(s); i > 0; i--) {
+				Stair stair = new Stair();
+				stair.Deserialize(s);
+				stairList_.AddElement(stair);
+			}
+			for (int i = StreamUtil.ReadShort(s); i > 0; i--) {
+				Request request = new Request();
+				request.Deserialize(s);
+				stampRequestList_.AddElement(request);
+			}
+			foreach (Vector l in SavedLists()) {
+				ReadList(s, l);
+			}
+		}
+
+		// 全部そろってから: 参照を番号から戻す
+		public void DeserializeFinal()
+		{
+			for (int i = 0; i < humans_.Size(); i++) {
+				((Human)humans_.ElementAt(i)).Deserialize2();
+			}
+			for (int i = 0; i < tenantList_.Size(); i++) {
+				Tenant tenant = (Tenant)tenantList_.ElementAt(i);
+				if (tenant.elevator_ != null) {
+					tenant.elevator_.DeserializeFinal();
+				}
+			}
+			for (int i = 0; i < stairList_.Size(); i++) {
+				((Stair)stairList_.ElementAt(i)).Deserialize2();
+			}
+		}
+
+		void WriteTenant(OutputStream os, Tenant t)
+		{
+			ClerkData clerk = t.GetUserClerk();
+			WriteInts(os, new int[] { t.uid_, t.tenantUId_, t.tenantDataId_, t.state_, t.flag_, t.saleNum_, t.saleState_, t.renewalNum_,
+				t.constructType_, t.buildNotUpdateCnt_, t.buildLeisureDirect_, t.buildLeisureTime_, t.topValue_flag, t.stoneNum_,
+				t.buildStoneNum_, t.stone_stockNum_, t.digPower_, t.digPowerMax_, t.equipItem_ == null ? -1 : t.equipItem_.id_,
+				clerk == null ? -1 : clerk.id_ });
+			foreach (int[] a in new int[][] { t.baseAddress_, t.tenantParam_, t.tenantParamAdd_, t.buildPoint_, t.digHuman_, t.fukidashi_, t.effect_ }) {
+				WriteInts(os, a);
+			}
+			foreach (int[] a in t.records_) {
+				WriteInts(os, a);
+			}
+			StreamUtil.WriteShort(os, t.mapchips_.Length);
+			foreach (Mapchip m in t.mapchips_) {
+				WriteInts(os, m.address_);
+			}
+			foreach (Vector v in new Vector[] { t.bonusList_, t.nearByBonusList_, t.powerSpotList_, t.lineTenant_, t.lineGoods_, t.lineRegi_, t.digList_ }) {
+				WriteList(os, v);
+			}
+			StreamUtil.WriteBoolean(os, t.elevator_ != null);
+			if (t.elevator_ != null) {
+				t.elevator_.Serialize(os);
+			}
+		}
+
+		Tenant ReadTenant(InputStream s)
+		{
+			Tenant t = new Tenant();
+			int[] v = ReadInts(s);
+			int n = 0;
+			t.uid_ = v[n++];
+			t.tenantUId_ = v[n++];
+			t.tenantDataId_ = v[n++];
+			t.state_ = v[n++];
+			t.flag_ = v[n++];
+			t.saleNum_ = v[n++];
+			t.saleState_ = v[n++];
+			t.renewalNum_ = v[n++];
+			t.constructType_ = v[n++];
+			t.buildNotUpdateCnt_ = v[n++];
+			t.buildLeisureDirect_ = v[n++];
+			t.buildLeisureTime_ = v[n++];
+			t.topValue_flag = v[n++];
+			t.stoneNum_ = v[n++];
+			t.buildStoneNum_ = v[n++];
+			t.stone_stockNum_ = v[n++];
+			t.digPower_ = v[n++];
+			t.digPowerMax_ = v[n++];
+			t.equipItem_ = v[n] < 0 ? null : apdat_.itemData_[v[n]];
+			n++;
+			t.SetUserClerk(v[n] < 0 ? null : apdat_.clerkData_[v[n]]);
+			t.baseAddress_ = ReadInts(s);
+			t.tenantParam_ = ReadInts(s);
+			t.tenantParamAdd_ = ReadInts(s);
+			t.buildPoint_ = ReadInts(s);
+			t.digHuman_ = ReadInts(s);
+			t.fukidashi_ = ReadInts(s);
+			t.effect_ = ReadInts(s);
+			for (int i = 0; i < t.records_.Length; i++) {
+				t.records_[i] = ReadInts(s);
+			}
+			t.mapchips_ = new Mapchip[StreamUtil.ReadShort(s)];
+			for (int i = 0; i < t.mapchips_.Length; i++) {
+				int[] a = ReadInts(s);
+				t.mapchips_[i] = apdat_.mapchip_[a[1]][a[0]];
+			}
+			foreach (Vector l in new Vector[] { t.bonusList_, t.nearByBonusList_, t.powerSpotList_, t.lineTenant_, t.lineGoods_, t.lineRegi_, t.digList_ }) {
+				ReadList(s, l);
+			}
+			if (StreamUtil.ReadBoolean(s)) {
+				t.elevator_ = new Elevator(t);
+				t.elevator_.Deserialize(s);
+			}
+			return t;
+		}
+
+		// null は長さ -1
+		static void WriteInts(OutputStream os, int[] a)
+		{
+			StreamUtil.WriteShort(os, a == null ? -1 : a.Length);
+			for (int i = 0; a != null && i < a.Length; i++) {
+				StreamUtil.WriteInt(os, a[i]);
+			}
+		}
+
+		static int[] ReadInts(InputStream s)
+		{
+			int n = StreamUtil.ReadShort(s);
+			if (n < 0) {
+				return null;
+			}
+			int[] a = new int[n];
+			for (int i = 0; i < n; i++) {
+				a[i] = StreamUtil.ReadInt(s);
+			}
+			return a;
+		}
+
+		// 一覧の要素: 数(JInteger), int[], string[], object[], 人(humans_ の番号), データ(表の番号と id)
+		BaseData[][] Tables()
+		{
+			return new BaseData[][] { apdat_.tenantData_, apdat_.countryData_, apdat_.customerData_, apdat_.clerkData_, apdat_.powerSpotData_,
+				apdat_.businessData_, apdat_.itemData_, apdat_.stampPrizeData_, apdat_.stampRequestData_ };
+		}
+
+		void WriteList(OutputStream os, Vector v)
+		{
+			StreamUtil.WriteShort(os, v.Size());
+			for (int i = 0; i < v.Size(); i++) {
+				WriteObj(os, v.ElementAt(i));
+			}
+		}
+
+		void ReadList(InputStream s, Vector v)
+		{
+			v.RemoveAllElements();
+			for (int i = StreamUtil.ReadShort(s); i > 0; i--) {
+				v.AddElement(ReadObj(s));
+			}
+		}
+
+		void WriteObj(OutputStream os, object o)
+		{
+			if (o is JInteger) {
+				StreamUtil.WriteByte(os, 0);
+				StreamUtil.WriteInt(os, ((JInteger)o).IntValue());
+			} else if (o is int[]) {
+				StreamUtil.WriteByte(os, 1);
+				WriteInts(os, (int[])o);
+			} else if (o is string[]) {
+				StreamUtil.WriteByte(os, 2);
+				string[] a = (string[])o;
+				StreamUtil.WriteShort(os, a.Length);
+				foreach (string str in a) {
+					StreamUtil.WriteString(os, str ?? string.Empty);
+				}
+			} else if (o is object[]) {
+				StreamUtil.WriteByte(os, 3);
+				object[] a = (object[])o;
+				StreamUtil.WriteShort(os, a.Length);
+				foreach (object e in a) {
+					WriteObj(os, e);
+				}
+			} else if (o is Human) {
+				StreamUtil.WriteByte(os, 4);
+				StreamUtil.WriteShort(os, humans_.IndexOf(o));
+			} else {
+				BaseData[][] tables = Tables();
+				int t = 0;
+				while (tables[t].GetType().GetElementType() != o.GetType()) {
+					t++;
+				}
+				StreamUtil.WriteByte(os, 5 + t);
+				StreamUtil.WriteShort(os, ((BaseData)o).id_);
+			}
+		}
+
+		object ReadObj(InputStream s)
+		{
+			int type = StreamUtil.ReadByte(s);
+			switch (type) {
+			case 0:
+				return new JInteger(StreamUtil.ReadInt(s));
+			case 1:
+				return ReadInts(s);
+			case 2: {
+				string[] a = new string[StreamUtil.ReadShort(s)];
+				for (int i = 0; i < a.Length; i++) {
+					a[i] = StreamUtil.ReadString(s);
+				}
+				return a;
+			}
+			case 3: {
+				object[] a = new object[StreamUtil.ReadShort(s)];
+				for (int i = 0; i < a.Length; i++) {
+					a[i] = ReadObj(s);
+				}
+				return a;
+			}
+			case 4:
+				return humans_.ElementAt(StreamUtil.ReadShort(s));
+			}
+			return Tables()[type - 5][StreamUtil.ReadShort(s)];
 		}
 
 	}

@@ -1,9 +1,11 @@
 using System;
+using System.IO;
 using System.Text;
 using kairo.common.cfg;
 using kairo.unity.io;
 using kairo.unity.ui;
 using kairo.unity.util;
+using java.io;
 using java.util;
 using data;
 using form;
@@ -245,14 +247,128 @@ namespace main
 		}
 
 		//---------------------------------------------------------- ゲームセーブ
+		// レコードストア0のレコード: 2+スロット = 通常セーブ, 4+スロット = 中断セーブ(sysSave_.ints[6..9] と同じ並び)
+		private const int SAVE_INTS = 16;	// [1]年 [2]月 [3]週 [4]週内の時刻 [8]イベントフラグ [12]画質 [13]速度 [14][15]コンテスト
+		private const int SAVE_LNGS = 1;	// [0]所持金
+		private const int SAVE_STRS = 1;	// [0]ピラミッドの名前
+		public const long START_MONEY = 10000;
+		// マップ: 行0が地面で上へ MAP_H 行(Camera.CAMERA_ADDRESS の y 0..15)、横 MAP_W(x 3..40)
+		public const int MAP_W = 41;
+		public const int MAP_H = 16;
+		// 最初の建設地は地面の x 3..23。入口はその中央(13,0)(RouteSearch.SetTenantRoute の起点)、石を運ぶトラックは右端の外
+		private static readonly int[] ENTRANCE_ADDRESS = { 13, 0 };
+		private static readonly int[] TRUCK_ADDRESS = { 24, 0 };
+		public const int WEEK_TIME = 24;	// 1週の時刻の数(save_.ints[4] は 0..WEEK_TIME-1)
+
+		private int nowStoreIndex_;
+
 		public void NewGame(int slot, string name)
 		{
-			throw new NotImplementedException("AppData.NewGame");
+			SetNowStoreIndex(slot);
+			save_ = new SaveData(SAVE_INTS, SAVE_LNGS, SAVE_STRS);
+			save_.strs[0] = name.Replace("\b", "");	// タイトルの初期名の印
+			save_.lngs[0] = START_MONEY;
+			eventNum_ = new int[eventData_.Length];
+			delayEvents_.RemoveAllElements();
+			popupMessages_.RemoveAllElements();
+			udat_.Setting();
+			foreach(TenantData d in tenantData_) d.NewGame();
+			foreach(CountryData d in countryData_) d.NewGame();
+			foreach(CustomerData d in customerData_) d.NewGame();
+			foreach(ClerkData d in clerkData_) d.NewGame();
+			foreach(PowerSpotData d in powerSpotData_) d.NewGame();
+			foreach(ItemData d in itemData_) d.NewGame();
+			foreach(StampPrizeData d in stampPrizeData_) d.NewGame();
+			foreach(StampRequestData d in stampRequestData_) d.NewGame();
+			foreach(BusinessData d in businessData_)
+			{
+				d.state_ = BusinessData.STATE_UNFINDED;
+				d.haveNum_ = d.sumIncome_ = d.appearNum_ = 0;
+				if(BitUtil.Check(d.flag_, 1))	// 他の表の FLAG_INIT と同じ
+				{
+					d.ChangeState(BusinessData.STATE_FINDED);
+				}
+				d.new_ = false;
+			}
+			MakeMap();
+			TenantData entrance = Array.Find(tenantData_, d => BitUtil.Check(d.flag_, TenantData.FLAG_ENTRANCE));
+			TenantData.Build(ENTRANCE_ADDRESS, entrance.id_, 0, false, false);
+			Array.Copy(TRUCK_ADDRESS, udat_.truckAddress_, 2);
+			system.BririlinService.GetInstance().NewGame(false);
+		}
+
+		private void MakeMap()
+		{
+			mapchip_ = new Mapchip[MAP_H][];
+			for(int y = 0; y < MAP_H; y++)
+			{
+				mapchip_[y] = new Mapchip[MAP_W];
+				for(int x = 0; x < MAP_W; x++)
+				{
+					mapchip_[y][x] = new Mapchip(x, y);
+				}
+			}
+		}
+
+		private static int RecordId(int slot, bool suspend)
+		{
+			return 2 + (suspend ? 2 : 0) + slot;
 		}
 
 		public void LoadGame(int slot, bool suspend)
 		{
-			throw new NotImplementedException("AppData.LoadGame");
+			InputStream s = new ByteArrayInputStream(RecordStore.ReadRecord(0, RecordId(slot, suspend)));
+			SaveData save = new SaveData(SAVE_INTS, SAVE_LNGS, SAVE_STRS);
+			if(!save.Read(s))
+			{
+				throw new IOException("no game in record " + RecordId(slot, suspend));
+			}
+			save_ = save;
+			SetNowStoreIndex(slot);
+			eventNum_ = new int[eventData_.Length];
+			for(int i = 0; i < eventNum_.Length; i++) eventNum_[i] = StreamUtil.ReadInt(s);
+			foreach(TenantData d in tenantData_) d.Deserialize(s);
+			foreach(CountryData d in countryData_) d.Deserialize(s);
+			foreach(CustomerData d in customerData_) d.Deserialize(s);
+			foreach(ClerkData d in clerkData_) d.Deserialize(s);
+			foreach(PowerSpotData d in powerSpotData_) d.Deserialize(s);
+			foreach(ItemData d in itemData_) d.Deserialize(s);
+			foreach(StampPrizeData d in stampPrizeData_) d.Deserialize(s);
+			foreach(StampRequestData d in stampRequestData_) d.Deserialize(s);
+			foreach(BusinessData d in businessData_)
+			{
+				d.state_ = StreamUtil.ReadShort(s);
+				d.stateCnt_ = StreamUtil.ReadInt(s);
+				d.new_ = StreamUtil.ReadBoolean(s);
+				d.haveNum_ = StreamUtil.ReadInt(s);
+				d.sumIncome_ = StreamUtil.ReadInt(s);
+				d.appearNum_ = StreamUtil.ReadInt(s);
+			}
+			MakeMap();
+			udat_.Setting();
+			udat_.Deserialize(s);
+			foreach(Mapchip[] row in mapchip_)
+			{
+				foreach(Mapchip m in row) m.Deserialize(s);
+			}
+			VehicleManager.GetInstance().Deserialize(s);
+			camera.Deserialize(s);
+			delayEvents_.RemoveAllElements();
+			for(int i = StreamUtil.ReadShort(s); i > 0; i--)
+			{
+				DelayEvent e = new DelayEvent();
+				e.Deserialize(s);
+				delayEvents_.AddElement(e);
+			}
+			popupMessages_.RemoveAllElements();
+			foreach(Mapchip[] row in mapchip_)
+			{
+				foreach(Mapchip m in row) m.DeserializeFinal();
+			}
+			foreach(ClerkData d in clerkData_) d.DeserializeFinal();
+			udat_.DeserializeFinal();
+			VehicleManager.GetInstance().DeserializeFinal();
+			system.BririlinService.GetInstance().LoadGame(s);	// 残り全部
 		}
 
 		public void SaveGame()
@@ -260,19 +376,74 @@ namespace main
 			SaveGame(false);
 		}
 
+		// saveLine_ = 書いていた部分(失敗したときの表示)
 		public void SaveGame(bool suspend)
 		{
-			throw new NotImplementedException("AppData.SaveGame");
+			int slot = nowStoreIndex_;
+			MemoryStream m = new MemoryStream();
+			OutputStream os = new OutputStream(m);
+			saveLine_ = "save";
+			save_.Write(os);
+			foreach(int n in eventNum_) StreamUtil.WriteInt(os, n);
+			saveLine_ = "data";
+			foreach(TenantData d in tenantData_) d.Serialize(os);
+			foreach(CountryData d in countryData_) d.Serialize(os);
+			foreach(CustomerData d in customerData_) d.Serialize(os);
+			foreach(ClerkData d in clerkData_) d.Serialize(os);
+			foreach(PowerSpotData d in powerSpotData_) d.Serialize(os);
+			foreach(ItemData d in itemData_) d.Serialize(os);
+			foreach(StampPrizeData d in stampPrizeData_) d.Serialize(os);
+			foreach(StampRequestData d in stampRequestData_) d.Serialize(os);
+			foreach(BusinessData d in businessData_)
+			{
+				StreamUtil.WriteShort(os, d.state_);
+				StreamUtil.WriteInt(os, d.stateCnt_);
+				StreamUtil.WriteBoolean(os, d.new_);
+				StreamUtil.WriteInt(os, d.haveNum_);
+				StreamUtil.WriteInt(os, d.sumIncome_);
+				StreamUtil.WriteInt(os, d.appearNum_);
+			}
+			saveLine_ = "user";
+			udat_.Serialize(os);
+			saveLine_ = "map";
+			foreach(Mapchip[] row in mapchip_)
+			{
+				foreach(Mapchip c in row) c.Serialize(os);
+			}
+			saveLine_ = "vehicle";
+			VehicleManager.GetInstance().Serialize(os);
+			camera.Serialize(os);
+			saveLine_ = "delay";
+			StreamUtil.WriteShort(os, delayEvents_.Size());
+			for(int i = 0; i < delayEvents_.Size(); i++)
+			{
+				((DelayEvent)delayEvents_.ElementAt(i)).Serialize(os);
+			}
+			saveLine_ = "service";
+			system.BririlinService.GetInstance().WriteGame(os);
+			saveLine_ = "record";
+			RecordStore.WriteRecord(0, RecordId(slot, suspend), m.ToArray());
+			// スロット画面の表示: 日付コード, 名前, 所持金
+			int k = suspend ? 2 : 0;
+			sysSave_.ints[6 + k + slot] = save_.ints[1] * 10000 + save_.ints[2] * 100 + save_.ints[3];
+			sysSave_.strs[2 + k * 2 + slot] = save_.strs[0];
+			sysSave_.strs[4 + k * 2 + slot] = "" + save_.lngs[0];
+			saveLine_ = "system";
+			SaveSystem();
+			saveLine_ = string.Empty;
 		}
 
+		// 今のゲームのスロット(セーブ先)。タイトルで最初に選ばれるスロットにもなる
 		public void SetNowStoreIndex(int index)
 		{
-			throw new NotImplementedException("AppData.SetNowStoreIndex");
+			nowStoreIndex_ = index;
+			sysSave_.ints[10] = index;
 		}
 
+		// 月の中の時刻(週と週内の時刻から)
 		public int GetTime(int week, int hour)
 		{
-			throw new NotImplementedException("AppData.GetTime");
+			return week * WEEK_TIME + hour;
 		}
 
 		//---------------------------------------------------------- お金

@@ -1,4 +1,7 @@
 using System.IO;
+using kairo.unity.util;
+using InputStream = java.io.InputStream;
+using OutputStream = java.io.OutputStream;
 
 namespace main
 {
@@ -20,47 +23,58 @@ namespace main
 			}
 		}
 
-		public byte[] ToBytes()
+		public void Write(OutputStream os)
 		{
-			MemoryStream m = new MemoryStream();
-			BinaryWriter w = new BinaryWriter(m);
-			w.Write(ints.Length);
-			foreach(int v in ints) w.Write(v);
-			w.Write(lngs.Length);
-			foreach(long v in lngs) w.Write(v);
-			w.Write(strs.Length);
-			foreach(string s in strs) w.Write(s ?? string.Empty);
-			w.Flush();
-			return m.ToArray();
+			StreamUtil.WriteInt(os, ints.Length);
+			foreach(int v in ints) StreamUtil.WriteInt(os, v);
+			StreamUtil.WriteInt(os, lngs.Length);
+			foreach(long v in lngs)
+			{
+				StreamUtil.WriteInt(os, (int)(v >> 32));
+				StreamUtil.WriteInt(os, (int)v);
+			}
+			StreamUtil.WriteInt(os, strs.Length);
+			foreach(string s in strs) StreamUtil.WriteString(os, s ?? string.Empty);
 		}
 
 		// 読み込む(数が違えば重なる分だけ)。空のレコードならfalse
-		public bool Load(byte[] data)
+		public bool Read(InputStream s)
 		{
-			BinaryReader r = new BinaryReader(new MemoryStream(data));
-			int n = r.ReadInt32();
+			int n = StreamUtil.ReadInt(s);
 			if(n <= 0)
 			{
 				return false;
 			}
 			for(int i = 0; i < n; i++)
 			{
-				int v = r.ReadInt32();
+				int v = StreamUtil.ReadInt(s);
 				if(i < ints.Length) ints[i] = v;
 			}
-			n = r.ReadInt32();
+			n = StreamUtil.ReadInt(s);
 			for(int i = 0; i < n; i++)
 			{
-				long v = r.ReadInt64();
+				long v = ((long)StreamUtil.ReadInt(s) << 32) | (uint)StreamUtil.ReadInt(s);
 				if(i < lngs.Length) lngs[i] = v;
 			}
-			n = r.ReadInt32();
+			n = StreamUtil.ReadInt(s);
 			for(int i = 0; i < n; i++)
 			{
-				string v = r.ReadString();
+				string v = StreamUtil.ReadString(s);
 				if(i < strs.Length) strs[i] = v;
 			}
 			return true;
+		}
+
+		public byte[] ToBytes()
+		{
+			MemoryStream m = new MemoryStream();
+			Write(new OutputStream(m));
+			return m.ToArray();
+		}
+
+		public bool Load(byte[] data)
+		{
+			return Read(new java.io.ByteArrayInputStream(data));
 		}
 	}
 }
