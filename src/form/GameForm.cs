@@ -19,21 +19,22 @@ namespace form {
 		public const int BOTTOM_INFO_BAR = 22;
 		public const int TOP_BAR = 22;
 
-		// soft labels {left, right} per state: 0 normal (1 = "ﾒﾆｭｰ"), 1 placing a building ("back" on the right)
+		// soft labels {left, right}: [0] the normal state (1 = "ﾒﾆｭｰ"), [1] the placing modes ("戻る" on the right)
 		public static readonly int[][] softLabels_ = { new int[]{ 1, 0 }, new int[]{ 0, 3 } };
 
 		// touch areas: a mapchip of the view (value = address), the menu button of the top bar
 		const int TOUCH_MAPCHIP = 100;
 		const int TOUCH_MENU = 101;
 		const int ADDRESS_UNIT = 1000;
+		const int EVENT_OPENING = 1;
 
 		// time of a week that passes each frame (UserData.WEEK_CNT a week); the speed setting doubles it
-		public const int TIME_ADD = 30;
+		const int TIME_ADD = 30;
 		// customers come every so many frames while the pyramid is open, at most so many at once
 		const int CUSTOMER_APPEAR_CNT = 60;
 		const int CUSTOMER_MAX = 12;
 
-		// 0 normal, 1 placing a building, 6/7 sale and renewal modes
+		// 0 normal, 1 placing a building, 6/7 placing a sale / a renewal
 		public int state_;
 
 		// map zoom in percent
@@ -83,11 +84,17 @@ namespace form {
 
 		public override bool Update() {
 			base.Update();
+			// a new game opens with the opening talk
+			if(!apdat_.CheckAlreadyEvent(EVENT_OPENING)) {
+				apdat_.ExecEvent(EVENT_OPENING);
+				return true;
+			}
 			if(state_ == 0 && apdat_.IsPushSoftLabel(softLabels_[0][0])) {
 				OpenMainMenu();
 				return true;
 			}
-			if(state_ == 1) {
+			// placing modes (building, sale, renewal) go back to the normal state on 戻る
+			if(state_ != 0) {
 				TenantData.UpdateHelpMsg();
 				if(apdat_.IsPushSoftLabel(softLabels_[1][1])) {
 					ClearTenantRect();
@@ -115,15 +122,21 @@ namespace form {
 		//---------------------------------------------------------- time
 		// a week passes in UserData.WEEK_CNT; 4 weeks a month, 12 months a year
 		void UpdateTime() {
+			// the morning: the clerks come; while the pyramid is open, carpets and the ship bring customers
 			if(udat_.monthCnt_ == 0) {
 				AppearClerks();
+				if(udat_.ChEventFlg(UserData.EVENTFLAG_OPEN)) {
+					VehicleManager.GetInstance().Start_vehicle();
+				}
 			}
 			udat_.monthCnt_ += apdat_.save_.ints[13] == 1 ? TIME_ADD * 2 : TIME_ADD;
-			if(udat_.monthCnt_ >= UserData.WEEK_CNT) {
+			bool newWeek = udat_.monthCnt_ >= UserData.WEEK_CNT;
+			if(newWeek) {
 				udat_.monthCnt_ = 0;
 				NextWeek();
 			}
 			apdat_.save_.ints[4] = udat_.monthCnt_ * AppData.WEEK_TIME / UserData.WEEK_CNT;
+			UpdateDelayEvents(newWeek);
 			// customers come in the daytime while the pyramid is open (ﾋﾟﾗﾐｯﾄﾞOPEN!)
 			if(udat_.ChEventFlg(UserData.EVENTFLAG_OPEN) && udat_.monthCnt_ < UserData.CUSTOMER_TIME_STOPUSETENANT) {
 				if(++customerCnt_ >= CUSTOMER_APPEAR_CNT) {
@@ -133,7 +146,7 @@ namespace form {
 			}
 		}
 
-		public void NextWeek() {
+		void NextWeek() {
 			apdat_.save_.ints[3]++;
 			if(apdat_.save_.ints[3] >= UserData.WEEK_NUM) {
 				apdat_.save_.ints[3] = 0;
@@ -151,13 +164,12 @@ namespace form {
 				((Stair)udat_.stairList_.ElementAt(i)).Update();
 			}
 			udat_.ChCustomerAppear();
-			UpdateDelayEvents();
 			SetAllDraw();
 		}
 
 		// the month ends: upkeep of the finished buildings and the salaries are paid (records of the ending month),
 		// then the new month's records start empty
-		public void NextMonth() {
+		void NextMonth() {
 			int upkeep = 0;
 			for(int i = 0; i < udat_.tenantList_.Size(); i++) {
 				Tenant tenant = (Tenant)udat_.tenantList_.ElementAt(i);
@@ -189,11 +201,14 @@ namespace form {
 			}
 		}
 
-		// script delays (script op 6) count down a week at a time; a due one goes on with its script
-		void UpdateDelayEvents() {
+		// script delays (script op 6) wait so many weeks, then for their hour of the week (-1: none); then their script goes on
+		void UpdateDelayEvents(bool newWeek) {
 			for(int i = 0; i < apdat_.delayEvents_.Size(); i++) {
 				DelayEvent e = (DelayEvent)apdat_.delayEvents_.ElementAt(i);
-				if(--e.wait_ > 0) {
+				if(newWeek && e.wait_ > 0) {
+					e.wait_--;
+				}
+				if(e.wait_ > 0 || apdat_.save_.ints[4] < e.hour_) {
 					continue;
 				}
 				apdat_.delayEvents_.RemoveElementAt(i--);
@@ -207,11 +222,11 @@ namespace form {
 			int wait = 0;
 			for(int i = 0; i < apdat_.clerkData_.Length; i++) {
 				ClerkData clerk = apdat_.clerkData_[i];
-				if(clerk.state_ != ClerkData.STATE_FINDED || udat_.GetHuman(0, clerk.id_) != null) {
+				if(clerk.state_ != ClerkData.STATE_FINDED || udat_.GetHuman(Human.OBJTYPE_CLERK, clerk.id_) != null) {
 					continue;
 				}
 				Human human = udat_.AppearHuman(Human.GetHumanUniqueId(), Human.OBJTYPE_CLERK, clerk.id_);
-				if(human != null && udat_.EnterHuman(human, wait)) {
+				if(udat_.EnterHuman(human, wait)) {
 					wait += 20;
 				}
 			}
@@ -250,11 +265,12 @@ namespace form {
 			Push(new SubForm(2, 4, TOP_BAR + 4));
 		}
 
-		// fire: what the cursor is on (a person or a facility), or the main menu
+		// fire: what the shown cursor is on (a person still on the map, or a facility), or the main menu
 		void OpenSelected() {
 			SubForm f = null;
-			Human human = camera_.subHuman_;
-			Tenant tenant = camera_.subTenant_;
+			bool shown = camera_.cursorCnt_ < Camera.CURSOR_MAX;
+			Human human = shown && udat_.humans_.IndexOf(camera_.subHuman_) >= 0 ? camera_.subHuman_ : null;
+			Tenant tenant = shown ? camera_.subTenant_ : null;
 			if(human != null) {
 				if(human.objType_ == Human.OBJTYPE_CLERK) {
 					f = new SubForm(25);
@@ -276,7 +292,7 @@ namespace form {
 			Push(f);
 		}
 
-		// a touched mapchip: the cursor glides there; touched again, it is fire
+		// a touched mapchip: the view centres on it with the cursor there; touched again, it is fire
 		public override bool OnTouchEvent(TouchEvent e) {
 			TouchComponent c = e.component;
 			if(c.id == TOUCH_MENU) {
@@ -291,12 +307,12 @@ namespace form {
 				canvas_.KeyClick(Canvas.fire);
 				return false;
 			}
-			int[] spos = Map.MAPCHIP_SPOS[address[1]][address[0]];
-			Camera.camera_gopos[0] = spos[0] + Camera.T_W / 2;
-			Camera.camera_gopos[1] = spos[1] + Camera.TR_H / 2;
-			Camera.touched_cursor_pos.Set(Camera.camera_gopos[0], Camera.camera_gopos[1], 0);
+			// the view centres on the chip, the cursor is on it (and picks what is there anew)
 			camera_.subHuman_ = null;
-			camera_.ChangeState(Camera.STATE_MOVE);
+			camera_.subTenant_ = null;
+			int[] spos = Map.MAPCHIP_SPOS[address[1]][address[0]];
+			Camera.cursor_pos.Set(spos[0] + Camera.T_W / 2, spos[1] + Camera.TR_H / 2, 0);
+			Camera.pos.Set(Camera.cursor_pos);
 			camera_.cursorCnt_ = 0;
 			return false;
 		}
@@ -305,19 +321,19 @@ namespace form {
 		public override void Draw(Graphics g) {
 			base.Draw(g);
 			DrawMap(g);
+			DrawTopBar(g);
 			if(udat_.dispBtmBar_ && state_ == 0) {
 				DrawBtmBar(g);
 			}
-			if(state_ == 1) {
+			if(state_ != 0) {
 				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 				g.DrawString(LT(TenantData.tbmode_helpMsg), 120, view_.GetGameHeight() - BOTTOM_INFO_BAR + 4, 2);
 			}
 			udat_.DrawRBWindow(g, view_.GetGameHeight() - BOTTOM_INFO_BAR);
 			apdat_.DrawPopupMessage(g, view_.GetGameHeight() - BOTTOM_INFO_BAR);
-			DrawTopBar(g);
 		}
 
-		// the map: the static part (ground, outline) from the offscreen, then buildings and people in depth order
+		// the map: the static part (ground, outline) from the offscreen, then buildings, people (with their balloons) and vehicles in depth order
 		void DrawMap(Graphics g) {
 			if(offscreen_ == null || allDraw_) {
 				if(offscreen_ != null) offscreen_.Dispose();
@@ -339,6 +355,8 @@ namespace form {
 			for(int i = 0; i < udat_.humans_.Size(); i++) {
 				((Human)udat_.humans_.ElementAt(i)).Draw(g, i);
 			}
+			VehicleManager.GetInstance().Draw_magicCarpet(g);
+			VehicleManager.GetInstance().Draw_ship(g);
 			if(buildTenant_ != null && state_ == 1) {
 				Camera.ConvertScreenToCamera(Map.MAPCHIP_SPOS[Camera.camera_address[1]][Camera.camera_address[0]], cpos);
 				for(int y = 0; y < buildTenant_.sizeH_; y++) {
@@ -349,17 +367,12 @@ namespace form {
 			}
 			apdat_.Zsort(3);
 			apdat_.DrawZSortObjects(g, 3);
-			for(int i = 0; i < udat_.humans_.Size(); i++) {
-				Human human = (Human)udat_.humans_.ElementAt(i);
-				if(!BitUtil.Check(human.flag_, Human.FLAG_NOTDISP)) {
-					Camera.ConvertScreenToCamera(human.screen_pos_, cpos);
-					human.DrawEffect(g, cpos[0], cpos[1]);
-				}
-			}
 			apdat_.DrawEffect(g);
 			camera_.Draw_cameraPos(g);
 			g.PopClip();
-			AddMapTouch(g);
+			if(apdat_.IsTopForm(this)) {
+				AddMapTouch(g);
+			}
 		}
 
 		// the offscreen holds the whole map: ground and the pyramid's outline, the top row first
@@ -421,14 +434,11 @@ namespace form {
 			if(state_ == 0) {
 				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 				g.DrawString(AppData.softLabels_[softLabels_[0][0]], 4, 5);
-				GameView.AddTouch(g, TOUCH_MENU, 0, 0, 40, TOP_BAR, 0);
+				if(apdat_.IsTopForm(this)) {
+					GameView.AddTouch(g, TOUCH_MENU, 0, 0, 40, TOP_BAR, 0);
+				}
 			}
 			udat_.Draw_rightTopCommonInfo(g, 0, 0, false);
-			offYear_ = apdat_.save_.ints[1];
-			offMonth_ = apdat_.save_.ints[2];
-			offHour_ = apdat_.save_.ints[4];
-			offMoney_ = (int)apdat_.save_.lngs[0];
-			offSeason_ = apdat_.GetSeason();
 		}
 
 		// what the cursor is on: the person's or the facility's name
@@ -437,7 +447,7 @@ namespace form {
 			g.DrawScaledImage(apdat_.resCom_.img[RESCOM_IMG_TOPBAR], 0, y, VIEW_W, BOTTOM_INFO_BAR, 0, 0, 1, TOP_BAR);
 			g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 			string name = null;
-			if(camera_.subHuman_ != null) {
+			if(udat_.humans_.IndexOf(camera_.subHuman_) >= 0) {
 				Human h = camera_.subHuman_;
 				name = h.objType_ == Human.OBJTYPE_CLERK ? h.GetClerkData().name_ + " " + ClerkData.WORKING_NAME[h.GetClerkData().work_] : h.GetCustomerData().name_;
 			} else if(camera_.subTenant_ != null) {
@@ -461,7 +471,7 @@ namespace form {
 		}
 
 		void SetStateSoftLabel() {
-			int[] labels = softLabels_[state_ == 1 ? 1 : 0];
+			int[] labels = softLabels_[state_ == 0 ? 0 : 1];
 			SetSoftLabel(AppData.softLabels_[labels[0]], AppData.softLabels_[labels[1]], null, null);
 		}
 
@@ -511,8 +521,17 @@ namespace form {
 			RouteSearch.cal_procTime = RouteSearch.proc_time2 - RouteSearch.proc_time1;
 		}
 
+		// can the business act (0 sale, 1 renewal) be done on the facility at address? exec: and do it
 		public bool ChActBusiness(int act, int[] address, bool exec) {
-			throw new System.NotImplementedException("GameForm.ChActBusiness");
+			Mapchip m = Mapchip.GetMapchip(address[0], address[1]);
+			Tenant tenant = m == null ? null : m.GetTenant();
+			bool ok = tenant != null && tenant.state_ != Tenant.STATE_BUILD
+				&& (act == 0 ? tenant.saleState_ == 0 && BitUtil.Check(tenant.GetTenantData().flag_, TenantData.FLAG_POSSIBLESALE)
+					: !BitUtil.Check(tenant.flag_, Tenant.FLAG_RENEWAL) && BitUtil.Check(tenant.GetTenantData().flag_, TenantData.FLAG_POSSIBLERENEWAL));
+			if(exec) {
+				throw new System.NotImplementedException("GameForm.ChActBusiness");
+			}
+			return ok;
 		}
 
 		// can tenantData stand with its bottom left at address (move: the building being moved may be there)?

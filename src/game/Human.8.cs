@@ -1,3 +1,6 @@
+using data;
+using main;
+
 namespace game
 {
 	public partial class Human
@@ -10,7 +13,7 @@ namespace game
 		public const int FUKIDASHI_ERROR = CF_ID_NOTRETURN;		// 「帰れない…」
 		public const int TENANT_ID_HOMEENTRANCE = GOMODE_GO_HOME;	// SetGoTenant の行き先: 建物入口
 		public const int TENANT_STATE_WAIT = 0;					// Tenant.STATE_BUILD: 石待ちの建設中
-		public const int TENANT_FLAG_POSSIBLE_STOCKSTONE = data.TenantData.FLAG_STOCKSTONE;
+		public const int TENANT_FLAG_POSSIBLE_STOCKSTONE = TenantData.FLAG_STOCKSTONE;
 		public const int CLERK_SKILL_STONE = data.ClerkData.SKILL_CARRYSTONE;
 		public const int CUSTOMER_MOTIVE_DIDNOTSTAY = MOTIVEID_STORE_OUT;
 
@@ -45,19 +48,109 @@ namespace game
 		{
 		}
 
+		// 仕事を決める(従業員): できる仕事を WORK_BASEDATA の重みで、方針の仕事はさらに POLICY_TO_WORKDATA の重みを足して選ぶ。
+		// できる仕事がなければ入口のあたりで待って、また決める。夜は帰る
 		public bool DecideWork()
 		{
-			throw new System.NotImplementedException("Human.DecideWork");
+			ClerkData clerk = GetClerkData();
+			if (udat_.monthCnt_ >= UserData.CLERK_TIME_STOP_WORK) {
+				SetGoHome();
+				return false;
+			}
+			decideVec.RemoveAllElements();
+			int total = 0;
+			for (int w = 1; w < ClerkData.WORK_BASEDATA.Length; w++) {
+				int rate = ClerkData.WORK_BASEDATA[w][1];
+				if (ClerkData.POLICY_TO_WORKDATA[clerk.policy_][0] == w) {
+					rate += ClerkData.POLICY_TO_WORKDATA[clerk.policy_][1];
+				}
+				if (rate > 0 && CanWork(w, clerk)) {
+					decideVec.AddElement(new int[] { w, rate });
+					total += rate;
+				}
+			}
+			int work = ClerkData.WORK_FREE;
+			int r = GameUtil.Random(AppData.ClampMin(total, 1));
+			for (int i = 0; i < decideVec.Size(); i++) {
+				int[] w = (int[])decideVec.ElementAt(i);
+				if (r < w[1]) {
+					work = w[0];
+					break;
+				}
+				r -= w[1];
+			}
+			clerk.ChangeWork(work);
+			if (work == ClerkData.WORK_CARRYSTONE) {
+				AddCommandGoTenant(6);
+			} else if (work == ClerkData.WORK_DIG) {
+				AddCommandGoTenant(2);
+			} else if (work == ClerkData.WORK_BUY) {
+				AddCommandGoTenant(0);
+			} else if (work == ClerkData.WORK_GREETING) {
+				Human customer = null;
+				for (int i = 0; customer == null; i++) {
+					customer = (Human)udat_.humans_.ElementAt(i);
+					customer = customer.objType_ == OBJTYPE_CUSTOMER ? customer : null;
+				}
+				AddCommandGoMapchip(4, customer.address_[0], customer.address_[1]);
+			} else if (work == ClerkData.WORK_CRAFT) {
+				AddCommandGoTenant(7);
+			} else {
+				AddCommandMoveMathRand();
+				AddCommandWait(IDLE_WAIT);
+				AddCommandDecideWork();
+			}
+			return true;
 		}
 
+		const int IDLE_WAIT = 20;
+
+		// 仕事ができるか: 石運び = 石を待つ建設現場と運べる石、採掘 = 岩壁、買い物 = お店、接客 = 解禁(32)と客、工芸品 = 解禁(64)と作る物と工房
+		static bool CanWork(int work, ClerkData clerk)
+		{
+			if (work == ClerkData.WORK_GREETING) {
+				return udat_.ChEventFlg(32) && udat_.GetHumanNum(OBJTYPE_CUSTOMER) > 0;
+			}
+			if (work == ClerkData.WORK_CRAFT && (!udat_.ChEventFlg(64) || clerk.craft_[ClerkData.CRAFT_DATAID] == ClerkData.CRAFT_DATAIDNONE)) {
+				return false;
+			}
+			bool stone = udat_.truckStoneNum_ > 0;
+			bool site = false;
+			bool rock = false, store = false, workshop = false;
+			for (int i = 0; i < udat_.tenantList_.Size(); i++) {
+				Tenant t = (Tenant)udat_.tenantList_.ElementAt(i);
+				TenantData td = t.GetTenantData();
+				stone |= t.IsHaveStone();
+				if (t.state_ == Tenant.STATE_BUILD) {
+					site |= t.stoneNum_ < t.buildStoneNum_;
+					continue;
+				}
+				rock |= td.storeType_ == TenantData.STORETYPE_ROCK;
+				store |= td.storeType_ == TenantData.STORETYPE_TENANT;
+				workshop |= td.storeType_ == TenantData.STORETYPE_WORKSHOP;
+			}
+			switch (work) {
+			case ClerkData.WORK_CARRYSTONE: return stone && site;
+			case ClerkData.WORK_DIG: return rock;
+			case ClerkData.WORK_BUY: return store;
+			case ClerkData.WORK_CRAFT: return workshop;
+			}
+			return false;
+		}
+
+		// 買う気(0..100): 客はハートの評価、従業員は基本パラメータの評価
 		public int GetBuyEva()
 		{
-			throw new System.NotImplementedException("Human.GetBuyEva");
+			if (objType_ == OBJTYPE_CUSTOMER) {
+				return GetCustomerData().GetHeartEva();
+			}
+			return GameUtil.RateConvert(GetClerkData().GetClerkBPEva(), 0, ClerkData.ACTVALUE_MAX, 0, 100, true);
 		}
 
+		// 次のお店へ行く気(0..100): 客の満足度
 		public int GetGoNextEva()
 		{
-			throw new System.NotImplementedException("Human.GetGoNextEva");
+			return AppData.Clamp(GetCustomerData().point_[CustomerData.P_SCORE_SUM], 0, 100);
 		}
 
 		public int GetGetOreRate()
@@ -70,9 +163,12 @@ namespace game
 			throw new System.NotImplementedException("Human.GetNearestOreObject");
 		}
 
+		// 客の袋の大きさ: ハートが多いほど大きい(4段階)
 		public static int GetCustomerBagIndex(int heart)
 		{
-			throw new System.NotImplementedException("Human.GetCustomerBagIndex");
+			return GameUtil.RateConvert(heart, 0, 200, 0, CUSTOMER_BAG_NUM - 1, true);
 		}
+
+		const int CUSTOMER_BAG_NUM = 4;
 	}
 }

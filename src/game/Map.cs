@@ -16,7 +16,7 @@ namespace game
 		public static int[][][] MAPCHIP_SPOS;
 
 		//空の画像が切り替わる時刻(UserData.monthCnt_) {昼, 夕方, 夜}
-		public static readonly int[] SKYIMG_CNT = { 0, 7200, 9000 };
+		public static readonly int[] SKYIMG_CNT = { 0, UserData.CUSTOMER_TIME_STOPUSETENANT, UserData.CLERK_TIME_STOP_WORK };
 
 		private static Map instance_;
 

@@ -15,6 +15,7 @@ namespace game
 		public const int STATE_BUILD = 0;						//建設中
 		public const int STATE_NORMAL = 1;						//通常
 		public const int FLAG_ACCESS = 1;						//入口から行ける
+		public const int FLAG_RENEWAL = 2;						//リニューアル中
 		public const int STOCKSTONE_MAX = 12;					//石保管所の保管数
 
 		public int uid_;										//UID
@@ -169,19 +170,98 @@ namespace game
 			return BitUtil.Check(GetTenantData().flag_, TenantData.FLAG_STOCKSTONE) && stone_stockNum_ < STOCKSTONE_MAX;
 		}
 
-		//在庫の石がある石保管所か
-		public bool IsHaveStone() {
-			return BitUtil.Check(GetTenantData().flag_, TenantData.FLAG_STOCKSTONE) && stone_stockNum_ > 0;
-		}
-
-		//施設の上に出す吹き出し(AppData 17:"オープン","パワースポット",…)
+		//施設の上に出す吹き出し(AppData 17:"オープン","パワースポット",…): wait フレーム後に FUKIDASHI_TIME 出る
 		public void RegistTenantFukidashi(int id, int wait) {
-			fukidashi_ = new int[] { id, wait };
+			fukidashi_ = new int[] { id, -wait };
 		}
 
 		//施設のエフェクト(14:ちかちか)
 		public void AddEffectAnime(int id, int x, int y, int wait, int value) {
 			effect_ = new int[] { id, -wait, x, y, value };
+		}
+
+		const int FUKIDASHI_TIME = 100;
+		const int TWINKLE_TIME = 16;
+
+		//毎フレーム: 吹き出しとエフェクトの時間
+		public void Update() {
+			if (fukidashi_ != null && ++fukidashi_[1] >= FUKIDASHI_TIME) {
+				fukidashi_ = null;
+			}
+			if (effect_ != null && ++effect_[1] >= TWINKLE_TIME) {
+				effect_ = null;
+			}
+		}
+
+		private static int[] temp_cpos = new int[2];
+
+		//描画: 施設の絵と、工事中の幕・石のメーター、岩壁の採掘メーター、エフェクト、吹き出しをZソートへ
+		public void Draw(Graphics g, int index) {
+			TenantData tenantData = GetTenantData();
+			Camera.ConvertScreenToCamera(Map.MAPCHIP_SPOS[baseAddress_[1]][baseAddress_[0]], temp_cpos);
+			int x = temp_cpos[0];
+			int w = tenantData.sizeW_ * Camera.T_W;
+			int top = temp_cpos[1] - tenantData.sizeH_ * Camera.TR_H;
+			if (x + w <= 0 || x >= form.GameForm.VIEW_W || temp_cpos[1] <= 0 || top >= Camera.DRAW_VIEW_Y + Camera.DRAW_VIEW_H) {
+				return;
+			}
+			int depth = top + AppData.DEPTH_OFF[0];
+			apdat_.InsertGameObject(3, 1, index, depth, tenantData.img_, tenantData.seb_, 0, x, top);
+			if (state_ == STATE_BUILD || BitUtil.Check(flag_, FLAG_RENEWAL)) {
+				apdat_.InsertGameObject(3, 2, index, depth + AppData.DEPTH_OFF[1], 0, 0, 0, x, top);
+				apdat_.InsertGameObject(3, 12, index, depth + AppData.DEPTH_OFF[2], 0, 0, 0, x + w / 2, top);
+			}
+			if (tenantData.storeType_ == TenantData.STORETYPE_ROCK && digPower_ < digPowerMax_) {
+				apdat_.InsertGameObject(3, 11, index, depth + AppData.DEPTH_OFF[2], 0, 0, 0, x + w / 2, top);
+			}
+			if (effect_ != null && effect_[1] >= 0) {
+				apdat_.InsertGameObject(3, 14, index, depth + AppData.DEPTH_OFF[3], 0, 0, effect_[1], x, top);
+			}
+			if (fukidashi_ != null && fukidashi_[1] >= 0) {
+				apdat_.InsertGameObject(3, 17, index, int.MaxValue, 0, 0, fukidashi_[0], x + w / 2, top);
+			}
+		}
+
+		//在庫の石がある石保管所か
+		public bool IsHaveStone() {
+			return BitUtil.Check(GetTenantData().flag_, TenantData.FLAG_STOCKSTONE) && stone_stockNum_ > 0;
+		}
+
+		//石を置ける所(石待ちの建設現場・空きのある石保管所)があるか
+		public static bool IsExistStockStoneTenant() {
+			Vector tenants = UserData.GetInstance().tenantList_;
+			for (int i = 0; i < tenants.Size(); i++) {
+				if (((Tenant)tenants.ElementAt(i)).IsPutStone()) {
+					return true;
+				}
+			}
+			return false;
+		}
+
+		//空きのある完成した石保管所があるか(建設現場に置ききれなかった石の行き先)
+		public static bool IsExistStockStoneTenant2() {
+			Vector tenants = UserData.GetInstance().tenantList_;
+			for (int i = 0; i < tenants.Size(); i++) {
+				Tenant t = (Tenant)tenants.ElementAt(i);
+				if (t.state_ != STATE_BUILD && BitUtil.Check(t.GetTenantData().flag_, TenantData.FLAG_STOCKSTONE) && t.stone_stockNum_ < STOCKSTONE_MAX) {
+					return true;
+				}
+			}
+			return false;
+		}
+
+		//工房でほかの従業員が工芸品を作っているか
+		public static bool IsExistCraftClerkInWorkshop(Tenant tenant, Human human) {
+			Vector humans = UserData.GetInstance().humans_;
+			for (int i = 0; i < humans.Size(); i++) {
+				Human h = (Human)humans.ElementAt(i);
+				if (h != human && h.objType_ == Human.OBJTYPE_CLERK && h.GetClerkData().work_ == ClerkData.WORK_CRAFT
+					&& h.address_[1] == tenant.baseAddress_[1] && h.address_[0] >= tenant.baseAddress_[0]
+					&& h.address_[0] < tenant.baseAddress_[0] + tenant.GetTenantData().sizeW_) {
+					return true;
+				}
+			}
+			return false;
 		}
 
 		public static int GetBaseTenantParam(int paramId, int point, TenantData tenantData) {
@@ -196,21 +276,34 @@ namespace game
 			throw new System.NotImplementedException("Tenant.UpdateTenantParam");
 		}
 
-		//マップチップの外周(outTriangle_ / outRock_ / aroundState_ / railing_)を更新する
+		//マップチップの外周を更新する: 建物(岩壁と足場を除く)の左右と上の三角、1階の地面。
+		//1階の空いたチップは地面で通れる。建物のとなりは建物へ上る段(左が建物なら 1F_LSTAIR)
 		public static void Update_outTriangle() {
-			throw new System.NotImplementedException("Tenant.Update_outTriangle");
+			Mapchip[][] map = AppData.GetInstance().mapchip_;
+			for (int y = 0; y < map.Length; y++) {
+				for (int x = 0; x < map[y].Length; x++) {
+					Mapchip m = map[y][x];
+					for (int d = 0; d < m.outTriangle_.Length; d++) {
+						m.outTriangle_[d] = Mapchip.OUTTRI_NOTHING;
+					}
+					m.aroundState_ = Mapchip.AROUNDSTATE_NONE;
+					bool left = IsBody(Mapchip.GetMapchip(x - 1, y));
+					bool right = IsBody(Mapchip.GetMapchip(x + 1, y));
+					if (IsBody(m)) {
+						if (!left) m.outTriangle_[3] = (sbyte)(y == 0 ? Mapchip.L_T_GROUND : Mapchip.L_T1);
+						if (!right) m.outTriangle_[1] = (sbyte)(y == 0 ? Mapchip.R_T_GROUND : Mapchip.R_T1);
+						if (!IsBody(Mapchip.GetMapchip(x, y + 1))) m.outTriangle_[0] = Mapchip.T_T1;
+					} else if (y == 0 && m.GetTenant() == null && m.GetStair() == null) {
+						m.isRoute_ = true;
+						m.routeState_ = Mapchip.ROUTESTATE_PASS;
+						m.aroundState_ = left ? Mapchip.AROUNDSTATE_1F_LSTAIR : right ? Mapchip.AROUNDSTATE_1F_RSTAIR : Mapchip.AROUNDSTATE_1F_GROUND;
+					}
+				}
+			}
 		}
 
-		public static bool IsExistStockStoneTenant() {
-			throw new System.NotImplementedException("Tenant.IsExistStockStoneTenant");
-		}
-
-		public static bool IsExistStockStoneTenant2() {
-			throw new System.NotImplementedException("Tenant.IsExistStockStoneTenant2");
-		}
-
-		public static bool IsExistCraftClerkInWorkshop(Tenant tenant, Human human) {
-			throw new System.NotImplementedException("Tenant.IsExistCraftClerkInWorkshop");
+		private static bool IsBody(Mapchip m) {
+			return m != null && m.isExistObj_ && (m.GetTenant() == null || m.GetTenant().GetTenantData().storeType_ != TenantData.STORETYPE_ROCK);
 		}
 
 		//岩壁を掘り終えた
@@ -218,43 +311,75 @@ namespace game
 			throw new System.NotImplementedException("Tenant.SetBrokenRock");
 		}
 
-		//階段・入口・エレベーターなどの移動経路 [MoveNode.MC_～の種類][点]{x,y,z,速度}
-		public static int[][][] SPMOVE_POS {
-			get { throw new System.NotImplementedException("Tenant.SPMOVE_POS"); }
-		}
+		//決まった動き [種類]{x, y, z, 1:宙(失敗したら宙から帰る) 3,4:速さ}。x,y は行き先のチップから、
+		//0 階段を上る(1階下から) 1 階段を下りる(1階上から) 2 入口から出てくる 3 入口へ入る 4 事務室へ入る 5 事務室から出る
+		//6 工作の位置へ 7 工作の位置へ(2) 8 工作の位置から 9 扉に入る 10 扉から出る([10][0][2] は扉の中の奥行き)
+		public static readonly int[][][] SPMOVE_POS = {
+			new int[][] { new int[] { 8, -Camera.TR_H + 4, 7, 1 }, new int[] { 20, -Camera.TR_H / 2, 7, 1 }, new int[] { 32, 0, 7, 1 } },
+			new int[][] { new int[] { 32, Camera.TR_H - 4, 7, 1 }, new int[] { 20, Camera.TR_H / 2, 7, 1 }, new int[] { 8, 0, 7, 1 } },
+			new int[][] { new int[] { 20, 0, 0, 0 }, new int[] { 20, 0, 7, 0 } },
+			new int[][] { new int[] { 20, 0, 7, 0 }, new int[] { 20, 0, 0, 0 } },
+			new int[][] { new int[] { 20, 0, 7, 0 }, new int[] { 20, 0, 2, 3 } },
+			new int[][] { new int[] { 20, 0, 2, 0 }, new int[] { 20, 0, 7, 3 } },
+			new int[][] { new int[] { 12, 0, 7, 0 }, new int[] { 12, 0, 3, 4 } },
+			new int[][] { new int[] { 28, 0, 7, 0 }, new int[] { 28, 0, 3, 4 } },
+			new int[][] { new int[] { 20, 0, 3, 0 }, new int[] { 20, 0, 7, 4 } },
+			new int[][] { new int[] { 20, 0, 4, 0 }, new int[] { 20, 0, 1, 0 } },
+			new int[][] { new int[] { 20, 0, 1, 0 }, new int[] { 20, 0, 7, 0 } },
+		};
 
-		//階段の行き先のアドレス差
-		public static int[][] STAIR_TO {
-			get { throw new System.NotImplementedException("Tenant.STAIR_TO"); }
-		}
+		//階段の行き先(上の階)のアドレス差 [階段の種類]{x, y}
+		public static readonly int[][] STAIR_TO = { new int[] { 0, 1 } };
 
 		//階段の描画位置 [rootIndex_]{x,y}
-		public static int[][] STAIR_OFF {
-			get { throw new System.NotImplementedException("Tenant.STAIR_OFF"); }
-		}
+		public static readonly int[][] STAIR_OFF = { new int[] { 0, 0 } };
 
+		//工事中・リニューアル中の幕
 		public void Draw_curtain(Graphics g, int x, int y) {
-			throw new System.NotImplementedException("Tenant.Draw_curtain");
+			TenantData tenantData = GetTenantData();
+			g.DrawScaledImage(apdat_.resComT_.img[IMG_CURTAIN], x, y, tenantData.sizeW_ * Camera.T_W, tenantData.sizeH_ * Camera.TR_H, 0, 0, 1, 1);
 		}
 
+		//岩壁の残り(x は中央)
 		public void Draw_rockMeter(Graphics g, int x, int y) {
-			throw new System.NotImplementedException("Tenant.Draw_rockMeter");
+			DrawMeter(g, x, y, digPower_, digPowerMax_, Graphics.GetColorOfRGB(230, 160, 60));
 		}
 
+		//建設に届いた石(x は中央)
 		public void Draw_buildMeter2(Graphics g, int x, int y) {
-			throw new System.NotImplementedException("Tenant.Draw_buildMeter2");
+			DrawMeter(g, x, y, stoneNum_, buildStoneNum_, Graphics.GetColorOfRGB(0, 255, 50));
 		}
 
+		private static void DrawMeter(Graphics g, int x, int y, int value, int max, int color) {
+			g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
+			g.DrawRect(x - METER_W / 2, y - 6, METER_W - 1, 3);
+			g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
+			g.FillRect(x - METER_W / 2 + 1, y - 5, METER_W - 2, 2);
+			g.SetColor(color);
+			g.FillRect(x - METER_W / 2 + 1, y - 5, max <= 0 ? 0 : AppData.Clamp(value, 0, max) * (METER_W - 2) / max, 2);
+		}
+
+		//ちかちか(frame = 経過フレーム)
 		public void Draw_twinkleEffect(Graphics g, int x, int y, int frame) {
-			throw new System.NotImplementedException("Tenant.Draw_twinkleEffect");
+			apdat_.DrawSeb(g, x + GetTenantData().sizeW_ * Camera.T_W / 2, y, apdat_.resEffect_.seb[SEB_TWINKLE], apdat_.resEffect_.img[IMG_TWINKLE], frame * 4 / TWINKLE_TIME);
 		}
 
+		//キャップストーンを置いた演出: 光の輪(cycle 周目、n コマ目)
 		public static void Draw_efSetCapStone(Graphics g, int x, int y, int cycle, int n) {
-			throw new System.NotImplementedException("Tenant.Draw_efSetCapStone");
+			Camera.ConvertScreenToCamera(x, y, temp_cpos);
+			apdat_.DrawSeb(g, temp_cpos[0], temp_cpos[1] - cycle * 4, apdat_.resEffect_.seb[SEB_TWINKLE], apdat_.resEffect_.img[IMG_TWINKLE], n);
 		}
 
+		//キャップストーンで完成した施設が光る
 		public static void Draw_efSetCapStone_tenant(Graphics g, int x, int y, int n, TenantData tenantData) {
-			throw new System.NotImplementedException("Tenant.Draw_efSetCapStone_tenant");
+			Camera.ConvertScreenToCamera(x, y, temp_cpos);
+			apdat_.DrawSeb(g, temp_cpos[0], temp_cpos[1], apdat_.resTest_.seb[tenantData.seb_], apdat_.resTest_.img[tenantData.img_], n);
 		}
+
+		//絵の番号(placeholder の絵: 番号だけが意味を持つ)
+		const int IMG_CURTAIN = 40;
+		const int IMG_TWINKLE = 29;
+		const int SEB_TWINKLE = 10;
+		const int METER_W = 24;
 	}
 }

@@ -151,6 +151,7 @@ namespace main
 			s[SubForm.TYPE_STAMP_PRIZELIST] = "景品";
 			s[SubForm.TYPE_BUSINESS_COUNTRYSELECT3] = "次へ";
 			s[SubForm.TYPE_BUSINESS_TOUR] = "ﾎﾞｰﾅｽ";
+			s[1] = "ﾒﾆｭｰ";
 			s[2] = "終了";
 			s[3] = "戻る";
 			s[7] = "ｾｰﾌﾞ";
@@ -294,6 +295,8 @@ namespace main
 			TenantData entrance = Array.Find(tenantData_, d => BitUtil.Check(d.flag_, TenantData.FLAG_ENTRANCE));
 			TenantData.Build(ENTRANCE_ADDRESS, entrance.id_, 0, false, false);
 			Array.Copy(TRUCK_ADDRESS, udat_.truckAddress_, 2);
+			camera.Init();
+			VehicleManager.GetInstance().Init();
 			system.BririlinService.GetInstance().NewGame(false);
 		}
 

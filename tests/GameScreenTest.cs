@@ -1,0 +1,83 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// Issue 4 (game screen): the date and money, time passing and the month's upkeep, the main menu,
+// the cursor by touch and keys, the clerks who come to work.
+public class GameScreenTest {
+	// title -> スタート -> the empty slot -> ゲームスタート -> the opening talk (two pages) read through
+	static readonly string[] NewGame = { "wait 400", "key fire", "wait 2", "key fire", "key down", "key down", "key fire",
+		"wait 60", "key fire", "wait 60", "key fire", "wait 2" };
+	// the view starts left of the entrance (13,0): each touch on a ground chip centres the view on it
+	static readonly string[] ToEntrance = { "touch 230 200", "touch 230 120", "touch 230 120", "touch 80 120", "wait 2" };
+	const string Clerk = "ネフェル おまかせ中";	// the bottom bar over a clerk of the new game
+	const string Info = "120 40 (ネフェル|クフ)";	// a clerk's info (type 25)
+	static readonly string[] MenuItems = { "建設", "運営", "経営計画", "ﾋﾟﾗﾐｯﾄﾞ協会", "情報", "ｼｽﾃﾑ" };
+
+	static string Play(params string[] cmds) {
+		GameRun run = GameRun.Start(GameRun.NewSaveDir(), NewGame.Concat(cmds).Append("quit").ToArray());
+		Assert.Equal(0, run.ExitCode);
+		Assert.DoesNotContain("error", run.Output);
+		return run.Output;
+	}
+
+	// what each `screen` printed (the game screen draws the date in every frame)
+	static string[] Screens(string o) {
+		return Regex.Split("\n" + o, @"(?=\n\d+ \d+ ﾒﾆｭｰ)").Skip(1).ToArray();
+	}
+
+	static string[] Dates(string o) {
+		return Regex.Matches(o, @"\d+年\d+月\d+週").Select(m => m.Value).ToArray();
+	}
+
+	static int Money(string screen) {
+		return int.Parse(Regex.Match(screen, @"([\d,]+)币").Groups[1].Value.Replace(",", ""));
+	}
+
+	[Fact]
+	public void ANewGameShowsTheDateAndMoneyAndAWeekPassesIn360Frames() {
+		string o = Play("screen", "wait 340", "screen", "wait 30", "screen");
+		Assert.Equal(new[] { "1年1月1週", "1年1月1週", "1年1月2週" }, Dates(o));
+		Assert.Contains("10,000币", Screens(o)[0]);
+		Assert.Contains("ﾒﾆｭｰ", o);
+	}
+
+	[Fact]
+	public void TheUpkeepIsPaidWhenTheMonthEnds() {
+		string[] s = Screens(Play("wait 1420", "screen", "wait 40", "screen"));
+		Assert.Equal(new[] { "1年1月4週", "1年2月1週" }, Dates(string.Concat(s)));
+		Assert.Equal(10000, Money(s[0]));
+		int money = Money(s[1]);
+		Assert.InRange(money, 1, 9999);		// the two clerks' salaries
+	}
+
+	[Fact]
+	public void TheMainMenuOpensBySoftKeyFireOrTouchAndListsItsItems() {
+		string[] s = Screens(Play("key soft1", "wait 3", "screen", "key soft3", "wait 2", "screen",
+			"key fire", "wait 3", "screen", "key soft3", "touch 10 10", "wait 3", "screen"));
+		foreach (int i in new[] { 0, 2, 3 }) {
+			Assert.All(MenuItems, item => Assert.Contains(item, s[i]));
+		}
+		Assert.DoesNotContain("ｼｽﾃﾑ", s[1]);
+	}
+
+	[Fact]
+	public void TouchOrAKeyPutsTheCursorOnAClerkAndFireOpensItsInfo() {
+		string[] s = Screens(Play(ToEntrance.Concat(new[] { "screen", "touch 120 120", "wait 2", "screen", "key soft3",
+			"wait 60", "key fire", "wait 3", "screen", "key soft3", "key right", "key fire", "wait 2", "screen" }).ToArray()));
+		Assert.Contains(Clerk, s[0]);
+		Assert.Matches(Info, s[1]);
+		Assert.Contains("ｼｽﾃﾑ", s[2]);		// the cursor was hidden: fire opened the menu
+		Assert.Matches(Info, s[3]);
+	}
+
+	[Fact]
+	public void ClerksComeInTheMorningAndGoHomeAtNight() {
+		string[] s = Screens(Play(ToEntrance.Concat(new[] { "screen", "wait 320", "touch 120 120", "wait 2", "screen",
+			"wait 60", "touch 120 120", "wait 2", "screen" }).ToArray()));
+		Assert.Contains(Clerk, s[0]);
+		Assert.DoesNotContain("ネフェル", s[1]);
+		Assert.Contains(Clerk, s[2]);
+		Assert.Equal(new[] { "1年1月1週", "1年1月1週", "1年1月2週" }, Dates(string.Concat(s)));
+	}
+}
