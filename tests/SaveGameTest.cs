@@ -68,7 +68,13 @@ public class SaveGameTest {
 		Assert.Contains("ゲームスタート", o);
 		string deleted = o.Substring(o.IndexOf("消えてしまいます"));
 		Assert.Contains("空きスロット", deleted);
-		Assert.DoesNotContain("ナイル王国", deleted);
+	}
+
+	[Fact]
+	public void TheGameLeftOpenAtTheEndIsContinuedFromTheSuspendRow() {
+		string o = Run(NewSave(), Slot, new[] { "key up", "key fire", "wait 2", "screen", "quit" });
+		Assert.Contains("ﾒﾆｭｰ", o);	// one fire on the suspend row opens the game (the save row asks first)
+		Assert.Contains("10,000币", o);
 	}
 
 	[Fact]

@@ -65,9 +65,11 @@ namespace data
 			}
 		}
 
-		//従業員へのイベント効果
+		//従業員へのイベント効果(社員研修): 基本パラメータ(運動・器用・知識・魅力)をそれぞれ efValue_ 上げる
 		public void SetAsEventParam(ClerkData clerk) {
-			throw new System.NotImplementedException("BusinessData.SetAsEventParam");
+			for (int i = 0; i < ClerkData.BP_MAX; i++) {
+				clerk.AddBaseParam(i, efValue_);
+			}
 		}
 	}
 }

@@ -2,9 +2,7 @@ namespace data
 {
 	public partial class TenantData
 	{
-		// RouteSearch.SetTenantRoute で薄く描かない店種。値は初版にない
-		public static int STORE_TYPE_ONLY_MAN {
-			get { throw new System.NotImplementedException("TenantData.STORE_TYPE_ONLY_MAN"); }
-		}
+		// 人が通るだけの種類(通路・階段・入口・空き部屋など店種のないもの): RouteSearch.SetTenantRoute で薄く描かない
+		public const int STORE_TYPE_ONLY_MAN = STORETYPE_NONE;
 	}
 }

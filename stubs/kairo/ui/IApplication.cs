@@ -99,7 +99,11 @@ namespace kairo.unity.ui {
 				default: Print("error unknown command: " + line); break;
 				}
 			}
-			if(service != null) Try(service.Finish);
+			// the app closes: the service saves everything, as the engine has it do when the app pauses or ends
+			if(service != null) {
+				lock(FormManagerBase.lock_) Try(service.SaveAll);
+				Try(service.Finish);
+			}
 		}
 
 		private void Key(string name) {
