@@ -28,8 +28,9 @@ namespace surface {
 			return instance_;
 		}
 
+		// system.dat "gamepad.txt", line 1: the plain pad's height
 		public static void Load(JarInflater inflater) {
-			throw new System.NotImplementedException("GamePad.Load");
+			SIZE_PLAIN = java.lang.JInteger.ParseInt(kairo.unity.util.StringUtil.LoadStringArray(inflater, "gamepad.txt")[0].Trim());
 		}
 
 		public int GetMode() {

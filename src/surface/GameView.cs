@@ -22,8 +22,11 @@ namespace surface {
 			return instance_;
 		}
 
+		// side soft key width beside the game, in game dots (system.dat "gameview.txt", line 1)
+		static int sideSoftWidth_;
+
 		public static void Load(JarInflater inflater) {
-			throw new System.NotImplementedException("GameView.Load");
+			sideSoftWidth_ = java.lang.JInteger.ParseInt(kairo.unity.util.StringUtil.LoadStringArray(inflater, "gameview.txt")[0].Trim());
 		}
 
 		public int GetGameWidth() {
@@ -34,9 +37,9 @@ namespace surface {
 			return (int)(GetHeight() * 100 / GetScaleRatio() + 0.01f);
 		}
 
-		// no side soft keys beside a 240-wide game
+		// none unless system.dat gives a width
 		public int GetSideSoftWidth() {
-			return 0;
+			return sideSoftWidth_;
 		}
 
 		public bool IsHorizontal() {

@@ -1,12 +1,24 @@
 namespace system.friend {
 	using System.IO;
 	using java.util;
+	using kairo.unity.io;
 	using kairo.unity.util;
 
 	// friend registration kept in the system save: strs[0] name, ints[1] the id sent with it
 	public class FriendSave {
 		public SecureString[] strs = { new SecureString(string.Empty) };
 		public SecureInt[] ints = { new SecureInt(0), new SecureInt(0) };
+	}
+
+	// a friend: the id and name the server registered
+	public class Friend {
+		public int id_;
+		public string name_;
+
+		public Friend(int id, string name) {
+			id_ = id;
+			name_ = name;
+		}
 	}
 
 	// the friend service
@@ -37,16 +49,66 @@ namespace system.friend {
 			return SecureString.ToString(friSave_.strs[0]).Length > 0;
 		}
 
+		// サーバー(ServerStub)の値: friend.num = 登録した人数(id は 1 から), friend.<id> = 名前, friends.<id> = フレンドの id(","区切り)
+		static string[] Cgi(string body) {
+			return ServerStub.Post("friend", body).Split('\n');
+		}
+
+		// 名前を登録する。id 0 なら新しい id をもらう
 		public void CgiRegistFriend(string name, int id) {
-			throw new System.NotImplementedException("MyFriend.CgiRegistFriend");
+			if(id == 0) {
+				id = ParseId(Cgi("friend.num")[0]) + 1;
+				Cgi("friend.num=" + id);
+			}
+			Cgi("friend." + id + "=" + name);
+			friSave_.strs[0] = new SecureString(name);
+			friSave_.ints[1] = new SecureInt(id);
 		}
 
+		// サーバーにあるフレンドを名前とともに読み直す(名前のなくなった人は外す)
 		public void RefreshFriendList() {
-			throw new System.NotImplementedException("MyFriend.RefreshFriendList");
+			friendList_.RemoveAllElements();
+			foreach(string s in Cgi("friends." + friSave_.ints[1].Get())[0].Split(',')) {
+				AddFriend(ParseId(s));
+			}
 		}
 
+		// 登録した人からランダムに FRIEND_MAX 人までフレンドを足し、サーバーに送る
 		public void UpdateRandomFriend() {
-			throw new System.NotImplementedException("MyFriend.UpdateRandomFriend");
+			if(!CheckRegistFriend()) return;
+			int me = friSave_.ints[1].Get();
+			Vector ids = new Vector();
+			for(int id = ParseId(Cgi("friend.num")[0]); id > 0; id--) {
+				if(id != me && FindFriend(id) == null) ids.AddElement(id);
+			}
+			while(friendList_.Size() < FRIEND_MAX && ids.Size() > 0) {
+				int i = game.GameUtil.Random(ids.Size());
+				AddFriend((int)ids.ElementAt(i));
+				ids.RemoveElementAt(i);
+			}
+			string[] list = new string[friendList_.Size()];
+			for(int i = 0; i < list.Length; i++) {
+				list[i] = "" + ((Friend)friendList_.ElementAt(i)).id_;
+			}
+			Cgi("friends." + me + "=" + string.Join(",", list));
+		}
+
+		void AddFriend(int id) {
+			string name = id > 0 ? Cgi("friend." + id)[0] : "";
+			if(name.Length > 0) friendList_.AddElement(new Friend(id, name));
+		}
+
+		Friend FindFriend(int id) {
+			for(int i = 0; i < friendList_.Size(); i++) {
+				Friend f = (Friend)friendList_.ElementAt(i);
+				if(f.id_ == id) return f;
+			}
+			return null;
+		}
+
+		static int ParseId(string s) {
+			int id;
+			return int.TryParse(s, out id) ? id : 0;
 		}
 
 		public void Load(byte[] data) {

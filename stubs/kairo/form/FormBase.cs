@@ -20,7 +20,8 @@ namespace kairo.unity.form {
 		public virtual bool CheckMainWindow() { return false; }
 
 		public bool Push(FormBase f) { return FormManagerBase.instance_.Push(f); }
-		public bool Pop() { return FormManagerBase.instance_.Pop(); }
+		// closes this form (the game pushes a follow-up form and then pops the one that pushed it)
+		public bool Pop() { return FormManagerBase.instance_.Pop(this); }
 
 		public void SetSoftLabel(string left, string right, string a, string b) { softLabels_ = new string[] { left, right, a, b }; }
 		public string GetLeftSoftLabel() { return softLabels_[0]; }

@@ -22,13 +22,16 @@ namespace kairo.unity.form {
 		// pushes b (over its parent a)
 		public bool Push(FormBase a, FormBase b) { return Push(b); }
 
-		public bool Pop() {
+		public bool Pop() { return Pop(GetTopForm()); }
+
+		// removes f; the form below gets Resume when f was the top
+		public bool Pop(FormBase f) {
 			lock(lock_) {
-				FormBase top = GetTopForm();
-				if(top == null) return false;
-				top.Finish();
-				forms_.Remove(top);
-				if(forms_.Count > 0) GetTopForm().Resume();
+				if(f == null || !forms_.Contains(f)) return false;
+				bool top = f == GetTopForm();
+				f.Finish();
+				forms_.Remove(f);
+				if(top && forms_.Count > 0) GetTopForm().Resume();
 				return true;
 			}
 		}
