@@ -1,3 +1,4 @@
+using java.util;
 using data;
 using main;
 
@@ -153,14 +154,32 @@ namespace game
 			return AppData.Clamp(GetCustomerData().point_[CustomerData.P_SCORE_SUM], 0, 100);
 		}
 
+		// 一打ちで鉱石が出る率(千分率): 掘り出した数が増えると下がる。GET_ORERATE {率, この数まで}、最後の段はその先も
 		public int GetGetOreRate()
 		{
-			throw new System.NotImplementedException("Human.GetGetOreRate");
+			int i = 0;
+			while (i < GET_ORERATE.Length - 1 && udat_.digItemNum_ >= GET_ORERATE[i][1]) {
+				i++;
+			}
+			return GET_ORERATE[i][0];
 		}
 
+		// 同じ階に落ちている、まだ拾われていない一番近い鉱石(地面を歩いて行ける物)。なければ null
 		public static ItemObj GetNearestOreObject(Human human)
 		{
-			throw new System.NotImplementedException("Human.GetNearestOreObject");
+			ItemObj nearest = null;
+			float min = float.MaxValue;
+			Vector list = ItemObj.GetList();
+			for (int i = 0; i < list.Size(); i++) {
+				ItemObj item = (ItemObj)list.ElementAt(i);
+				float dx = item.pos_.x_ - human.pos_.x_;
+				float dz = item.pos_.z_ - human.pos_.z_;
+				if (item.state_ != 2 && (int)item.pos_.y_ == human.address_[1] * Camera.TR_H && dx * dx + dz * dz < min) {
+					nearest = item;
+					min = dx * dx + dz * dz;
+				}
+			}
+			return nearest;
 		}
 
 		// 客の袋の大きさ: ハートが多いほど大きい(4段階)

@@ -306,9 +306,21 @@ namespace game
 			return m != null && m.isExistObj_ && (m.GetTenant() == null || m.GetTenant().GetTenantData().storeType_ != TenantData.STORETYPE_ROCK);
 		}
 
-		//岩壁を掘り終えた
+		//岩壁を掘り終えた: 崩れて、取れた石(buildStoneNumMin_)は資材置き場へ。崩した人は落ちている鉱石を拾いに行くか帰る
 		public static void SetBrokenRock(Tenant tenant, Human human) {
-			throw new System.NotImplementedException("Tenant.SetBrokenRock");
+			int[] spos = Map.MAPCHIP_SPOS[tenant.baseAddress_[1]][tenant.baseAddress_[0]];
+			apdat_.AddEffectAnime(6, spos[0] + Camera.R_W / 2, spos[1] + Camera.TR_H / 2, 0, 0);
+			udat_.rock_brokenNum_++;
+			udat_.AddStone(tenant.GetTenantData().buildStoneNumMin_);
+			TenantData.DestructRock(tenant.baseAddress_, true, true);
+			human.ClearScript();
+			if (Human.GetNearestOreObject(human) == null) {
+				human.RegistFukidashi(Human.CF_ID_WORK_DIG_FINISH);
+				human.AddCommandGoTenant(Human.GOMODE_GO_HOME);
+			} else {
+				human.ChangeDigPhase(Human.DIGPHASE_ORE_GO, null);
+				human.AddCommandDigGoOre();
+			}
 		}
 
 		//決まった動き [種類]{x, y, z, 1:宙(失敗したら宙から帰る) 3,4:速さ}。x,y は行き先のチップから、
