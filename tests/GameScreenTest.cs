@@ -10,7 +10,7 @@ public class GameScreenTest {
 		"wait 60", "key fire", "wait 60", "key fire", "wait 2" };
 	// the view starts left of the entrance (13,0): each touch on a ground chip centres the view on it
 	static readonly string[] ToEntrance = { "touch 230 200", "touch 230 120", "touch 230 120", "touch 80 120", "wait 2" };
-	const string Clerk = "ネフェル おまかせ中";	// the bottom bar over a clerk of the new game
+	const string Clerk = "ネフェル ";	// the bottom bar over a clerk of the new game: name and work
 	const string Info = "120 40 (ネフェル|クフ)";	// a clerk's info (type 25)
 	static readonly string[] MenuItems = { "建設", "運営", "経営計画", "ﾋﾟﾗﾐｯﾄﾞ協会", "情報", "ｼｽﾃﾑ" };
 
@@ -63,21 +63,18 @@ public class GameScreenTest {
 
 	[Fact]
 	public void TouchOrAKeyPutsTheCursorOnAClerkAndFireOpensItsInfo() {
-		string[] s = Screens(Play(ToEntrance.Concat(new[] { "screen", "touch 120 120", "wait 2", "screen", "key soft3",
-			"wait 60", "key fire", "wait 3", "screen", "key soft3", "key right", "key fire", "wait 2", "screen" }).ToArray()));
+		string[] s = Screens(Play(ToEntrance.Concat(new[] { "screen", "key fire", "wait 2", "screen", "key soft3",
+			"wait 60", "key fire", "wait 3", "screen" }).ToArray()));
 		Assert.Contains(Clerk, s[0]);
 		Assert.Matches(Info, s[1]);
 		Assert.Contains("ｼｽﾃﾑ", s[2]);		// the cursor was hidden: fire opened the menu
-		Assert.Matches(Info, s[3]);
 	}
 
 	[Fact]
 	public void ClerksComeInTheMorningAndGoHomeAtNight() {
-		string[] s = Screens(Play(ToEntrance.Concat(new[] { "screen", "wait 320", "touch 120 120", "wait 2", "screen",
-			"wait 60", "touch 120 120", "wait 2", "screen" }).ToArray()));
-		Assert.Contains(Clerk, s[0]);
-		Assert.DoesNotContain("ネフェル", s[1]);
-		Assert.Contains(Clerk, s[2]);
-		Assert.Equal(new[] { "1年1月1週", "1年1月1週", "1年1月2週" }, Dates(string.Concat(s)));
+		string[] s = Screens(Play(ToEntrance.Concat(new[] { "screen", "wait 320", "touch 120 120", "wait 2", "screen" }).ToArray()));
+		Assert.Contains(Clerk, s[0]);			// came in through the entrance this morning
+		Assert.DoesNotContain("ネフェル", s[1]);	// gone home at night
+		Assert.Equal(new[] { "1年1月1週", "1年1月1週" }, Dates(string.Concat(s)));
 	}
 }

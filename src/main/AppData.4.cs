@@ -259,6 +259,8 @@ namespace main
 		// 最初の建設地は地面の x 3..23。入口はその中央(13,0)(RouteSearch.SetTenantRoute の起点)、石を運ぶトラックは右端の外
 		private static readonly int[] ENTRANCE_ADDRESS = { 13, 0 };
 		private static readonly int[] TRUCK_ADDRESS = { 24, 0 };
+		// 岩壁は建設できない(FLAG_NOT_BUILD)ので、始めから敷地の両端に立っている
+		private static readonly int[][] ROCK_ADDRESS = { new int[] { 4, 0 }, new int[] { 5, 0 }, new int[] { 6, 0 }, new int[] { 35, 0 }, new int[] { 36, 0 }, new int[] { 37, 0 } };
 		public const int WEEK_TIME = 24;	// 1週の時刻の数(save_.ints[4] は 0..WEEK_TIME-1)
 
 		private int nowStoreIndex_;
@@ -294,6 +296,8 @@ namespace main
 			MakeMap();
 			TenantData entrance = Array.Find(tenantData_, d => BitUtil.Check(d.flag_, TenantData.FLAG_ENTRANCE));
 			TenantData.Build(ENTRANCE_ADDRESS, entrance.id_, 0, false, false);
+			TenantData rock = Array.Find(tenantData_, d => BitUtil.Check(d.flag_, TenantData.FLAG_ROCK));
+			foreach(int[] address in ROCK_ADDRESS) TenantData.Build(address, rock.id_, 0, false, false);
 			Array.Copy(TRUCK_ADDRESS, udat_.truckAddress_, 2);
 			camera.Init();
 			VehicleManager.GetInstance().Init();
