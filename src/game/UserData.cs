@@ -36,9 +36,15 @@ namespace game
 			"「指導」ができるようになりました", "パワースポット「<0>」を発見!" };
 		// 出るまでの待ち(フレーム)
 		public static readonly int[] PUP_WAIT = new int[PUP_STR.Length];
-		public static string[][] CPOINT_STR { get { throw new NotImplementedException("UserData.CPOINT_STR"); } }
-		public static string[] CAPSTONE_NAME { get { throw new NotImplementedException("UserData.CAPSTONE_NAME"); } }
-		public static string[] CAPSTONE_POPUP_NAME { get { throw new NotImplementedException("UserData.CAPSTONE_POPUP_NAME"); } }
+		// ｸﾘｱﾎﾟｲﾝﾄの項目 {名前, 値の単位}(SetClearPoint の順)と、値 100 あたりの点
+		public static readonly string[][] CPOINT_STR = {
+			new string[] { "所持金", "币" }, new string[] { "ﾋﾟﾗﾐｯﾄﾞの魅力", "" }, new string[] { "Pﾊﾟﾜｰ", "" },
+			new string[] { "ﾋﾟﾗﾐｯﾄﾞの高さ", "階" }, new string[] { "協会のランク", "" }, new string[] { "来てくれるお客さん", "人" },
+			new string[] { "集めたスタンプ", "個" } };
+		static readonly int[] CPOINT_RATE = { 1, 1000, 1000, 100000, 500000, 50000, 10000 };
+		// ｷｬｯﾌﾟｽﾄｰﾝの種類(幅 1〜3)の一覧の名前と、手に入れたときの名前
+		public static readonly string[] CAPSTONE_NAME = { "ｷｬｯﾌﾟｽﾄｰﾝ小", "ｷｬｯﾌﾟｽﾄｰﾝ中", "ｷｬｯﾌﾟｽﾄｰﾝ大" };
+		public static readonly string[] CAPSTONE_POPUP_NAME = { "小さなｷｬｯﾌﾟｽﾄｰﾝ", "中くらいのｷｬｯﾌﾟｽﾄｰﾝ", "大きなｷｬｯﾌﾟｽﾄｰﾝ" };
 		// ピラミッド協会のランク(0:未加盟 … 6:最高)ごとの昇格条件 {種類, 値}: 0 ﾋﾟﾗﾐｯﾄﾞの魅力, 1 Pﾊﾟﾜｰ, 2 コンテスト金賞
 		public static readonly string[][] CHRANKUPTERM_DATA = {
 			new string[] { "0", "30" }, new string[] { "0", "100" }, new string[] { "1", "60" }, new string[] { "0", "300" },
@@ -66,11 +72,13 @@ namespace game
 		}
 		// 今月の収入に数える収支記録の種類(売上, 貿易)
 		public static readonly int[] RECORD_MONTH_ID = { 0, 2 };
-		public static int[] TRADE_RET_VALUE { get { throw new NotImplementedException("UserData.TRADE_RET_VALUE"); } }
-		public static string[] TRADE_RET_MSG { get { throw new NotImplementedException("UserData.TRADE_RET_MSG"); } }
+		// 貿易の結果: 評価(0〜100)が TRADE_RET_VALUE[i] 未満の最初の i
+		public static readonly int[] TRADE_RET_VALUE = { 30, 70, 101 };
+		public static readonly string[] TRADE_RET_MSG = { "失敗", "成功", "大成功" };
 
 		public static string[] chRankUpTermDataAry;			// ChRankUpTerm が満たせない条件を入れる
 
+		const int STAMP_CARD_NUM = 30;							// カード1枚の枡
 		const int CAPSTONE_KIND = 3;							// capStoneList_ の int[]{x, y, 種類(幅-1)}
 		const int RECORD_TYPE_NUM = 5;							// AddMoney/SubMoney の種類 0:売上 2:貿易 4:その他
 
@@ -296,9 +304,22 @@ namespace game
 			return ok;
 		}
 
+		// 項目ごとの {値, 点}(点 = 値 × CPOINT_RATE / 100)
 		public void SetClearPoint()
 		{
-			throw new NotImplementedException("UserData.SetClearPoint");
+			SetPyramidCharmAndPPower();
+			int customers = 0;
+			foreach (CustomerData customer in apdat_.customerData_) {
+				if (customer.state_ == CustomerData.STATE_FINDED) {
+					customers++;
+				}
+			}
+			long[] v = { apdat_.save_.lngs[0], dispPyramidParam_[0], dispPyramidParam_[1], GetPyramidTopY() + 1, pyramidRank_, customers,
+				stamp_endCardNum_ * STAMP_CARD_NUM + stamp_list_.Size() };
+			for (int i = 0; i < v.Length; i++) {
+				clear_point[i][0] = v[i];
+				clear_point[i][1] = Math.Max(0, v[i] * CPOINT_RATE[i] / 100);
+			}
 		}
 
 		//---------------------------------------------
@@ -317,24 +338,29 @@ namespace game
 		//---------------------------------------------
 		// 依頼・スタンプ
 		//---------------------------------------------
-		// 呼ばれるのは ClerkData の TYPE_NUM_CLERK だけ: UpdateStampData と同じ数え方
+		// type のことが起きた・変わった(obj: その施設・人など): 依頼の達成条件の値(stamp_data_)を合わせ、達成表示を更新する
 		public void ChStampParam(int type, object obj)
 		{
-			if (type != StampRequestData.TYPE_NUM_CLERK) {
-				throw new NotImplementedException("UserData.ChStampParam");
-			}
-			int num = 0;
-			for (int i = 0; i < apdat_.clerkData_.Length; i++) {
-				if (apdat_.clerkData_[i].state_ == ClerkData.STATE_FINDED) {
-					num++;
+			if (type == StampRequestData.TYPE_CUSTOMERNUM || type == StampRequestData.TYPE_SALE || type == StampRequestData.TYPE_RENEWAL) {
+				stamp_data_[type]++;		// 来た客・開いたSALE・ﾘﾆｭｰｱﾙの回数
+			} else if (type == StampRequestData.TYPE_MONTH_INCOME) {
+				int income = 0;
+				foreach (int id in RECORD_MONTH_ID) {
+					income += records_[apdat_.save_.ints[2]][id][0];
 				}
+				stamp_data_[type] = Math.Max(stamp_data_[type], income);	// 一番よかった月
+			} else {
+				// 数えられる値(ｷｬｯﾌﾟｽﾄｰﾝ・高さ・従業員・施設・石)。他の種類は ChStampAchive が施設・アイテム・依頼から数える
+				StampRequestData.UpdateStampData();
 			}
-			stamp_data_[type] = num;
+			Update_requestAchive();
 		}
 
+		// 従業員の行動(Human の SCR_ADD_STAMPPARAM)の分を足す
 		public void AddStampParam(int type, int value, ClerkData clerkData)
 		{
-			throw new NotImplementedException("UserData.AddStampParam");
+			stamp_data_[type] += value;
+			Update_requestAchive();
 		}
 
 		// 依頼一覧の達成表示(SubForm.RefreshRequestList と同じ)
@@ -347,9 +373,35 @@ namespace game
 			}
 		}
 
+		// カードが一杯になり次のカード(stamp_endCardNum_)へ: 最初のカードの景品のうち何度でももらえるもの(工芸品・ｷｬｯﾌﾟｽﾄｰﾝ・ハート)を
+		// 新しいカードの同じ枡にも置く(景品のある枡を除く)。スタンプの番号は1枚目から通し
 		public void SetCreateNewStampCard()
 		{
-			throw new NotImplementedException("UserData.SetCreateNewStampCard");
+			int offset = stamp_endCardNum_ * STAMP_CARD_NUM;
+			foreach (StampPrizeData prize in apdat_.stampPrizeData_) {
+				int number = prize.stampNumber_ + offset;
+				if (prize.stampNumber_ > STAMP_CARD_NUM || prize.prizeType_ < StampPrizeData.TYPE_CRAFT || prize.prizeType_ > StampPrizeData.TYPE_HEART
+					|| HasStampPrize(number)) {
+					continue;
+				}
+				createStampPrizeList_.AddElement(new object[] { new string[] { prize.name_, prize.explain_ },
+					new int[] { stamp_endCardNum_, number, prize.icon_, prize.prizeType_, prize.prizeDataId_, prize.prizeValue_ } });
+			}
+		}
+
+		bool HasStampPrize(int number)
+		{
+			foreach (StampPrizeData prize in apdat_.stampPrizeData_) {
+				if (prize.stampNumber_ == number) {
+					return true;
+				}
+			}
+			for (int i = 0; i < createStampPrizeList_.Size(); i++) {
+				if (((int[])((object[])createStampPrizeList_.ElementAt(i))[1])[1] == number) {
+					return true;
+				}
+			}
+			return false;
 		}
 
 		//---------------------------------------------
