@@ -7,6 +7,8 @@ using main;
 using Xunit;
 
 // Issue 3: boot (J1-J4) and title (J6), the high-score screen (J27), the generic dialogs (§2a).
+// the games run inside the test process share its save folder: one at a time
+[Collection("InProcess")]
 public class BootTitleTest {
 	const string Title = "wait 400";	// boot is over and the title menu is up
 

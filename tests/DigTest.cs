@@ -8,6 +8,8 @@ using Xunit;
 // Digging (J30): a clerk digs a rock wall; the broken rock gives its stones to the material yard, ores drop
 // and are picked up. No rock stands in a new kingdom, so the test puts one there through TenantData.Build.
 // The game runs in this process, in a load context of its own: its statics stay apart from other in-process tests.
+// the games run inside the test process share its save folder: one at a time
+[Collection("InProcess")]
 public class DigTest {
 	static readonly string[] NewGame = { "wait 400", "key fire", "wait 2", "key fire", "key down", "key down", "key fire",
 		"wait 60", "key fire", "wait 60", "key fire", "wait 2" };

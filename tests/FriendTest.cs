@@ -15,6 +15,8 @@ using Xunit;
 
 // Forms no device command reaches, in BootTitleTest's in-process game (behind its lock; each test leaves the stack as it found it):
 // friend registration and the friend list (J40), the 社員研修 business plan (J21 type 20), the layout file system.dat.
+// the games run inside the test process share its save folder: one at a time
+[Collection("InProcess")]
 public class FriendTest {
 	static string InProcess(params object[] steps) {
 		return (string)typeof(BootTitleTest).GetMethod("InProcess", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { steps });

@@ -14,6 +14,8 @@ using Xunit;
 // the tests put the request there / open those forms between frames; the rest is played by keys.
 // In BootTitleTest's in-process game (behind its lock): each test starts a new kingdom as the title's ゲームスタート does
 // and goes back to the title at its end, leaving no game to save.
+// the games run inside the test process share its save folder: one at a time
+[Collection("InProcess")]
 public class StampTest {
 	static AppData Apdat { get { return AppData.GetInstance(); } }
 	static UserData Udat { get { return UserData.GetInstance(); } }
