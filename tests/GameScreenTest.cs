@@ -44,8 +44,9 @@ public class GameScreenTest {
 
 	[Fact]
 	public void TheUpkeepIsPaidWhenTheMonthEnds() {
-		string[] s = Screens(Play("wait 1420", "screen", "wait 40", "screen"));
-		Assert.Equal(new[] { "1年1月4週", "1年2月1週" }, Dates(string.Concat(s)));
+		// the clerks break the first rock in the first month: its talks (three fires) stop the time until read
+		string[] s = Screens(Play("wait 1420", "screen", "key fire", "key fire", "key fire", "wait 1100", "screen"));
+		Assert.StartsWith("1年2月", Dates(s[1])[0]);
 		Assert.Equal(10000, Money(s[0]));
 		int money = Money(s[1]);
 		Assert.InRange(money, 1, 9999);		// the two clerks' salaries

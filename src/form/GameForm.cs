@@ -34,7 +34,8 @@ namespace form {
 		const int CUSTOMER_APPEAR_CNT = 60;
 		const int CUSTOMER_MAX = 12;
 
-		// 0 normal, 1 placing a building, 6/7 placing a sale / a renewal
+		// 0 normal, 1 placing a building (TenantData.tenantBuildMode), 6/7 placing a sale / a renewal.
+		// The lists set it before they come back here (ChangeCurrentForm, Init keeps it)
 		public int state_;
 
 		// map zoom in percent
@@ -66,11 +67,12 @@ namespace form {
 			udat_ = UserData.GetInstance();
 			camera_ = Camera.GetInstance();
 			Map.GetInstance().Setup();
+			Human.SetTenantUsePosData();	// where people stand in a facility (by the mapchip size Setup gave)
 			Camera.SetDrawCenter(0, TOP_BAR, VIEW_W, VIEW_H);
 			camera_.ChangeState(Camera.STATE_NORMAL);
 			customerCnt_ = 0;
 			buildTenant_ = null;
-			ChangeState(0);
+			SetStateSoftLabel();
 			ResetOffscreen();
 			PlayMainBGM();
 			return true;
@@ -97,8 +99,7 @@ namespace form {
 			if(state_ != 0) {
 				TenantData.UpdateHelpMsg();
 				if(apdat_.IsPushSoftLabel(softLabels_[1][1])) {
-					ClearTenantRect();
-					ChangeState(0);
+					EndPlacing();
 					return true;
 				}
 			}
@@ -113,8 +114,9 @@ namespace form {
 			udat_.UpdateRBWindow();
 			apdat_.UpdateEffect();
 			apdat_.UpdatePopupMessage();
-			if(state_ == 0 && canvas_.CheckKeyPulse(Canvas.fire)) {
-				OpenSelected();
+			if(canvas_.CheckKeyPulse(Canvas.fire)) {
+				if(state_ == 0) OpenSelected();
+				else Decide(new int[] { Camera.camera_address[0], Camera.camera_address[1] });
 			}
 			return true;
 		}
@@ -160,8 +162,23 @@ namespace form {
 			for(int i = 0; i < udat_.businessClerkPupTimeWeek_.Length; i++) {
 				udat_.businessClerkPupTimeWeek_[i] = AppData.ClampMin(udat_.businessClerkPupTimeWeek_[i] - 1, 0);
 			}
+			bool stairBuilt = false;
 			for(int i = 0; i < udat_.stairList_.Size(); i++) {
-				((Stair)udat_.stairList_.ElementAt(i)).Update();
+				Stair stair = (Stair)udat_.stairList_.ElementAt(i);
+				int state = stair.state_;
+				stair.Update();
+				stairBuilt |= state != stair.state_;
+			}
+			if(stairBuilt) {
+				udat_.Update_nodeEdge();
+			}
+			// a sale lasts the day; construction goes on
+			for(int i = 0; i < udat_.tenantList_.Size(); i++) {
+				Tenant tenant = (Tenant)udat_.tenantList_.ElementAt(i);
+				tenant.saleState_ = 0;
+				if(tenant.UpdateBuild()) {
+					Built(tenant);
+				}
 			}
 			udat_.ChCustomerAppear();
 			SetAllDraw();
@@ -352,6 +369,12 @@ namespace form {
 			for(int i = 0; i < udat_.stairList_.Size(); i++) {
 				((Stair)udat_.stairList_.ElementAt(i)).Draw(g, i);
 			}
+			// capstones {x, y, kind}: the capstone's picture, frame = kind
+			for(int i = 0; i < udat_.capStoneList_.Size(); i++) {
+				int[] c = (int[])udat_.capStoneList_.ElementAt(i);
+				Camera.ConvertScreenToCamera(Map.MAPCHIP_SPOS[c[1]][c[0]], cpos);
+				apdat_.InsertGameObject(3, 1, i, cpos[1] - Camera.TR_H + AppData.DEPTH_OFF[0], TenantData.tenantData_capStone.img_, TenantData.tenantData_capStone.seb_, c[2], cpos[0], cpos[1] - Camera.TR_H);
+			}
 			for(int i = 0; i < udat_.humans_.Size(); i++) {
 				((Human)udat_.humans_.ElementAt(i)).Draw(g, i);
 			}
@@ -521,15 +544,158 @@ namespace form {
 			RouteSearch.cal_procTime = RouteSearch.proc_time2 - RouteSearch.proc_time1;
 		}
 
-		// can the business act (0 sale, 1 renewal) be done on the facility at address? exec: and do it
+		//---------------------------------------------------------- building
+		// SubMoney's record of building costs (その他)
+		const int RECORD_BUILD = 4;
+		// balloons over a facility (AppData z-sort 17)
+		const int FUKIDASHI_RENEWAL = 3;
+		const int FUKIDASHI_BUILT = 4;
+
+		// fire while placing: what the mode does at the cursor's mapchip
+		void Decide(int[] address) {
+			if(state_ == 6 || state_ == 7) {
+				if(!ChActBusiness(state_ - 6, address, true)) {
+					TenantData.SetHelpMsg(state_ == 6 ? TenantData.TBMODE_SALE_NOT : TenantData.TBMODE_RENEWAL_NOT);
+				}
+				return;
+			}
+			TenantData tenantData = apdat_.tenantData_[TenantData.tenantBuildId];
+			switch(TenantData.tenantBuildMode) {
+			case TenantData.TBMODE_B_TENANT:
+				if(ChBuildTenant(address, true, tenantData, false)) OpenBuildInfo(address, tenantData);
+				break;
+			case TenantData.TBMODE_B_ROAD1:
+			case TenantData.TBMODE_B_ELEVATOR1:
+				// the first chip; the next fire picks the other end
+				if(ChBuildTenant(address, true, tenantData, false)) {
+					TenantData.BuildRoadFirstSelect(address);
+					TenantData.ChangeTBMode(TenantData.tenantBuildMode + 1);
+				}
+				break;
+			case TenantData.TBMODE_B_ROAD2:
+				BuildRoad(address, tenantData);
+				break;
+			case TenantData.TBMODE_B_ELEVATOR2:
+				if(ChBuildElevator2(address, true, tenantData)) OpenBuildInfo(address, tenantData);
+				break;
+			case TenantData.TBMODE_D_TENANT:
+				// a capstone there: asked first (SubForm 23)
+				int capstone = CapstoneAt(address[0], address[1]);
+				if(capstone >= 0) {
+					SubForm f = new SubForm(23);
+					f.value1_ = capstone;
+					Push(f);
+				} else {
+					ChDestruct(address, true, true);
+				}
+				break;
+			case TenantData.TBMODE_M_TENANT1:
+				PickMove(address);
+				break;
+			case TenantData.TBMODE_M_TENANT2:
+				Move(address);
+				break;
+			case TenantData.TBMODE_CAPSTONE:
+				if(ChBuildCapstone(address, true, TenantData.tenantData_capStone, udat_.GetPyramidTopY())) SetCapstone(address);
+				break;
+			}
+		}
+
+		// the build info (cost and points) for a building at address; it pays and calls ProcBuild
+		void OpenBuildInfo(int[] address, TenantData tenantData) {
+			TenantData.tenantBuildAddress[0] = address[0];
+			TenantData.tenantBuildAddress[1] = address[1];
+			SubForm f = new SubForm(SubForm.TYPE_TENANT_BUILDINFO);
+			f.tenantData_ = tenantData;
+			Push(f);
+		}
+
+		// builds what the build info confirmed: under construction, waiting for stoneNum stones (each chip of a door column);
+		// a stair is built in its build time. Returns the facility (null for a stair)
+		public Tenant ProcBuild(int[] address, int inversion, int stoneNum) {
+			TenantData tenantData = apdat_.tenantData_[TenantData.tenantBuildId];
+			Tenant tenant = null;
+			if(TenantData.tenantBuildMode == TenantData.TBMODE_B_ELEVATOR2) {
+				TenantData.BuildElevator(address, tenantData.id_, true, true, stoneNum);
+				tenant = apdat_.mapchip_[address[1]][TenantData.firstSelectAddress[0]].GetTenant();
+			} else if(tenantData.buildType_ == TenantData.BUILDTYPE_STAIR) {
+				TenantData.BuildStair(address, tenantData.id_, inversion, false, true).ChangeState(Stair.STATE_BUILD);
+				Tenant.Update_outTriangle();
+				udat_.Update_nodeEdge();
+			} else {
+				tenant = TenantData.Build(address, tenantData.id_, inversion, true, true);
+				tenant.buildStoneNum_ = stoneNum;
+			}
+			SetAllDraw();
+			return tenant;
+		}
+
+		// a facility finished (UpdateBuild): its balloon, the requests, the bonuses, and the "built" screen (one for a door column)
+		void Built(Tenant tenant) {
+			TenantData tenantData = tenant.GetTenantData();
+			bool renewal = BitUtil.Check(tenant.flag_, Tenant.FLAG_RENEWAL);
+			tenant.flag_ = BitUtil.Off(tenant.flag_, Tenant.FLAG_RENEWAL);
+			tenant.RegistTenantFukidashi(renewal ? FUKIDASHI_RENEWAL : FUKIDASHI_BUILT, 0);
+			if(renewal) {
+				tenant.renewalNum_++;
+				Request.SetRequestBusinessAct(Request.BACTNUM_RENEWAL, tenantData.id_);
+				udat_.ChStampParam(StampRequestData.TYPE_RENEWAL, tenant);
+			} else {
+				tenantData.buildNum_++;
+				udat_.ChStampParam(StampRequestData.TYPE_NUM_TENANT, tenant);
+			}
+			Refresh(true);
+			Mapchip below = Mapchip.GetMapchip(tenant.baseAddress_[0], tenant.baseAddress_[1] - 1);
+			if(tenant.elevator_ != null && below != null && below.GetTenant() != null && below.GetTenant().elevator_ != null) {
+				return;
+			}
+			SubForm f = new SubForm(SubForm.TYPE_TENANT_BUILD_END);
+			f.tenant_ = tenant;
+			f.isRenewal_ = renewal;
+			f.text_ = LT("<0>が完成しました", tenantData.name_);
+			Push(f);
+		}
+
+		// the map changed: pyramid-wide bonuses, power spots, every facility's params
+		void Refresh(bool effect) {
+			udat_.Update_calNeedData();
+			PowerSpotData.SetPowerSpotData(effect);
+			Tenant.UpdateAllTenantParam();
+			SetAllDraw();
+		}
+
+		// a road from the first chip to address (along the longer side), each chip at the road's price
+		void BuildRoad(int[] address, TenantData tenantData) {
+			int[] first = TenantData.firstSelectAddress;
+			int cost = TenantData.GetBuildCost(tenantData);
+			if(!apdat_.ChPayMoney((System.Math.Max(JMath.Abs(address[0] - first[0]), JMath.Abs(address[1] - first[1])) + 1) * cost)) {
+				TenantData.SetHelpMsg(TenantData.TBMODE_HELPMSG_NOMONEY);
+				return;
+			}
+			apdat_.SubMoney(TenantData.BuildRoad(address, tenantData.id_, true) * cost, RECORD_BUILD);
+			SetAllDraw();
+			TenantData.ChangeTBMode(TenantData.TBMODE_B_ROAD1);
+		}
+
+		// can the business act (0 sale, 1 renewal) be done on the facility at address? exec: do it
+		// (a sale starts now; a renewal opens its build info)
 		public bool ChActBusiness(int act, int[] address, bool exec) {
 			Mapchip m = Mapchip.GetMapchip(address[0], address[1]);
 			Tenant tenant = m == null ? null : m.GetTenant();
 			bool ok = tenant != null && tenant.state_ != Tenant.STATE_BUILD
 				&& (act == 0 ? tenant.saleState_ == 0 && BitUtil.Check(tenant.GetTenantData().flag_, TenantData.FLAG_POSSIBLESALE)
 					: !BitUtil.Check(tenant.flag_, Tenant.FLAG_RENEWAL) && BitUtil.Check(tenant.GetTenantData().flag_, TenantData.FLAG_POSSIBLERENEWAL));
-			if(exec) {
-				throw new System.NotImplementedException("GameForm.ChActBusiness");
+			if(ok && exec && act == 0) {
+				tenant.saleState_ = 1;
+				tenant.saleNum_++;
+				Request.SetRequestBusinessAct(Request.BACTNUM_SALE, tenant.tenantDataId_);
+				udat_.ChStampParam(StampRequestData.TYPE_SALE, tenant);
+				ChangeState(0);
+			} else if(ok && exec) {
+				SubForm f = new SubForm(SubForm.TYPE_TENANT_BUILDINFO_RENEWAL);
+				f.tenant_ = tenant;
+				f.tenantData_ = tenant.GetTenantData();
+				Push(f);
 			}
 			return ok;
 		}
@@ -537,7 +703,10 @@ namespace form {
 		// can tenantData stand with its bottom left at address (move: the building being moved may be there)?
 		// exec: the reason it cannot is shown as the help message
 		public bool ChBuildTenant(int[] address, bool exec, data.TenantData tenantData, bool move) {
-			string msg = BuildError(address, tenantData, move);
+			return Ok(BuildError(address, tenantData, move), exec);
+		}
+
+		bool Ok(string msg, bool exec) {
 			if(msg != null && exec) {
 				TenantData.SetHelpMsg(msg);
 			}
@@ -549,11 +718,13 @@ namespace form {
 			if(address[0] < 0 || address[1] < 0 || address[0] + tenantData.sizeW_ > map[0].Length) {
 				return TenantData.TBMODE_HELPMSG_OUTMAP;
 			}
-			if(address[1] + tenantData.sizeH_ > map.Length) {
+			// a stair leads to the chip above it (its footing)
+			bool stair = tenantData.buildType_ == TenantData.BUILDTYPE_STAIR;
+			if(address[1] + tenantData.sizeH_ + (stair ? 1 : 0) > map.Length) {
 				return TenantData.TBMODE_HELPMSG_NOTSELECT07;
 			}
 			for(int x = address[0]; x < address[0] + tenantData.sizeW_; x++) {
-				for(int y = address[1]; y < address[1] + tenantData.sizeH_; y++) {
+				for(int y = address[1]; y < address[1] + tenantData.sizeH_ + (stair ? 1 : 0); y++) {
 					if(!Map.IsInMap(x, y)) {
 						return TenantData.TBMODE_HELPMSG_NOTSELECT03;
 					}
@@ -576,26 +747,152 @@ namespace form {
 					}
 				}
 			}
+			if(stair && !Stair.IsBuildable(tenantData, address)) {
+				return TenantData.TBMODE_HELPMSG_NOTSELECT00;
+			}
 			if(!move && !apdat_.ChPayMoney(TenantData.GetBuildCost(tenantData, address[1]))) {
 				return TenantData.TBMODE_HELPMSG_NOMONEY;
 			}
 			return null;
 		}
 
-		public bool ChBuildCapstone(int[] address, bool exec, data.TenantData tenantData, int topY) {
-			throw new System.NotImplementedException("GameForm.ChBuildCapstone");
-		}
-
+		// the door column from the first chip (TBMODE_B_ELEVATOR1) up or down to address's floor:
+		// the lowest chip as any building, the others free, and the price of each chip
 		public bool ChBuildElevator2(int[] address, bool exec, data.TenantData tenantData) {
-			throw new System.NotImplementedException("GameForm.ChBuildElevator2");
+			int[] first = TenantData.firstSelectAddress;
+			int bottom = System.Math.Min(first[1], address[1]);
+			int top = System.Math.Max(first[1], address[1]);
+			string msg = BuildError(new int[] { first[0], bottom }, tenantData, false);
+			for(int y = bottom + 1; y <= top && msg == null; y++) {
+				Mapchip m = Mapchip.GetMapchip(first[0], y);
+				msg = m == null ? TenantData.TBMODE_HELPMSG_NOTSELECT07 : m.GetTenant() != null ? TenantData.TBMODE_HELPMSG_EXISTTENANT
+					: m.GetStair() != null ? TenantData.TBMODE_HELPMSG_EXISTSTAIR : null;
+			}
+			if(msg == null && !apdat_.ChPayMoney((top - bottom + 1) * TenantData.GetBuildCost(tenantData, bottom))) {
+				msg = TenantData.TBMODE_HELPMSG_NOMONEY;
+			}
+			return Ok(msg, exec);
 		}
 
+		// a capstone of the chosen kind (udat_.capStoneSelectId_ + 1 chips wide) on top of the pyramid (the floor above topY),
+		// on finished facilities, on free chips
+		public bool ChBuildCapstone(int[] address, bool exec, data.TenantData tenantData, int topY) {
+			string msg = null;
+			for(int x = address[0]; x <= address[0] + udat_.capStoneSelectId_ && msg == null; x++) {
+				Mapchip m = Mapchip.GetMapchip(x, address[1]);
+				Tenant below = Mapchip.GetMapchip(x, address[1] - 1)?.GetTenant();
+				if(m == null || !Map.IsInMap(x, address[1])) {
+					msg = TenantData.TBMODE_HELPMSG_OUTMAP;
+				} else if(address[1] != topY + 1 || m.isExistObj_ || m.GetStair() != null || CapstoneAt(x, address[1]) >= 0) {
+					msg = TenantData.TBMODE_CAPSTONE_NOT;
+				} else if(below == null || below.state_ == Tenant.STATE_BUILD) {
+					msg = TenantData.TBMODE_CAPSTONE_NOT2;
+				}
+			}
+			return Ok(msg, exec);
+		}
+
+		void SetCapstone(int[] address) {
+			int kind = udat_.capStoneSelectId_;
+			udat_.capStoneList_.AddElement(new int[] { address[0], address[1], kind });
+			int[] spos = Map.MAPCHIP_SPOS[address[1]][address[0]];
+			apdat_.AddEffectAnime(19, spos[0] + (kind + 1) * Camera.T_W / 2, spos[1] + Camera.TR_H / 2, 0, 0);
+			udat_.UpdateCapstoneSetableNum();
+			udat_.ChStampParam(StampRequestData.TYPE_CAPSTONE, null);
+			Tenant.Update_outTriangle();
+			SetAllDraw();
+			EndPlacing();
+		}
+
+		// the placed capstone {x, y, kind (width - 1)} on mapchip (x, y): its index, -1 none
+		int CapstoneAt(int x, int y) {
+			for(int i = 0; i < udat_.capStoneList_.Size(); i++) {
+				int[] c = (int[])udat_.capStoneList_.ElementAt(i);
+				if(y == c[1] && x >= c[0] && x <= c[0] + c[2]) {
+					return i;
+				}
+			}
+			return -1;
+		}
+
+		// can the thing at address go (a finished facility, stair or road with nothing on it)? exec: remove it (effect: smoke)
 		public bool ChDestruct(int[] address, bool exec, bool effect) {
-			throw new System.NotImplementedException("GameForm.ChDestruct");
+			Mapchip m = Mapchip.GetMapchip(address[0], address[1]);
+			Tenant t = m == null ? null : m.GetTenant();
+			if(m == null || !Map.IsInMap(address[0], address[1]) || !m.isExistObj_ || t != null && BitUtil.Check(t.GetTenantData().flag_, TenantData.FLAG_NOT_BUILD)) {
+				return false;
+			}
+			string msg = RemoveError(m, t, TenantData.TBMODE_HELPMSG_NOT_DESTRUCT);
+			if(!Ok(msg, exec) || !exec) {
+				return msg == null;
+			}
+			if(t != null) {
+				TenantData.DestructTenant(address, effect, true);
+			} else if(m.GetStair() != null) {
+				TenantData.DesutructStair(address, effect);
+			} else {
+				TenantData.DesutructRoad(address, effect);
+			}
+			Refresh(false);
+			TenantData.SetHelpMsg(TenantData.TBMODE_HELPMSG_DESTRUCT);
+			return true;
 		}
 
-		public Tenant ProcBuild(int[] address, int inversion, int stoneNum) {
-			throw new System.NotImplementedException("GameForm.ProcBuild");
+		// why the facility (or the stair or road on m) cannot be taken away: still being built (building), or something stands on it
+		string RemoveError(Mapchip m, Tenant t, string building) {
+			if(t != null ? t.state_ == Tenant.STATE_BUILD : m.GetStair() != null && m.GetStair().state_ == Stair.STATE_BUILD) {
+				return building;
+			}
+			int x = t == null ? m.address_[0] : t.baseAddress_[0];
+			int y = t == null ? m.address_[1] + 1 : t.baseAddress_[1] + t.GetTenantData().sizeH_;
+			for(int i = 0; i < (t == null ? 1 : t.GetTenantData().sizeW_); i++) {
+				Mapchip above = Mapchip.GetMapchip(x + i, y);
+				if(above != null && above.isExistObj_ || CapstoneAt(x + i, y) >= 0) {
+					return TenantData.TBMODE_HELPMSG_AIRTENANT;
+				}
+			}
+			return null;
+		}
+
+		// move, first fire: the facility to move (a finished building with nothing on it)
+		void PickMove(int[] address) {
+			Mapchip m = Mapchip.GetMapchip(address[0], address[1]);
+			Tenant t = m == null ? null : m.GetTenant();
+			if(t == null) {
+				return;
+			}
+			TenantData tenantData = t.GetTenantData();
+			bool fixedKind = BitUtil.Check(tenantData.flag_, TenantData.FLAG_NOT_BUILD | TenantData.FLAG_ELEVATOR) || tenantData.buildType_ != TenantData.BUILDTYPE_BUILDING;
+			if(Ok(fixedKind ? TenantData.TBMODE_HELPMSG_NOT_MOVE2 : RemoveError(m, t, TenantData.TBMODE_HELPMSG_NOT_MOVE1), true)) {
+				TenantData.moveBaseTenant_ = t;
+				TenantData.MoveTenantFirstSelect(t.baseAddress_);
+				TenantData.ChangeTBMode(TenantData.TBMODE_M_TENANT2);
+				SetBuildTenantRect(tenantData);
+			}
+		}
+
+		// move, second fire: the facility stands at address now, as it was (TenantData.ProcMoveTenant2), for TenantData.COST_MOVE
+		void Move(int[] address) {
+			Tenant src = TenantData.moveBaseTenant_;
+			TenantData tenantData = src.GetTenantData();
+			if(!ChBuildTenant(address, true, tenantData, true) || !Ok(apdat_.ChPayMoney(TenantData.COST_MOVE) ? null : TenantData.TBMODE_HELPMSG_NOMONEY, true)) {
+				return;
+			}
+			apdat_.SubMoney(TenantData.COST_MOVE, RECORD_BUILD);
+			TenantData.DestructTenant(src.baseAddress_, false, false);
+			TenantData.ProcMoveTenant2(TenantData.Build(address, tenantData.id_, TenantData.tenantBuildInversion, true, false));
+			Refresh(false);
+			EndPlacing();
+		}
+
+		// back to the normal state; a move not finished goes back to its first step (the cursor reads the mode in every state)
+		void EndPlacing() {
+			if(TenantData.tenantBuildMode == TenantData.TBMODE_M_TENANT2) {
+				TenantData.ChangeTBMode(TenantData.TBMODE_M_TENANT1);
+			}
+			TenantData.moveBaseTenant_ = null;
+			ClearTenantRect();
+			ChangeState(0);
 		}
 	}
 }

@@ -119,7 +119,7 @@ namespace form
 		private static readonly int[] ASEVENT_ANIME_TIME = { 10, 30, 60 };
 		private static readonly int[] CLEARPOINT_ANIMETIME = { 40, 40, 20, 30, 30, 1, 1, 1 };	// per clearPoint_mode
 		private static readonly int[] CLERK_BPUP_ANIME = { 10, 20, 30, 60 };
-		private static readonly int[] COACH_ANIME_ALL = { 40, 60 };
+		private static readonly int[] COACH_ANIME_ALL = { 40, 60, 60 };	// pages 0 intro, 1 skill up, 2 base params
 		private static readonly int[] COACH_ANIME_BPUP = { 10, 20, 30, 60 };
 		private static readonly int[] COUNTRY_PUP_ANIME = { 10, 20, 30, 60 };
 		private static readonly int[] CUSTOMER_APHEART_ANIME1 = { 10, 40, 0, 30 };

@@ -134,12 +134,6 @@ namespace form
 			return args == null ? s : StringUtil.Replace(s, args);
 		}
 
-		// cost of the build/renewal points chosen on TYPE_TENANT_BUILDINFO(_RENEWAL): 0 money, 1 hearts, 2 stones
-		public int GetBuildInfoEva(int kind, bool chosen, bool renewal)
-		{
-			throw new System.NotImplementedException("SubForm.GetBuildInfoEva");
-		}
-
 		// stamps of a request: icon and count
 		public void DrawStampIcon(Graphics g, int x, int y, int icon, int num, int anchor)
 		{
@@ -202,6 +196,10 @@ namespace form
 				|| type_ == TYPE_MUMMY_CHANGE_CLERK || type_ == TYPE_CAMEL_GET || type_ == TYPE_UFO || type_ == TYPE_UFO_FALL)
 			{
 				_draw3(g);
+			}
+			else if (type_ == TYPE_TENANT_BUILDINFO || type_ == TYPE_TENANT_BUILDINFO_RENEWAL)
+			{
+				Draw_buildInfo(g);
 			}
 			else if (IsMenu())
 			{
@@ -268,6 +266,25 @@ namespace form
 			{
 				string[] items = { apdat_.frmTitle_.newGameName_, UserData.USER_NAME[udat_.userNameId_], "ゲームスタート" };
 				for (int i = 0; i < items.Length; i++) Draw_btmMsg(g, items[i], y + 24 * i, i == select_, i == select_, i);
+			}
+			else if (type_ == TYPE_INFO_PYRAMID)
+			{
+				string[] items = { MENU_STR[18], "アイテム", MENU_STR[31] };
+				for (int i = 0; i < items.Length; i++) Draw_btmMsg(g, items[i], y + 24 * i, i == select_, i == select_, i);
+			}
+			else if (type_ == TYPE_INFO_INCOME)
+			{
+				// page 0 this month, 1 last month: the balance of each kind of record (AddMoney/SubMoney), then the total
+				int[][] r = udat_.records_[(apdat_.save_.ints[2] + 12 - page_) % 12];
+				string[] kinds = { "売上", "維持費", "貿易", "給料", "その他" };
+				long sum = 0;
+				y = Lines(g, page_ == 0 ? "今月の収支" : "先月の収支", y);
+				for (int i = 0; i < r.Length; i++, y += 18)
+				{
+					sum += r[i][0] - r[i][1];
+					g.DrawString(kinds[i] + " " + YEN(r[i][0] - r[i][1]), 120, y, 2);
+				}
+				g.DrawString("合計 " + YEN(sum), 120, y, 2);
 			}
 			else
 			{

@@ -41,7 +41,7 @@ namespace game
 		public int constructType_;
 		public int buildNotUpdateCnt_;
 		public int buildLeisureDirect_;
-		public int buildLeisureTime_;
+		public int buildLeisureTime_;							//工事の残りの週(石がそろってから減る)
 		public int topValue_flag;
 		public int[][] records_;								//[月]{売上, }
 
@@ -128,6 +128,18 @@ namespace game
 
 		public void ChangeState(int nextState) {
 			state_ = nextState;
+			if (nextState == STATE_BUILD) {
+				buildLeisureTime_ = GetTenantData().buildTime_;
+			}
+		}
+
+		//工事(週ごと): 石がそろうと残りの週が減り、0で完成(リニューアルも)。完成したら true
+		public bool UpdateBuild() {
+			if (state_ != STATE_BUILD || stoneNum_ < buildStoneNum_ || --buildLeisureTime_ > 0) {
+				return false;
+			}
+			ChangeState(STATE_NORMAL);
+			return true;
 		}
 
 		//事務室などを使う従業員
@@ -264,16 +276,80 @@ namespace game
 			return false;
 		}
 
+		//建設ポイントの上限(SubForm の建設情報: 1回に各10まで、90を超えた分は最低に入る)
+		public const int POINT_MAX = 100;
+		//{価格, 魅力, Pﾊﾟﾜｰ} の tenantParam_ の添字。buildPoint_・ItemData.tenantEquip_・TB_T_*_ARD/ALL・PowerSpotData.EFTYPE_ も同じ並び
+		public static readonly int[] PARAM_ID = { 0, 4, 2 };
+
+		//建設ポイント point での値: 価格は price_ から上限 priceLimitValue_ へ、魅力・Pﾊﾟﾜｰは倍へ
 		public static int GetBaseTenantParam(int paramId, int point, TenantData tenantData) {
-			throw new System.NotImplementedException("Tenant.GetBaseTenantParam");
+			int v = paramId == 0 ? tenantData.price_ : paramId == 4 ? tenantData.charm_ : tenantData.pPower_;
+			return GameUtil.RateConvert(point, 0, POINT_MAX, v, paramId == 0 ? tenantData.priceLimitValue_ : v * 2, true);
 		}
 
+		//建設(mode 0)で上げた分を入れる。リニューアル(mode 1)は足す
 		public void SetAddTenantParam(int mode, int[] addParam) {
-			throw new System.NotImplementedException("Tenant.SetAddTenantParam");
+			for (int i = 0; i < tenantParamAdd_.Length; i++) {
+				tenantParamAdd_[i] = (mode == 0 ? 0 : tenantParamAdd_[i]) + addParam[i];
+			}
 		}
 
+		//パラメータ = 基本値 + 建設・リニューアルの分 + 取り付けたアイテム + ピラミッド全体(TB_T_*_ALL)
+		// + となりの施設(TB_T_*_ARD)とパワースポット(価格は%)。[3] はお客がお店を選ぶ重み(魅力、1以上)
 		public void UpdateTenantParam() {
-			throw new System.NotImplementedException("Tenant.UpdateTenantParam");
+			TenantData tenantData = GetTenantData();
+			UpdateNearByBonus();
+			for (int k = 0; k < PARAM_ID.Length; k++) {
+				int p = PARAM_ID[k];
+				int v = GetBaseTenantParam(p, 0, tenantData) + tenantParamAdd_[p] + udat_.tbNeedData_[TenantData.TB_T_PRICE_ALL + k];
+				int rate = 0;
+				if (equipItem_ != null) {
+					v += equipItem_.tenantEquip_[k];
+				}
+				for (int i = 0; i < nearByBonusList_.Size(); i++) {
+					TenantData b = apdat_.tenantData_[((int[])nearByBonusList_.ElementAt(i))[TenantData.NEARBY_B_DATAID]];
+					rate += b.tbType_ == TenantData.TB_T_PRICE_ARD + k ? b.tbValue_ : 0;
+				}
+				for (int i = 0; i < powerSpotList_.Size(); i++) {
+					PowerSpotData spot = (PowerSpotData)powerSpotList_.ElementAt(i);
+					rate += spot.efType_ == k ? spot.efValue_ : 0;
+				}
+				tenantParam_[p] = k == 0 ? v * (100 + rate) / 100 : v + rate;
+			}
+			tenantParam_[3] = AppData.ClampMin(tenantParam_[4], 1);
+		}
+
+		//上下左右のとなりの完成した施設のうち、周りに効くもの(TB_T_*_ARD) {データ, uid}
+		private void UpdateNearByBonus() {
+			nearByBonusList_.RemoveAllElements();
+			for (int i = 0; i < mapchips_.Length; i++) {
+				for (int d = 0; d < 4; d++) {
+					Mapchip m = Mapchip.GetMapchip(mapchips_[i].address_[0] + (d - 1) % 2, mapchips_[i].address_[1] + (d - 2) % 2);
+					Tenant t = m == null ? null : m.GetTenant();
+					int tb = t == null ? 0 : t.GetTenantData().tbType_;
+					if (t == this || t == null || t.state_ == STATE_BUILD || tb < TenantData.TB_T_PRICE_ARD || tb > TenantData.TB_T_PPOWER_ARD || IsNearBy(t)) {
+						continue;
+					}
+					nearByBonusList_.AddElement(new int[] { t.tenantDataId_, t.uid_ });
+				}
+			}
+		}
+
+		private bool IsNearBy(Tenant t) {
+			for (int i = 0; i < nearByBonusList_.Size(); i++) {
+				if (((int[])nearByBonusList_.ElementAt(i))[TenantData.NEARBY_B_UID] == t.uid_) {
+					return true;
+				}
+			}
+			return false;
+		}
+
+		//建てた・壊した・動かした後: 全部の施設のパラメータとピラミッドの魅力・Pﾊﾟﾜｰ
+		public static void UpdateAllTenantParam() {
+			for (int i = 0; i < udat_.tenantList_.Size(); i++) {
+				((Tenant)udat_.tenantList_.ElementAt(i)).UpdateTenantParam();
+			}
+			udat_.SetPyramidCharmAndPPower();
 		}
 
 		//マップチップの外周を更新する: 建物(岩壁と足場を除く)の左右と上の三角、1階の地面。

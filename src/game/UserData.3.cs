@@ -54,7 +54,7 @@ namespace game
 			return num;
 		}
 
-		// 経路の辺: 同じ階の隣どうし(MC_GROUND)、階段(下から上・上から下)、縦に並んだ不思議な扉
+		// 経路の辺: 同じ階の隣どうし(MC_GROUND)、できあがった階段(下から上・上から下)、縦に並んだ不思議な扉
 		public void Update_nodeEdge()
 		{
 			Mapchip[][] map = apdat_.mapchip_;
@@ -76,7 +76,7 @@ namespace game
 						AddEdges(m, right, MoveNode.MC_GROUND, MoveNode.ROUTECOST_GROUND, MoveNode.MC_GROUND, MoveNode.ROUTECOST_GROUND);
 					}
 					Stair stair = m.GetStair();
-					if (stair != null && stair.mapchips_[0] == m) {
+					if (stair != null && stair.mapchips_[0] == m && stair.state_ != Stair.STATE_BUILD) {
 						Mapchip up = Mapchip.GetMapchip(x + Tenant.STAIR_TO[0][0], y + Tenant.STAIR_TO[0][1]);
 						int inversion = stair.frame_ == 1 ? MoveNode.MC_INVERSION : 0;
 						if (up != null && up.isRoute_) {

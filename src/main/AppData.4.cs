@@ -275,14 +275,15 @@ namespace main
 			delayEvents_.RemoveAllElements();
 			popupMessages_.RemoveAllElements();
 			udat_.Setting();
-			foreach(TenantData d in tenantData_) d.NewGame();
-			foreach(CountryData d in countryData_) d.NewGame();
-			foreach(CustomerData d in customerData_) d.NewGame();
-			foreach(ClerkData d in clerkData_) d.NewGame();
+			// Init() puts back the starting values read by Load (the constructors run it before Load)
+			foreach(TenantData d in tenantData_) { d.Init(); d.NewGame(); }
+			foreach(CountryData d in countryData_) { d.Init(); d.NewGame(); }
+			foreach(CustomerData d in customerData_) { d.Init(); d.NewGame(); }
+			foreach(ClerkData d in clerkData_) { d.Init(); d.Init2(); d.NewGame(); }
 			foreach(PowerSpotData d in powerSpotData_) d.NewGame();
-			foreach(ItemData d in itemData_) d.NewGame();
+			foreach(ItemData d in itemData_) { d.Init(); d.NewGame(); }
 			foreach(StampPrizeData d in stampPrizeData_) d.NewGame();
-			foreach(StampRequestData d in stampRequestData_) d.NewGame();
+			foreach(StampRequestData d in stampRequestData_) { d.Init(); d.NewGame(); }
 			foreach(BusinessData d in businessData_)
 			{
 				d.state_ = BusinessData.STATE_UNFINDED;

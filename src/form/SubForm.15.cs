@@ -1,0 +1,64 @@
+using kairo.unity.ui;
+using kairo.unity.util;
+using java.lang;
+using data;
+using game;
+
+namespace form
+{
+	// The build info (TYPE_TENANT_BUILDINFO / _RENEWAL): ary1 rows {points put on, least, most, free points of a renewal,
+	// value now, value with the free points, value with the most} for price, charm and P-power.
+	public partial class SubForm
+	{
+		// what a point costs: a tenth of the building's price (a build), a heart (a renewal); a stone every 10 points gained
+		const int POINT_PRICE_DIV = 10;
+		const int POINT_HEART = 1;
+		const int STONE_POINTS = 10;
+		static readonly string[] BUILDINFO_PARAM = { "価格", "魅力", "Pﾊﾟﾜｰ" };
+
+		// cost of the build/renewal: 0 money, 1 hearts, 2 stones (chosen: with the points put on, else the least).
+		// A build pays the building's price (each chip of a door column) and the points in money; a renewal the points in hearts.
+		// Stones: the building's own (build) or those already in it (renewal), and those of the points gained
+		public int GetBuildInfoEva(int kind, bool chosen, bool renewal)
+		{
+			int points = 0, gained = 0;
+			for (int i = 0; i < BUILDINFO_PARAM.Length; i++)
+			{
+				int[] p = (int[])ary1.ElementAt(i);
+				int put = chosen ? p[0] - p[1] : 0;
+				points += put;
+				gained += put + p[3];
+			}
+			if (kind == 2)
+			{
+				// a stair keeps no stones (Stair): it is built in its build time
+				return tenantData_.buildType_ == TenantData.BUILDTYPE_STAIR ? 0 : (renewal ? tenant_.stoneNum_ : tenantData_.buildStoneNumMin_) + gained / STONE_POINTS;
+			}
+			if (kind == 1 || renewal)
+			{
+				return kind == 1 && renewal ? points * POINT_HEART : 0;
+			}
+			int[] address = TenantData.tenantBuildAddress;
+			int price = TenantData.GetBuildCost(tenantData_, address[1]);
+			int chips = BitUtil.Check(tenantData_.flag_, TenantData.FLAG_ELEVATOR) ? JMath.Abs(address[1] - TenantData.firstSelectAddress[1]) + 1 : 1;
+			return price * chips + price * points / POINT_PRICE_DIV;
+		}
+
+		// the params (now -> with the points, and the points put on), then the cost and the stones
+		private void Draw_buildInfo(Graphics g)
+		{
+			bool renewal = type_ == TYPE_TENANT_BUILDINFO_RENEWAL;
+			g.SetColor(SC_WINDOW_BLACK);
+			g.DrawString(LT(renewal ? "<0>をﾘﾆｭｰｱﾙ" : "<0>を建設", tenantData_.name_), 120, 40, 2);
+			for (int i = 0; i < BUILDINFO_PARAM.Length; i++)
+			{
+				int[] p = (int[])ary1.ElementAt(i);
+				int v = GameUtil.RateConvert(p[0], 0, p[2], p[5], p[6], true);
+				Draw_btmMsg(g, BUILDINFO_PARAM[i] + " " + p[4] + "→" + v + " (+" + (p[0] - p[1]) + ")", 64 + 22 * i, i == select_, i == select_, i);
+			}
+			g.SetColor(SC_WINDOW_BLACK);
+			g.DrawString(renewal ? LT("ハート <0>個", GetBuildInfoEva(1, true, true)) : YEN(GetBuildInfoEva(0, true, false)), 120, 140, 2);
+			g.DrawString(LT("石 <0>個", GetBuildInfoEva(2, true, renewal)), 120, 158, 2);
+		}
+	}
+}

@@ -1,0 +1,230 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using data;
+using form;
+using game;
+using main;
+using Xunit;
+
+// Building (J11-J13): the build list, placing by touch, the build info and its cost, construction and completion; stairs,
+// doors, capstones, roads, removing, moving, renewal and sale. Placing a shop and a stair from the start command; the rest in
+// BootTitleTest's in-process game without its rock walls (a clerk breaking one stops the time with talks), where a test
+// brings the stones, finds a facility or a plan, and scrolls the view.
+[Collection("InProcess")]
+public class BuildTest {
+	static readonly string[] NewGame = { "wait 400", "key fire", "wait 2", "key fire", "key down", "key down", "key fire",
+		"wait 60", "key fire", "wait 60", "key fire", "wait 2" };
+	static readonly string[] List = { "key soft1", "wait 3", "key fire", "wait 5" };		// 建設: the list, tab 設備
+	static readonly string[] Shop = { "key right", "key right", "key fire", "wait 3" };	// tab 施設: 雑貨屋
+	static readonly string[] Remove = { "key right", "key fire", "wait 3" };				// 撤去
+	static readonly string[] Talk = { "wait 80", "key fire" };							// a talk read and closed
+	// the new game's view: (230,200) centres it on (8,0), (230,120) moves it 3 chips right; then fire on (14,0)
+	static readonly string[] To14 = { "touch 230 200", "touch 230 120", "touch 230 120", "touch 120 120" };
+
+	static AppData Apdat { get { return AppData.GetInstance(); } }
+	static UserData Udat { get { return UserData.GetInstance(); } }
+	static Action Do(Action a) { return a; }
+	static object[] F(params object[] parts) { return parts.SelectMany(p => p is object[] a ? F(a) : new[] { p }).ToArray(); }
+	static Tenant At(int x, int y) { return Apdat.mapchip_[y][x].GetTenant(); }
+
+	// the view scrolled to mapchip (x, y) with the cursor on it, then a touch on it: fire there
+	static object[] On(int x, int y) {
+		return new object[] { Do(() => {
+			Camera.cursor_pos.Set(x * Camera.T_W + Camera.T_W / 2, y * Camera.TR_H + Camera.TR_H / 2, 0);
+			Camera.pos.Set(Camera.cursor_pos);
+			Camera.GetInstance().cursorCnt_ = 0;
+		}), "wait 1", "touch 120 120" };
+	}
+
+	static string Run(params object[] cmds) {
+		GameRun run = GameRun.Start(GameRun.NewSaveDir(), F(NewGame, cmds, "quit").Cast<string>().ToArray());
+		Assert.Equal(0, run.ExitCode);
+		Assert.DoesNotContain("error", run.Output);
+		return run.Output;
+	}
+
+	static string Play(params object[] steps) {
+		object[] start = { Do(() => {
+			Apdat.NewGame(0, "テスト王国");
+			FormManager.GetInstance().ChangeCurrentForm(Apdat.frmGame_, false);
+			for (int i = Udat.tenantList_.Size() - 1; i >= 0; i--) {
+				Tenant t = (Tenant)Udat.tenantList_.ElementAt(i);
+				if (t.GetTenantData().storeType_ == TenantData.STORETYPE_ROCK) TenantData.DestructRock(t.baseAddress_, false, true);
+			}
+		}), "wait 60", "key fire", "wait 60", "key fire", "wait 2" };
+		Action end = () => {
+			Apdat.frmGame_.ChangeState(0);
+			FormManager.GetInstance().ChangeCurrentForm(Apdat.frmTitle_, false);
+			Apdat.save_ = null;
+		};
+		string o = (string)typeof(BootTitleTest).GetMethod("InProcess", BindingFlags.NonPublic | BindingFlags.Static)
+			.Invoke(null, new object[] { F(start, steps, end) });
+		Assert.DoesNotContain("error", o);
+		return o;
+	}
+
+	static void InOrder(string o, params string[] texts) {
+		int at = 0;
+		foreach (string t in texts) {
+			at = o.IndexOf(t, at);
+			Assert.True(at >= 0, t);
+		}
+	}
+
+	// the build info shows the cost and the stones, a point costs a tenth more; confirmed, the money is paid
+	// and the shop waits for its stones: it cannot be removed while it is built
+	[Fact]
+	public void AShopIsPlacedByTouchAndPaidForInItsBuildInfo() {
+		string o = Run(List, Shop, To14, "wait 3", "screen", Talk, "key right", "wait 2", "screen", "key fire", "wait 3",
+			"key fire", Talk, "wait 2", "screen", List, Remove, "touch 120 120", "touch 120 120", "wait 2", "screen");
+		InOrder(o, "雑貨屋を建設", "300币", "石 2個", "330币", "9,670币", "工事中の施設は撤去できません");
+	}
+
+	// 設備 > 階段: no stones
+	[Fact]
+	public void AStairIsPlacedByTouchAndPaidFor() {
+		string o = Run(List, "key down", "key right", "key fire", "wait 3", To14, "wait 3", Talk, "wait 2", "screen", "key fire", "wait 3",
+			"key fire", "wait 3", "screen");
+		InOrder(o, "階段を建設", "50币", "石 0個", "9,950币");
+	}
+
+	// a stair stands after its build time (2 weeks); before, it cannot be removed, after, 撤去 takes it away
+	[Fact]
+	public void AStairStandsAfterItsBuildTimeAndCanThenBeRemoved() {
+		int[] stairs = new int[2];
+		string o = Play(List, "key down", "key right", "key fire", "wait 3", On(14, 0), "wait 3", Talk, "key fire", "wait 3", "key fire",
+			List, Remove, On(14, 0), "wait 2", "screen", Do(() => stairs[0] = Udat.stairList_.Size()), "key soft3", "wait 720",
+			List, Remove, On(14, 0), "wait 2", "screen", Do(() => stairs[1] = Udat.stairList_.Size()));
+		InOrder(o, "工事中の施設は撤去できません", "1年1月3週", "撤去しました");
+		Assert.Equal(new[] { 1, 0 }, stairs);
+	}
+
+	// with its stones brought, a shop is finished after its build time (3 weeks): its balloon, the built screen, its charm
+	[Fact]
+	public void AShopWithItsStonesIsFinishedAfterItsBuildTime() {
+		int[] states = new int[2];
+		int charm = 0;
+		string o = Play(List, Shop, On(14, 0), "wait 3", Talk, "key fire", "wait 3", "key fire", Talk, Do(() => {
+			At(14, 0).stoneNum_ = At(14, 0).buildStoneNum_;
+		}), "wait 720", Do(() => states[0] = At(14, 0).state_), "wait 360", "screen", Do(() => {
+			states[1] = At(14, 0).state_;
+			charm = Udat.dispPyramidParam_[0];
+		}));
+		Assert.Equal(new[] { Tenant.STATE_BUILD, Tenant.STATE_NORMAL }, states);
+		Assert.Equal(5, charm);
+		InOrder(o, "完成", "雑貨屋が完成しました");
+	}
+
+	// where a building cannot stand (the reason shown) and the money it needs: at placing, and with the points put on
+	[Fact]
+	public void PlacementIsRefusedOnABuildingInTheAirAndWithoutTheMoney() {
+		long money = 0;
+		bool built = true;
+		string o = Play(List, Shop, On(13, 0), "screen", On(20, 2), "screen", Do(() => Apdat.save_.lngs[0] = 299), On(14, 0), "screen",
+			Do(() => Apdat.save_.lngs[0] = 310), On(14, 0), "wait 3", Talk, "key right", "key fire", "wait 30", "screen", Do(() => {
+			money = Apdat.save_.lngs[0];
+			built = At(14, 0) != null;
+		}));
+		InOrder(o, "建設物があります", "宙に浮く建物ができてしまいます", "お金が足りません", "330币", "お金が足りません。");
+		Assert.Equal(310, money);
+		Assert.False(built);
+	}
+
+	// doors (不思議な扉): the first chip, then the last; each chip is paid for and waits to be built
+	[Fact]
+	public void ADoorColumnIsPlacedFromItsFirstChipToItsLast() {
+		Tenant[] doors = null;
+		long money = 0;
+		string o = Play(Do(() => TenantData.DiscoverTenant(Apdat.tenantData_[5])), List, "key down", "key down", "key fire", Talk, Talk,
+			On(14, 0), On(14, 2), "wait 3", Talk, "screen", "key fire", "wait 3", Do(() => {
+			doors = new[] { At(14, 0), At(14, 1), At(14, 2) };
+			money = Apdat.save_.lngs[0];
+		}));
+		InOrder(o, "不思議な扉を建設", "300币");
+		Assert.All(doors, d => Assert.True(d.elevator_ != null && d.state_ == Tenant.STATE_BUILD && d.buildStoneNum_ == 1));
+		Assert.Equal(9700, money);
+	}
+
+	// a capstone goes on the pyramid's top over a finished facility; 撤去 on it asks, then takes it away
+	[Fact]
+	public void ACapstoneIsSetOnTopOfAFacilityAndTakenAway() {
+		int placed = 0, left = 0;
+		string o = Play(Do(() => {
+			TenantData.DiscoverTenant(Apdat.tenantData_[8]);
+			Udat.AddCapstone(0);
+		}), List, "key down", "key down", "key right", "key fire", "wait 3", "key fire", "wait 3", Talk, On(20, 1), "screen", On(13, 1),
+			Do(() => placed = Udat.capStoneList_.Size()), List, Remove, On(13, 1), "wait 2", "screen", "key left", "key fire", "wait 2",
+			Do(() => left = Udat.capStoneList_.Size()));
+		InOrder(o, "下に施設が必要です", "はい");
+		Assert.Equal(new[] { 1, 0 }, new[] { placed, left });
+	}
+
+	// a road from its first chip to its last, each chip at its price
+	[Fact]
+	public void ARoadIsBuiltFromItsFirstChipToItsLast() {
+		bool[] road = null;
+		long money = 0;
+		Play(List, "key fire", "wait 3", On(16, 0), On(16, 2), Do(() => {
+			road = new[] { 0, 1, 2, 3 }.Select(y => Apdat.mapchip_[y][16].isExistObj_).ToArray();
+			money = Apdat.save_.lngs[0];
+		}));
+		Assert.Equal(new[] { true, true, true, false }, road);
+		Assert.Equal(9970, money);
+	}
+
+	// a finished facility: moved for TenantData.COST_MOVE, it stands at the new place as it was
+	[Fact]
+	public void AFacilityIsMovedAsItWas() {
+		Tenant[] stores = new Tenant[3];
+		long money = 0;
+		Play(Do(() => stores[0] = TenantData.Build(new[] { 14, 0 }, 7, 0, true, false)), List, "key down", "key fire", "wait 3",
+			On(14, 0), On(17, 0), Do(() => {
+			stores[1] = At(14, 0);
+			stores[2] = At(17, 0);
+			money = Apdat.save_.lngs[0];
+		}));
+		Assert.Null(stores[1]);
+		Assert.Equal(stores[0].uid_, stores[2].uid_);
+		Assert.Equal(9900, money);
+	}
+
+	// the renewal plan: 20 hearts, a shop picked; its build info adds 10 points to each param; with the stones, 3 weeks later it is done
+	[Fact]
+	public void ARenewedShopGainsItsPointsWhenTheRenewalIsDone() {
+		Tenant shop = null;
+		int[] got = new int[5];
+		Play(Do(() => {
+			shop = TenantData.Build(new[] { 14, 0 }, 13, 0, true, false);
+			shop.UpdateTenantParam();
+			Apdat.businessData_[1].ChangeState(BusinessData.STATE_FINDED);
+			Udat.heartPoint_ = 20;
+		}), "key soft1", "wait 3", "key down", "key down", "key fire", "wait 3", "key down", "key fire", "wait 3", Talk, On(15, 0), "wait 3", Talk,
+			"key fire", "wait 3", "key fire", Do(() => {
+			got[0] = shop.state_;
+			shop.stoneNum_ = shop.buildStoneNum_;
+		}), "wait 1080", Do(() => {
+			got[1] = shop.state_;
+			got[2] = shop.renewalNum_;
+			got[3] = shop.tenantParam_[0];
+			got[4] = Udat.heartPoint_;
+		}));
+		Assert.Equal(new[] { Tenant.STATE_BUILD, Tenant.STATE_NORMAL, 1, 33, 0 }, got);
+	}
+
+	// the SALE plan on a shop: on sale until the day ends; the entrance cannot have one
+	[Fact]
+	public void ASaleRunsOnAShopUntilTheWeekEnds() {
+		Tenant shop = null;
+		int[] sale = new int[2];
+		string o = Play(Do(() => {
+			shop = TenantData.Build(new[] { 14, 0 }, 13, 0, true, false);
+			shop.UpdateTenantParam();
+			Udat.heartPoint_ = 10;
+		}), "key soft1", "wait 3", "key down", "key down", "key fire", "wait 3", "key fire", "wait 3", Talk, On(13, 0), "screen", On(14, 0),
+			Do(() => sale[0] = shop.saleState_), "wait 360", Do(() => sale[1] = shop.saleState_));
+		Assert.Contains("そこには取り付けできません", o);
+		Assert.Equal(new[] { 1, 0 }, sale);
+		Assert.Equal(1, shop.saleNum_);
+	}
+}
