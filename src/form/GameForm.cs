@@ -131,7 +131,13 @@ namespace form {
 					VehicleManager.GetInstance().Start_vehicle();
 				}
 			}
-			udat_.monthCnt_ += apdat_.save_.ints[13] == 1 ? TIME_ADD * 2 : TIME_ADD;
+			int add = apdat_.save_.ints[13] == 1 ? TIME_ADD * 2 : TIME_ADD;
+			udat_.monthCnt_ += add;
+			// a trade trip takes the country's moveTime_ weeks (days left = moveTime_ - tradeData_[1] / WEEK_CNT); then its return is shown
+			if(udat_.tradeData_[0] == 1 && (udat_.tradeData_[1] += add) / UserData.WEEK_CNT >= apdat_.countryData_[udat_.tradeData_[2]].moveTime_) {
+				udat_.tradeData_[0] = 0;
+				Push(new SubForm(SubForm.TYPE_BUSINESS_TRADE_RETURN));
+			}
 			bool newWeek = udat_.monthCnt_ >= UserData.WEEK_CNT;
 			if(newWeek) {
 				udat_.monthCnt_ = 0;
@@ -187,6 +193,7 @@ namespace form {
 		// the month ends: upkeep of the finished buildings and the salaries are paid (records of the ending month),
 		// then the new month's records start empty
 		void NextMonth() {
+			udat_.ChStampParam(StampRequestData.TYPE_MONTH_INCOME, null);
 			int upkeep = 0;
 			for(int i = 0; i < udat_.tenantList_.Size(); i++) {
 				Tenant tenant = (Tenant)udat_.tenantList_.ElementAt(i);
@@ -216,6 +223,24 @@ namespace form {
 				int[] r = ((Tenant)udat_.tenantList_.ElementAt(i)).records_[month];
 				r[0] = r[1] = 0;
 			}
+			AppearRequests(apdat_.save_.ints[1] * 12 + month);
+		}
+
+		// requests come in the month appearMonth_ (year * 12 + month, as Request.pubData_) once their terms hold;
+		// a merchant comes again APPEAR_MONTH_TERM months later, the others once (-1)
+		void AppearRequests(int now) {
+			foreach(StampRequestData d in apdat_.stampRequestData_) {
+				Request r = d.appearMonth_ < 0 || now < d.appearMonth_ || !apdat_.CheckTermScript(d.termsScript_) ? null : Request.CreateStampRequest(d);
+				if(r == null) {
+					continue;	// not yet, or a merchant with nothing to ask for (he tries again next month)
+				}
+				udat_.stampRequestList_.AddElement(r);
+				if(d.state_ == StampRequestData.STATE_UNFINDED) {
+					d.ChangeState(StampRequestData.STATE_FINDED);
+				}
+				d.appearMonth_ = BitUtil.Check(d.flag_, StampRequestData.FLAG_MERCHANT) ? now + StampRequestData.APPEAR_MONTH_TERM : -1;
+			}
+			udat_.Update_requestAchive();
 		}
 
 		// script delays (script op 6) wait so many weeks, then for their hour of the week (-1: none); then their script goes on
@@ -260,6 +285,7 @@ namespace form {
 			Human human = udat_.AppearHuman(Human.GetHumanUniqueId(), chara[0], chara[1]);
 			if(udat_.EnterHuman(human, 0)) {
 				human.GetCustomerData().AddSatisfactPoint(CustomerData.SATISFACT_VISIT, 0);
+				udat_.ChStampParam(StampRequestData.TYPE_CUSTOMERNUM, human);
 			}
 		}
 
