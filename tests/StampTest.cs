@@ -10,8 +10,8 @@ using main;
 using Xunit;
 
 // Requests, stamps and prizes (J16, J17, J17b), clear points (J25), trade results (J22).
-// Nothing in the game makes a request appear yet, and the clear-point screen and the trade's return have no opener:
-// the tests put the request there / open those forms between frames; the rest is played by keys.
+// The tests put the request there / open the clear-point and trade-return forms between frames (TimeLoopTest covers
+// how the time loop brings them); the rest is played by keys.
 // In BootTitleTest's in-process game (behind its lock): each test starts a new kingdom as the title's ゲームスタート does
 // and goes back to the title at its end, leaving no game to save.
 // the games run inside the test process share its save folder: one at a time

@@ -77,4 +77,21 @@ public class TimeLoopTest {
 		Assert.Equal(0, running);
 		Assert.Equal(SubForm.TYPE_BUSINESS_TRADE_RETURN, top);
 	}
+
+	// a clerk away on a trade trip does not come to work in the morning; the others do
+	[Fact]
+	public void AClerkAwayTradingDoesNotComeToWork() {
+		object away = null, other = null;
+		Play(Do(() => {
+			int[] t = Udat.tradeData_;
+			t[0] = 1; t[1] = 0; t[2] = 0; t[5] = 1;
+			Udat.humans_.RemoveAllElements();			// everyone has gone home
+			Udat.monthCnt_ = UserData.WEEK_CNT - 1;		// the night before the next morning
+		}), "wait 3", Do(() => {
+			away = Udat.GetHuman(Human.OBJTYPE_CLERK, 1);
+			other = Udat.GetHuman(Human.OBJTYPE_CLERK, 2);
+		}));
+		Assert.Null(away);
+		Assert.NotNull(other);
+	}
 }

@@ -264,7 +264,9 @@ namespace form {
 			int wait = 0;
 			for(int i = 0; i < apdat_.clerkData_.Length; i++) {
 				ClerkData clerk = apdat_.clerkData_[i];
-				if(clerk.state_ != ClerkData.STATE_FINDED || udat_.GetHuman(Human.OBJTYPE_CLERK, clerk.id_) != null) {
+				// 貿易に出ている従業員は帰るまで来ない
+				if(clerk.state_ != ClerkData.STATE_FINDED || udat_.GetHuman(Human.OBJTYPE_CLERK, clerk.id_) != null
+				   || (udat_.tradeData_[0] == 1 && udat_.tradeData_[5] == clerk.id_)) {
 					continue;
 				}
 				Human human = udat_.AppearHuman(Human.GetHumanUniqueId(), Human.OBJTYPE_CLERK, clerk.id_);
