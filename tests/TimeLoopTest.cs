@@ -94,4 +94,39 @@ public class TimeLoopTest {
 		Assert.Null(away);
 		Assert.NotNull(other);
 	}
+
+	// a power spot lowering upkeep (EFTYPE_COST) takes its percent off its facility's upkeep at the month's end
+	[Fact]
+	public void APowerSpotLowersItsFacilitysUpkeep() {
+		int plain = 0, lowered = 0;
+		Tenant t = null;
+		PowerSpotData spot = null;
+		Play(Do(() => {
+			t = (Tenant)Udat.tenantList_.ElementAt(0);
+			t.GetTenantData().upkeep_ += 100;	// taken back below (the data is shared)
+			spot = Apdat.powerSpotData_.First(p => p.efType_ == PowerSpotData.EFTYPE_COST);
+			MonthEnd();
+		}), "wait 2", Do(() => { plain = Udat.priMonthUpKeep_; t.powerSpotList_.AddElement(spot); MonthEnd(); }), "wait 2", Do(() => {
+			lowered = Udat.priMonthUpKeep_;
+			t.GetTenantData().upkeep_ -= 100;
+		}));
+		Assert.Equal(plain - (t.GetTenantData().upkeep_ + 100) * spot.efValue_ / 100, lowered);
+	}
+
+	// the ship's riders are counted for the customer-number requests when it brings them in the morning
+	[Fact]
+	public void ShipRidersAreCounted() {
+		int counted = -1, customers = 0;
+		Play(Do(() => {
+			Udat.OnEventFlg(UserData.EVENTFLAG_OPEN);
+			Apdat.customerData_[1].ChangeState(CustomerData.STATE_FINDED);
+			VehicleManager.GetInstance().RegistVehicle(VehicleManager.VEHICLEID_SHIP, new int[] { 5, 0 });
+			Udat.monthCnt_ = 0;	// the morning
+		}), "wait 2", Do(() => {
+			counted = Udat.stamp_data_[StampRequestData.TYPE_CUSTOMERNUM];
+			customers = Udat.GetHumanNum(Human.OBJTYPE_CUSTOMER);
+		}));
+		Assert.True(customers > 0);
+		Assert.Equal(customers, counted);
+	}
 }

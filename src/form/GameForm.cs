@@ -198,7 +198,13 @@ namespace form {
 			for(int i = 0; i < udat_.tenantList_.Size(); i++) {
 				Tenant tenant = (Tenant)udat_.tenantList_.ElementAt(i);
 				if(tenant.state_ != Tenant.STATE_BUILD) {
-					upkeep += tenant.GetTenantData().upkeep_;
+					// its power spots of EFTYPE_COST (維持費) lower it by efValue_ percent, as the price's rate
+					int rate = 100;
+					for(int j = 0; j < tenant.powerSpotList_.Size(); j++) {
+						PowerSpotData spot = (PowerSpotData)tenant.powerSpotList_.ElementAt(j);
+						rate -= spot.efType_ == PowerSpotData.EFTYPE_COST ? spot.efValue_ : 0;
+					}
+					upkeep += tenant.GetTenantData().upkeep_ * rate / 100;
 				}
 			}
 			int salary = 0;

@@ -286,6 +286,73 @@ namespace form
 				}
 				g.DrawString("合計 " + YEN(sum), 120, y, 2);
 			}
+			else if (type_ >= 35 && type_ <= 37)
+			{
+				// the card browsed (value1_) or the current one (37: value1_ = the cell): its stamps and the prizes on its 30 cells
+				int card = type_ == 37 ? udat_.stamp_endCardNum_ : value1_, end = udat_.stamp_endCardNum_;
+				int got = card < end ? 30 : card == end ? udat_.stamp_list_.Size() : 0;
+				y = Lines(g, "ｽﾀﾝﾌﾟｶｰﾄﾞ " + (card + 1) + "枚目 " + got + "/30", y);
+				for (int i = 0; i < prizeList_.Size(); i++)
+				{
+					object[] o = (object[])prizeList_.ElementAt(i);
+					int n = ((int[])o[1])[1] - card * 30;
+					if (n >= 1 && n <= 30) y = Lines(g, n + " " + Nm(o[0]) + (n <= got ? " 済" : ""), y);
+				}
+				if (type_ != 37) surface.GameView.AddTouch(2);
+				if (type_ == 35) Draw_titleBarArrow(g, 200, 160);
+			}
+			else if (type_ == TYPE_STAMP_REQUEST)
+			{
+				// page 0 what to achieve, 1 requester, 2 stamps; the chosen one's explanation below
+				string[] s = new string[ary1.Size()];
+				for (int i = 0; i < s.Length; i++)
+				{
+					Request r = (Request)ary1.ElementAt(i);
+					s[i] = page_ == 0 ? r.GetAchiveTermName() + (r.isAchive_ ? " 達成" : "") : page_ == 1 ? r.GetRequestName() : "ｽﾀﾝﾌﾟ×" + r.stampNum_;
+				}
+				y = Rows(g, s, y, true);
+				Lines(g, ((Request)ary1.ElementAt(select_)).GetRequestExplain(), y + 10);
+				Draw_titleBarArrow(g, 200, 160);
+			}
+			else if (type_ == TYPE_BUSINESS_TRADE_START)
+			{
+				if (page_ == 1)
+				{
+					surface.GameView.AddTouch(2);
+					return;
+				}
+				string cargo = "";
+				for (int i = 0; i < udat_.tradeItemData_.Size(); i++) cargo += " " + apdat_.itemData_[((JInteger)udat_.tradeItemData_.ElementAt(i)).IntValue()].name_;
+				y = Rows(g, new string[] { "担当 " + apdat_.clerkData_[udat_.tradeData_[5]].name_,
+					"積荷 " + udat_.tradeItemData_.Size() + "/" + countryData_.GetCargMax(), "出発 " + YEN(countryData_.tradeCost_) }, y, true);
+				if (cargo.Length > 0) Lines(g, cargo, y + 10);
+			}
+			else if (type_ == TYPE_INFO_TENANTBONUS)
+			{
+				string[] s = new string[ary1.Size()];
+				for (int i = 0; i < s.Length; i++)
+				{
+					int[] b = (int[])ary1.ElementAt(i);
+					s[i] = StringUtil.Replace(string.Concat(TenantData.TB_MSG_NONCOLOR[b[0]]), "" + b[1]);
+				}
+				Rows(g, s.Length == 0 ? new string[] { "ボーナスはありません" } : s, Lines(g, "施設ボーナス", y), s.Length > 0);
+			}
+			else if (type_ == TYPE_BUSINESS_TRADE_RESULT || type_ == TYPE_BUSINESS_TRADE_COUNTRY_UP || type_ == TYPE_BUSINESS_TRADE_PUP)
+			{
+				// rewards {0 money / 1 item / 2 tour, , value}, or rows {param, before, after, up}
+				bool res = type_ == TYPE_BUSINESS_TRADE_RESULT;
+				object[] a = res ? new object[ary1.Size()] : (object[])ary1.ElementAt(0);
+				for (int i = 0; res && i < a.Length; i++) a[i] = ary1.ElementAt(i);
+				string[] s = new string[a.Length];
+				for (int i = 0; i < s.Length; i++)
+				{
+					int[] r = (int[])a[i];
+					s[i] = res ? (r[0] == 0 ? YEN(r[2]) : r[0] == 1 ? apdat_.itemData_[r[2]].name_ : apdat_.businessData_[r[2]].GetName())
+						: (type_ == TYPE_BUSINESS_TRADE_PUP ? ClerkData.BP_NAME : CountryData.PARAM_NAME)[r[0]] + " " + r[1] + "→" + r[2] + " (+" + r[3] + ")";
+				}
+				Rows(g, s, y, false);
+				surface.GameView.AddTouch(2);
+			}
 			else
 			{
 				Vector list = type_ == 21 ? buildList_[page_] : ary1;
@@ -300,6 +367,17 @@ namespace form
 					Draw_btmMsg(g, Nm(list.ElementAt(i)), y + 22 * (i - scrollValue_), i == select_, i == select_, i);
 				}
 			}
+		}
+
+		// five rows from scrollValue_; selectable rows are touch areas
+		private int Rows(Graphics g, string[] s, int y, bool select)
+		{
+			for (int i = scrollValue_; i < s.Length && i < scrollValue_ + 5; i++, y += 22)
+			{
+				if (select) Draw_btmMsg(g, s[i], y, i == select_, i == select_, i);
+				else g.DrawString(s[i], 120, y, 2);
+			}
+			return y;
 		}
 
 		// lists browsed with left/right (page_ picks the element)

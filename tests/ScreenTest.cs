@@ -1,0 +1,80 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using form;
+using game;
+using main;
+using Xunit;
+
+// What the menus' screens show, in BootTitleTest's in-process game: each screen opened as its menu opens it.
+[Collection("InProcess")]
+public class ScreenTest {
+	static AppData Apdat { get { return AppData.GetInstance(); } }
+	static UserData Udat { get { return UserData.GetInstance(); } }
+	static Action Do(Action a) { return a; }
+	static Action Open(Func<SubForm> f) { return () => FormManager.GetInstance().Push(f()); }
+
+	// a new game with the opening talk read through, then the steps; what they printed
+	static string Play(params object[] steps) {
+		object[] start = { Do(() => {
+			Apdat.NewGame(0, "テスト王国");
+			FormManager.GetInstance().ChangeCurrentForm(Apdat.frmGame_, false);
+		}), "wait 60", "key fire", "wait 60", "key fire", "wait 2" };
+		Action end = () => {
+			FormManager.GetInstance().ChangeCurrentForm(Apdat.frmTitle_, false);
+			Apdat.save_ = null;
+		};
+		string o = (string)typeof(BootTitleTest).GetMethod("InProcess", BindingFlags.NonPublic | BindingFlags.Static)
+			.Invoke(null, new object[] { start.Concat(steps).Append(end).ToArray() });
+		Assert.DoesNotContain("error", o);
+		return o;
+	}
+
+	// the card's stamps and the prizes on its cells; right turns to the next card
+	[Fact]
+	public void TheStampCardShowsItsPrizesAndTurns() {
+		string o = Play(Open(() => new SubForm(35)), "wait 2", "screen", "key right", "wait 2", "screen");
+		Assert.Contains("ｽﾀﾝﾌﾟｶｰﾄﾞ 1枚目 0/30\n120 58 3 高級事務室", o.Replace("\r", ""));
+		Assert.Contains("120 202 30 建設許可証", o);
+		Assert.Contains("ｽﾀﾝﾌﾟｶｰﾄﾞ 2枚目 0/30\n120 58 15 オベリスク", o.Replace("\r", ""));
+	}
+
+	// what each request asks, its requester and its stamps over three pages; the chosen one's explanation
+	[Fact]
+	public void TheRequestListShowsWhatEachAsks() {
+		string o = Play(Do(() => { Apdat.save_.ints[3] = UserData.WEEK_NUM - 1; Udat.monthCnt_ = UserData.WEEK_CNT - 1; }), "wait 4",
+			Open(() => new SubForm(SubForm.TYPE_STAMP_REQUEST)), "wait 2", "screen", "key right", "key down", "wait 2", "screen", "key right", "wait 2", "screen");
+		Assert.Contains("120 42 来客数10人", o);
+		Assert.Contains("お客さんを10人呼んでください", o);
+		Assert.Contains("120 42 ﾋﾟﾗﾐｯﾄﾞ協会", o);
+		Assert.Contains("ｷｬｯﾌﾟｽﾄｰﾝを1個置いてください", o);
+		Assert.Contains("120 64 ｽﾀﾝﾌﾟ×5", o);
+	}
+
+	// the trade's clerk, cargo and departure with its cost, and the cargo chosen
+	[Fact]
+	public void TheTradeStartMenuShowsClerkCargoAndCost() {
+		string o = Play(Do(() => Udat.tradeItemData_.AddElement(new java.lang.JInteger(0))),
+			Open(() => new SubForm(SubForm.TYPE_BUSINESS_TRADE_START) { countryData_ = Apdat.countryData_[0] }), "wait 2", "screen");
+		Assert.Contains("ナイル村\n120 62 担当 見習い\n120 84 積荷 1/6\n120 106 出発 100币\n120 136  パピルス紙", o.Replace("\r", ""));
+	}
+
+	// no bonus facility yet: the list says so
+	[Fact]
+	public void TheFacilityBonusListSaysWhenThereIsNone() {
+		string o = Play(Open(() => new SubForm(SubForm.TYPE_INFO_TENANTBONUS)), "wait 2", "screen");
+		Assert.Contains("施設ボーナス\n120 58 ボーナスはありません", o.Replace("\r", ""));
+	}
+
+	// a trade's return, as it opens them: the rewards, the country's rise, the clerk's rise
+	[Fact]
+	public void TheTradeResultsShowRewardsAndRises() {
+		string o = Play(Do(() => {
+			Udat.tradeResultData_.AddElement(new int[] { 0, 1, 120 });
+			Udat.tradeResultData_.AddElement(new int[] { 1, 0, 0 });
+			Udat.tradeData_[2] = 0; Udat.tradeData_[3] = 5; Udat.tradeData_[4] = 7;
+		}), Open(() => new SubForm(SubForm.TYPE_BUSINESS_TRADE_RESULT)), Open(() => new SubForm(SubForm.TYPE_BUSINESS_TRADE_COUNTRY_UP)),
+			Open(() => new SubForm(SubForm.TYPE_BUSINESS_TRADE_PUP) { clerkData_ = Apdat.clerkData_[Udat.tradeData_[5]] }), "wait 2", "screen");
+		Assert.Contains("120 40 120币\n120 62 パピルス紙\n120 40 国交 0→5 (+5)\n120 62 ハート 0→7 (+7)\n120 40 見習い\n120 60 運動 30→", o.Replace("\r", ""));
+	}
+}
