@@ -77,4 +77,28 @@ public class ScreenTest {
 			Open(() => new SubForm(SubForm.TYPE_BUSINESS_TRADE_PUP) { clerkData_ = Apdat.clerkData_[Udat.tradeData_[5]] }), "wait 2", "screen");
 		Assert.Contains("120 40 120币\n120 62 パピルス紙\n120 40 国交 0→5 (+5)\n120 62 ハート 0→7 (+7)\n120 40 見習い\n120 60 運動 30→", o.Replace("\r", ""));
 	}
+	// stamping a request's stamps onto the card: the count grows and the prize on a stamped cell is hit
+	[Fact]
+	public void StampingShowsTheCardAndThePrizesHit() {
+		string o = Play(Open(() => new SubForm(40) { request_ = Request.CreateStampRequest(Apdat.stampRequestData_[1]) }), "wait 120", "screen");
+		Assert.Contains("ｽﾀﾝﾌﾟｶｰﾄﾞ 1枚目 5/30 ｽﾀﾝﾌﾟ×5\n120 78 高級事務室 GET!", o.Replace("\r", ""));
+	}
+
+	// a tour's start, and its return with the takings
+	[Fact]
+	public void TheTourShowsItsStartAndItsTakings() {
+		string o = Play(Open(() => new SubForm(SubForm.TYPE_BUSINESS_TOUR) { customerData_ = Apdat.customerData_[1] }),
+			Do(() => Apdat.businessData_[5].sumIncome_ = 800),
+			Open(() => new SubForm(SubForm.TYPE_BUSINESS_TOUR) { value1_ = 1, businessData_ = Apdat.businessData_[5], customerData_ = Apdat.customerData_[1] }), "wait 2", "screen");
+		Assert.Contains("ツアー客がやってきます!!", o);
+		Assert.Contains("ナイル村ツアー 終了 売上 800币", o);
+	}
+
+	// the country's friendship crossing a gift line: its gift is shown
+	[Fact]
+	public void ACountrysRiseGivesItsGift() {
+		string o = Play(Do(() => { Udat.tradeData_[2] = 0; Udat.tradeData_[3] = 20; }), Open(() => new SubForm(SubForm.TYPE_BUSINESS_TRADE_COUNTRY_UP)),
+			"wait 2", "key fire", "wait 2", "key fire", "wait 2", "key fire", "wait 4", "screen");
+		Assert.Contains("ナイルの漁師\n120 60 贈り物 ガラス玉", o.Replace("\r", ""));
+	}
 }

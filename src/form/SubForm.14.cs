@@ -353,10 +353,19 @@ namespace form
 				Rows(g, s, y, false);
 				surface.GameView.AddTouch(2);
 			}
+			else if (type_ == 40 || type_ == TYPE_BUSINESS_TOUR || type_ == TYPE_BUSINESS_TRADE_SP_PRESENT)
+			{
+				// stamping: the card, the request's stamps and the prizes hit; a tour's start or return (its takings); a country's gift
+				if (type_ == 40) y = Lines(g, "ｽﾀﾝﾌﾟｶｰﾄﾞ " + (value2_ + 1) + "枚目 " + ary1.Size() + "/30 ｽﾀﾝﾌﾟ×" + request_.stampNum_, y);
+				for (int i = 0; type_ == 40 && i < ary3.Size(); i++) y = Lines(g, Nm(ary3.ElementAt(i)) + " GET!", y);
+				if (type_ == TYPE_BUSINESS_TOUR) Lines(g, value1_ == 0 ? "ツアー客がやってきます!!" : businessData_.GetName() + " 終了 売上 " + YEN(businessData_.sumIncome_), y);
+				if (type_ == TYPE_BUSINESS_TRADE_SP_PRESENT) Lines(g, "贈り物 " + Nm((object)itemData_ ?? businessData_), y);
+				surface.GameView.AddTouch(2);
+			}
 			else
 			{
 				Vector list = type_ == 21 ? buildList_[page_] : ary1;
-				if (list == null || list.Size() == 0 || type_ == 40 || type_ == TYPE_BUSINESS_TOUR) return;
+				if (list == null || list.Size() == 0) return;
 				if (IsPaged())
 				{
 					g.DrawString(Nm(list.ElementAt(System.Math.Min(page_, list.Size() - 1))), 120, y, 2);
