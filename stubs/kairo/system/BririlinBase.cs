@@ -13,7 +13,6 @@ namespace kairo.unity.system {
 		private bool init_;
 
 		public bool IsInit() { return init_; }
-		// the local service always holds a user id
 		// the local service has registered no user id with the friend service
 		protected bool CheckUserId() { return false; }
 		protected int GetLatestVersion() { return appliVersion_; }
