@@ -10,7 +10,7 @@ using Xunit;
 // the games run inside the test process share its save folder: one at a time
 [Collection("InProcess")]
 public class BootTitleTest {
-	const string Title = "wait 400";	// boot is over and the title menu is up
+	const string Title = InProcessGame.Title;	// boot is over and the title menu is up
 
 	static string Save(params string[] cmds) {
 		GameRun run = GameRun.Start(GameRun.NewSaveDir(), cmds);
@@ -101,54 +101,19 @@ public class BootTitleTest {
 	}
 
 	//---------------------------------------------------------- in this process: forms no device command reaches
-	static readonly object gate_ = new object();
-	static bool started_;
-
-	// steps: device commands, or actions run between frames; the first call starts the game as Program.Main does
-	static string InProcess(params object[] steps) {
-		lock (gate_) {
-			StringWriter w = new StringWriter();
-			if (!started_) {
-				started_ = true;
-				Environment.SetEnvironmentVariable("GAME_SAVE_DIR", GameRun.NewSaveDir());
-				Environment.SetEnvironmentVariable("GAME_FRAME_MS", "5");
-				TextReader i = Console.In;
-				TextWriter o = Console.Out;
-				Console.SetIn(new Steps(Title));
-				Console.SetOut(w);
-				try { Program.Main(null); } finally { Console.SetIn(i); Console.SetOut(o); }
-			}
-			IApplication.GetCurrentApp().Run(new Steps(steps), w);
-			return w.ToString();
-		}
-	}
-
-	class Steps : TextReader {
-		readonly Queue<object> q_;
-		public Steps(params object[] steps) { q_ = new Queue<object>(steps); }
-		public override string ReadLine() {
-			while (q_.Count > 0) {
-				object s = q_.Dequeue();
-				if (s is string line) return line;
-				((Action)s)();
-			}
-			return null;
-		}
-	}
-
 	static Action Open(Func<kairo.unity.form.FormBase> make) { return () => FormManager.GetInstance().Push(make()); }
 
 	[Fact]
 	public void TheHighScoreScreenPagesThroughTheSavedScoresAndGoesBack() {
-		string p1 = InProcess((Action)(() => {
+		string p1 = InProcessGame.Run((Action)(() => {
 			SaveData s = AppData.GetInstance().sysSave_;
 			s.lngs[0] = 12345;
 			s.strs[0] = "ナイル王国";
 			s.lngs[2] = 67890;
 			s.strs[1] = "黄金王国";
 		}), Open(() => new RankForm()), "wait 2", "screen");
-		string p2 = InProcess("key right", "screen");
-		string back = InProcess("key soft3", "screen");
+		string p2 = InProcessGame.Run("key right", "screen");
+		string back = InProcessGame.Run("key soft3", "screen");
 		Assert.Contains("最高クリアポイント", p1);
 		Assert.Contains("ナイル王国", p1);
 		Assert.Contains("12,345", p1);
@@ -162,7 +127,7 @@ public class BootTitleTest {
 	// §2a: talk (0), event pages (14), news (10), site dialog (18), two-choice picker (22)
 	[Fact]
 	public void TheGenericDialogsShowTheirTextAndButtons() {
-		string o = InProcess(
+		string o = InProcessGame.Run(
 			Open(() => SubForm.MakeTalkForm(-1, "旅人です<br>ようこそ", null)), "wait 2", "screen", "key fire", "key fire",
 			Open(() => SubForm.MakeEvent("一頁\t二頁", null)), "key right", "screen", "key fire",
 			Open(() => SubForm.MakeNews(0, "砂漠の塔")), "wait 2", "screen", "key fire", "key fire",

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using data;
 using form;
 using game;
@@ -9,7 +8,7 @@ using Xunit;
 
 // Building (J11-J13): the build list, placing by touch, the build info and its cost, construction and completion; stairs,
 // doors, capstones, roads, removing, moving, renewal and sale. Placing a shop and a stair from the start command; the rest in
-// BootTitleTest's in-process game without its rock walls (a clerk breaking one stops the time with talks), where a test
+// the in-process game (InProcessGame) without its rock walls (a clerk breaking one stops the time with talks), where a test
 // brings the stones, finds a facility or a plan, and scrolls the view.
 [Collection("InProcess")]
 public class BuildTest {
@@ -44,24 +43,14 @@ public class BuildTest {
 		return run.Output;
 	}
 
+	// the new kingdom without its rock walls; the test ends in the normal state, as the next game needs
 	static string Play(params object[] steps) {
-		object[] start = { Do(() => {
-			Apdat.NewGame(0, "テスト王国");
-			FormManager.GetInstance().ChangeCurrentForm(Apdat.frmGame_, false);
+		return InProcessGame.Play(() => {
 			for (int i = Udat.tenantList_.Size() - 1; i >= 0; i--) {
 				Tenant t = (Tenant)Udat.tenantList_.ElementAt(i);
 				if (t.GetTenantData().storeType_ == TenantData.STORETYPE_ROCK) TenantData.DestructRock(t.baseAddress_, false, true);
 			}
-		}), "wait 60", "key fire", "wait 60", "key fire", "wait 2" };
-		Action end = () => {
-			Apdat.frmGame_.ChangeState(0);
-			FormManager.GetInstance().ChangeCurrentForm(Apdat.frmTitle_, false);
-			Apdat.save_ = null;
-		};
-		string o = (string)typeof(BootTitleTest).GetMethod("InProcess", BindingFlags.NonPublic | BindingFlags.Static)
-			.Invoke(null, new object[] { F(start, steps, end) });
-		Assert.DoesNotContain("error", o);
-		return o;
+		}, F(steps, Do(() => Apdat.frmGame_.ChangeState(0))));
 	}
 
 	static void InOrder(string o, params string[] texts) {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using data;
 using form;
@@ -13,15 +12,11 @@ using surface;
 using system.friend;
 using Xunit;
 
-// Forms no device command reaches, in BootTitleTest's in-process game (behind its lock; each test leaves the stack as it found it):
+// Forms no device command reaches, in the in-process game (InProcessGame) (behind its lock; each test leaves the stack as it found it):
 // friend registration and the friend list (J40), the 社員研修 business plan (J21 type 20), the layout file system.dat.
 // the games run inside the test process share its save folder: one at a time
 [Collection("InProcess")]
 public class FriendTest {
-	static string InProcess(params object[] steps) {
-		return (string)typeof(BootTitleTest).GetMethod("InProcess", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { steps });
-	}
-
 	static Action Do(Action a) { return a; }
 	static void Push(kairo.unity.form.FormBase f) { FormManager.GetInstance().Push(f); }
 	static string Ask(string key) { return ServerStub.Post("friend", key).Split('\n')[0]; }
@@ -31,7 +26,7 @@ public class FriendTest {
 	public void TheFriendFormRegistersTheTypedNameWithTheServer() {
 		int forms = 0, num = 0, id = 0;
 		bool afterCancel = true, stillOpen = false, closed = false;
-		string o = InProcess(Do(() => {
+		string o = InProcessGame.Run(Do(() => {
 			forms = FormManager.GetInstance().GetFormsNum();
 			num = int.TryParse(Ask("friend.num"), out int n) ? n : 0;
 			Push(new system.form.FriendForm(0));
@@ -58,7 +53,7 @@ public class FriendTest {
 		int me = 0, newcomer = 0, num = 0;
 		int[] first = null, second = null;
 		string renamed = null;
-		InProcess(Do(() => {
+		InProcessGame.Run(Do(() => {
 			MyFriend f = MyFriend.GetInstance();
 			for (int i = 0; i < 3; i++) Other("王" + i);
 			f.CgiRegistFriend("クフ", 0);
@@ -105,7 +100,7 @@ public class FriendTest {
 		int forms = 0, hearts = 0;
 		int[] before = null, after = null;
 		bool back = false;
-		string o = InProcess(Do(() => {
+		string o = InProcessGame.Run(Do(() => {
 			AppData apdat = AppData.GetInstance();
 			plan = Array.Find(apdat.businessData_, b => b.type_ == 20);
 			clerk = apdat.clerkData_[0];
@@ -131,7 +126,7 @@ public class FriendTest {
 	[Fact]
 	public void TheLayoutFileSetsTheSideSoftWidthAndThePlainPadHeight() {
 		int width = -1, pad = -1;
-		InProcess(Do(() => {
+		InProcessGame.Run(Do(() => {
 			Load("8", "70");
 			width = SurfaceManager.view_.GetSideSoftWidth();
 			pad = GamePad.SIZE_PLAIN;

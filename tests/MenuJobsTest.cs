@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using data;
 using form;
@@ -10,7 +9,7 @@ using Xunit;
 
 // The game menu's jobs played from a new game: 運営 (clerk work J14, crafts J14c, coaching J15, trade J22),
 // 経営計画 (J21), ﾋﾟﾗﾐｯﾄﾞ協会 (J18, J19), 情報 (J24), ｼｽﾃﾑ (J26 settings, manual, high score).
-// What a new kingdom cannot reach yet (event flags of later ranks) runs in BootTitleTest's in-process game.
+// What a new kingdom cannot reach yet (event flags of later ranks) runs in the in-process game (InProcessGame).
 [Collection("InProcess")]
 public class MenuJobsTest {
 	static readonly string[] NewGame = { "wait 400", "key fire", "wait 2", "key fire", "key down", "key down", "key fire",
@@ -112,32 +111,17 @@ public class MenuJobsTest {
 		Assert.Contains("正式版でご利用頂けます!!", s[4]);
 	}
 
-	//---------------------------------------------------------- in BootTitleTest's in-process game
+	//---------------------------------------------------------- in the in-process game (InProcessGame)
 	static AppData Apdat { get { return AppData.GetInstance(); } }
 	static UserData Udat { get { return UserData.GetInstance(); } }
 	static Action Do(Action a) { return a; }
 
-	// a new kingdom as ゲームスタート makes it, the steps, then back to the title
-	static string InGame(params object[] steps) {
-		object[] start = { Do(() => {
-			Apdat.NewGame(0, "テスト王国");
-			FormManager.GetInstance().ChangeCurrentForm(Apdat.frmGame_, false);
-		}), "wait 60", "key fire", "wait 60", "key fire", "wait 2" };
-		Action end = () => {
-			FormManager.GetInstance().ChangeCurrentForm(Apdat.frmTitle_, false);
-			Apdat.save_ = null;
-		};
-		string o = (string)typeof(BootTitleTest).GetMethod("InProcess", BindingFlags.NonPublic | BindingFlags.Static)
-			.Invoke(null, new object[] { start.Concat(steps).Append(end).ToArray() });
-		Assert.DoesNotContain("error", o);
-		return o;
-	}
 
 	// a new clerk knows enough (knowledge 30) for papyrus once crafts are open (event flag 64)
 	[Fact]
 	public void AClerkOfANewKingdomCanCraftPapyrus() {
 		int craft = -1;
-		string o = InGame(Do(() => Udat.OnEventFlg(64)), "key soft1", "key down", "key fire", "key fire", "key fire", "key fire", "wait 2",
+		string o = InProcessGame.Play(Do(() => Udat.OnEventFlg(64)), "key soft1", "key down", "key fire", "key fire", "key fire", "key fire", "wait 2",
 			"key fire", "wait 2", "screen", Do(() => craft = Apdat.clerkData_[1].craft_[0]));
 		Assert.Contains("パピルス紙作りにとりかかります!", o);
 		Assert.Equal(0, craft);
@@ -149,7 +133,7 @@ public class MenuJobsTest {
 		ClerkData c = null;
 		int[] bp = null;
 		int skill = 0, hearts = 0, condition = 0;
-		string o = InGame(Do(() => {
+		string o = InProcessGame.Play(Do(() => {
 			Udat.OnEventFlg2(16);
 			Udat.heartPoint_ = 40;
 			c = Apdat.clerkData_[1];
@@ -171,7 +155,7 @@ public class MenuJobsTest {
 		int rank = 0, customers = 0;
 		bool open = false;
 		object[] read = Enumerable.Range(0, 10).SelectMany(i => new object[] { "key fire", "wait 60" }).ToArray();
-		string o = InGame(new object[] { Do(() => Udat.spPyramidParam_[0] = 30),
+		string o = InProcessGame.Play(new object[] { Do(() => Udat.spPyramidParam_[0] = 30),
 			"key soft1", "key down", "key down", "key down", "key fire", "key fire", "wait 2", "screen" }.Concat(read).Concat(new object[] {
 			Do(() => { Apdat.RemoveAllMenuForms(); rank = Udat.pyramidRank_; open = Udat.ChEventFlg(UserData.EVENTFLAG_OPEN); }),
 			"wait 120", Do(() => customers = Udat.GetHumanNum(Human.OBJTYPE_CUSTOMER)) }).ToArray());
@@ -186,7 +170,7 @@ public class MenuJobsTest {
 	public void ATradeDepartsWithItsClerkAndCargo() {
 		int[] trade = null;
 		int papyrus = 0;
-		string o = InGame(Do(() => {
+		string o = InProcessGame.Play(Do(() => {
 			Udat.OnEventFlg(16384);
 			Apdat.countryData_[0].ChangeState(CountryData.STATE_FINDED);
 			Apdat.eventNum_[80] = Apdat.eventNum_[SubForm.TYPE_TENANT_INFO_CLERKROOM] = Apdat.eventNum_[SubForm.TYPE_TENANT_CHANGE_CLERK] = 1;	// explained

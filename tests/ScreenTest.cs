@@ -1,12 +1,11 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using form;
 using game;
 using main;
 using Xunit;
 
-// What the menus' screens show, in BootTitleTest's in-process game: each screen opened as its menu opens it.
+// What the menus' screens show, in the in-process game (InProcessGame): each screen opened as its menu opens it.
 [Collection("InProcess")]
 public class ScreenTest {
 	static AppData Apdat { get { return AppData.GetInstance(); } }
@@ -14,26 +13,11 @@ public class ScreenTest {
 	static Action Do(Action a) { return a; }
 	static Action Open(Func<SubForm> f) { return () => FormManager.GetInstance().Push(f()); }
 
-	// a new game with the opening talk read through, then the steps; what they printed
-	static string Play(params object[] steps) {
-		object[] start = { Do(() => {
-			Apdat.NewGame(0, "テスト王国");
-			FormManager.GetInstance().ChangeCurrentForm(Apdat.frmGame_, false);
-		}), "wait 60", "key fire", "wait 60", "key fire", "wait 2" };
-		Action end = () => {
-			FormManager.GetInstance().ChangeCurrentForm(Apdat.frmTitle_, false);
-			Apdat.save_ = null;
-		};
-		string o = (string)typeof(BootTitleTest).GetMethod("InProcess", BindingFlags.NonPublic | BindingFlags.Static)
-			.Invoke(null, new object[] { start.Concat(steps).Append(end).ToArray() });
-		Assert.DoesNotContain("error", o);
-		return o;
-	}
 
 	// the card's stamps and the prizes on its cells; right turns to the next card
 	[Fact]
 	public void TheStampCardShowsItsPrizesAndTurns() {
-		string o = Play(Open(() => new SubForm(35)), "wait 2", "screen", "key right", "wait 2", "screen");
+		string o = InProcessGame.Play(Open(() => new SubForm(35)), "wait 2", "screen", "key right", "wait 2", "screen");
 		Assert.Contains("ｽﾀﾝﾌﾟｶｰﾄﾞ 1枚目 0/30\n120 58 3 高級事務室", o.Replace("\r", ""));
 		Assert.Contains("120 202 30 建設許可証", o);
 		Assert.Contains("ｽﾀﾝﾌﾟｶｰﾄﾞ 2枚目 0/30\n120 58 15 オベリスク", o.Replace("\r", ""));
@@ -42,7 +26,7 @@ public class ScreenTest {
 	// what each request asks, its requester and its stamps over three pages; the chosen one's explanation
 	[Fact]
 	public void TheRequestListShowsWhatEachAsks() {
-		string o = Play(Do(() => { Apdat.save_.ints[3] = UserData.WEEK_NUM - 1; Udat.monthCnt_ = UserData.WEEK_CNT - 1; }), "wait 4",
+		string o = InProcessGame.Play(Do(() => { Apdat.save_.ints[3] = UserData.WEEK_NUM - 1; Udat.monthCnt_ = UserData.WEEK_CNT - 1; }), "wait 4",
 			Open(() => new SubForm(SubForm.TYPE_STAMP_REQUEST)), "wait 2", "screen", "key right", "key down", "wait 2", "screen", "key right", "wait 2", "screen");
 		Assert.Contains("120 42 来客数10人", o);
 		Assert.Contains("お客さんを10人呼んでください", o);
@@ -54,7 +38,7 @@ public class ScreenTest {
 	// the trade's clerk, cargo and departure with its cost, and the cargo chosen
 	[Fact]
 	public void TheTradeStartMenuShowsClerkCargoAndCost() {
-		string o = Play(Do(() => Udat.tradeItemData_.AddElement(new java.lang.JInteger(0))),
+		string o = InProcessGame.Play(Do(() => Udat.tradeItemData_.AddElement(new java.lang.JInteger(0))),
 			Open(() => new SubForm(SubForm.TYPE_BUSINESS_TRADE_START) { countryData_ = Apdat.countryData_[0] }), "wait 2", "screen");
 		Assert.Contains("ナイル村\n120 62 担当 見習い\n120 84 積荷 1/6\n120 106 出発 100币\n120 136  パピルス紙", o.Replace("\r", ""));
 	}
@@ -62,14 +46,14 @@ public class ScreenTest {
 	// no bonus facility yet: the list says so
 	[Fact]
 	public void TheFacilityBonusListSaysWhenThereIsNone() {
-		string o = Play(Open(() => new SubForm(SubForm.TYPE_INFO_TENANTBONUS)), "wait 2", "screen");
+		string o = InProcessGame.Play(Open(() => new SubForm(SubForm.TYPE_INFO_TENANTBONUS)), "wait 2", "screen");
 		Assert.Contains("施設ボーナス\n120 58 ボーナスはありません", o.Replace("\r", ""));
 	}
 
 	// a trade's return, as it opens them: the rewards, the country's rise, the clerk's rise
 	[Fact]
 	public void TheTradeResultsShowRewardsAndRises() {
-		string o = Play(Do(() => {
+		string o = InProcessGame.Play(Do(() => {
 			Udat.tradeResultData_.AddElement(new int[] { 0, 1, 120 });
 			Udat.tradeResultData_.AddElement(new int[] { 1, 0, 0 });
 			Udat.tradeData_[2] = 0; Udat.tradeData_[3] = 5; Udat.tradeData_[4] = 7;
@@ -80,14 +64,14 @@ public class ScreenTest {
 	// stamping a request's stamps onto the card: the count grows and the prize on a stamped cell is hit
 	[Fact]
 	public void StampingShowsTheCardAndThePrizesHit() {
-		string o = Play(Open(() => new SubForm(40) { request_ = Request.CreateStampRequest(Apdat.stampRequestData_[1]) }), "wait 120", "screen");
+		string o = InProcessGame.Play(Open(() => new SubForm(40) { request_ = Request.CreateStampRequest(Apdat.stampRequestData_[1]) }), "wait 120", "screen");
 		Assert.Contains("ｽﾀﾝﾌﾟｶｰﾄﾞ 1枚目 5/30 ｽﾀﾝﾌﾟ×5\n120 78 高級事務室 GET!", o.Replace("\r", ""));
 	}
 
 	// a tour's start, and its return with the takings
 	[Fact]
 	public void TheTourShowsItsStartAndItsTakings() {
-		string o = Play(Open(() => new SubForm(SubForm.TYPE_BUSINESS_TOUR) { customerData_ = Apdat.customerData_[1] }),
+		string o = InProcessGame.Play(Open(() => new SubForm(SubForm.TYPE_BUSINESS_TOUR) { customerData_ = Apdat.customerData_[1] }),
 			Do(() => Apdat.businessData_[5].sumIncome_ = 800),
 			Open(() => new SubForm(SubForm.TYPE_BUSINESS_TOUR) { value1_ = 1, businessData_ = Apdat.businessData_[5], customerData_ = Apdat.customerData_[1] }), "wait 2", "screen");
 		Assert.Contains("ツアー客がやってきます!!", o);
@@ -97,7 +81,7 @@ public class ScreenTest {
 	// the country's friendship crossing a gift line: its gift is shown
 	[Fact]
 	public void ACountrysRiseGivesItsGift() {
-		string o = Play(Do(() => { Udat.tradeData_[2] = 0; Udat.tradeData_[3] = 20; }), Open(() => new SubForm(SubForm.TYPE_BUSINESS_TRADE_COUNTRY_UP)),
+		string o = InProcessGame.Play(Do(() => { Udat.tradeData_[2] = 0; Udat.tradeData_[3] = 20; }), Open(() => new SubForm(SubForm.TYPE_BUSINESS_TRADE_COUNTRY_UP)),
 			"wait 2", "key fire", "wait 2", "key fire", "wait 2", "key fire", "wait 4", "screen");
 		Assert.Contains("ナイルの漁師\n120 60 贈り物 ガラス玉", o.Replace("\r", ""));
 	}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using data;
 using form;
 using game;
@@ -12,7 +11,7 @@ using Xunit;
 // Requests, stamps and prizes (J16, J17, J17b), clear points (J25), trade results (J22).
 // The tests put the request there / open the clear-point and trade-return forms between frames (TimeLoopTest covers
 // how the time loop brings them); the rest is played by keys.
-// In BootTitleTest's in-process game (behind its lock): each test starts a new kingdom as the title's ゲームスタート does
+// In the in-process game (InProcessGame) (behind its lock): each test starts a new kingdom as the title's ゲームスタート does
 // and goes back to the title at its end, leaving no game to save.
 // the games run inside the test process share its save folder: one at a time
 [Collection("InProcess")]
@@ -22,20 +21,6 @@ public class StampTest {
 	static Action Do(Action a) { return a; }
 	static void Push(kairo.unity.form.FormBase f) { FormManager.GetInstance().Push(f); }
 
-	static string Play(params object[] steps) {
-		object[] start = { Do(() => {
-			Apdat.NewGame(0, "テスト王国");
-			FormManager.GetInstance().ChangeCurrentForm(Apdat.frmGame_, false);
-		}), "wait 60", "key fire", "wait 60", "key fire", "wait 2" };	// the opening talk read through
-		Action end = () => {
-			FormManager.GetInstance().ChangeCurrentForm(Apdat.frmTitle_, false);
-			Apdat.save_ = null;
-		};
-		string o = (string)typeof(BootTitleTest).GetMethod("InProcess", BindingFlags.NonPublic | BindingFlags.Static)
-			.Invoke(null, new object[] { start.Concat(steps).Append(end).ToArray() });
-		Assert.DoesNotContain("error", o);
-		return o;
-	}
 
 	static Request AddRequest(int dataId) {
 		Request r = Request.CreateStampRequest(Apdat.stampRequestData_[dataId]);
@@ -47,7 +32,7 @@ public class StampTest {
 	public void AnAchievedRequestGivesItsRewardAndStampsAndAStampOnAPrizeGivesThePrize() {
 		int hearts = 0, capstones = 0, stamps = 0, requests = 0;
 		bool waiting = false;
-		string o = Play(Do(() => {
+		string o = InProcessGame.Play(Do(() => {
 			UserData u = Udat;
 			u.OnEventFlg(1);					// the association's stamp card is open
 			for (int i = 0; i < 10; i++) u.stamp_list_.AddElement(new JInteger(0));
@@ -78,7 +63,7 @@ public class StampTest {
 	[Fact]
 	public void TheStampParamsCountEventsKeepTheBestMonthAndRecountWhatStands() {
 		bool[] before = null, after = null;
-		Play(Do(() => {
+		InProcessGame.Play(Do(() => {
 			UserData u = Udat; AppData a = Apdat;
 			Request[] r = { AddRequest(0), AddRequest(5), AddRequest(1) };	// 来客数10人, 月売上1000币, ｷｬｯﾌﾟｽﾄｰﾝ1個
 			for (int i = 0; i < 9; i++) u.ChStampParam(0, null);
@@ -100,7 +85,7 @@ public class StampTest {
 	[Fact]
 	public void ANewCardGetsTheRepeatablePrizesOfTheFirstCardOnFreeCells() {
 		string[] card1 = null, card2 = null;
-		Play(Do(() => {
+		InProcessGame.Play(Do(() => {
 			UserData u = Udat;
 			u.stamp_endCardNum_ = 1;
 			u.SetCreateNewStampCard();
@@ -127,7 +112,7 @@ public class StampTest {
 	[Fact]
 	public void TheClearPointsCountEachCategoryAndTheTotalBecomesTheHighScore() {
 		long total = 0, high = 0;
-		string o = Play(Do(() => {
+		string o = InProcessGame.Play(Do(() => {
 			AppData a = Apdat; UserData u = Udat;
 			a.save_.lngs[0] = 123456;
 			u.pyramidRank_ = 2;
@@ -150,7 +135,7 @@ public class StampTest {
 	public void ATradeResultFollowsItsEvaluationAndTheReturnTellsIt() {
 		int[] results = new int[3];
 		int failures = 0;
-		string o = Play(Do(() => {
+		string o = InProcessGame.Play(Do(() => {
 			UserData u = Udat; AppData a = Apdat;
 			u.tradeData_[2] = 0;		// ナイル村
 			u.tradeData_[5] = 1;		// ネフェル

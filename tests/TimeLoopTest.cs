@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using data;
 using form;
 using game;
@@ -8,27 +7,13 @@ using main;
 using Xunit;
 
 // What the game screen's time loop hands on: requests that come with the month, the month's income and the customers
-// counted for requests, the trade's return. In BootTitleTest's in-process game, one at a time.
+// counted for requests, the trade's return. In the in-process game (InProcessGame), one at a time.
 [Collection("InProcess")]
 public class TimeLoopTest {
 	static AppData Apdat { get { return AppData.GetInstance(); } }
 	static UserData Udat { get { return UserData.GetInstance(); } }
 	static Action Do(Action a) { return a; }
 
-	static string Play(params object[] steps) {
-		object[] start = { Do(() => {
-			Apdat.NewGame(0, "テスト王国");
-			FormManager.GetInstance().ChangeCurrentForm(Apdat.frmGame_, false);
-		}), "wait 60", "key fire", "wait 60", "key fire", "wait 2" };	// the opening talk read through
-		Action end = () => {
-			FormManager.GetInstance().ChangeCurrentForm(Apdat.frmTitle_, false);
-			Apdat.save_ = null;
-		};
-		string o = (string)typeof(BootTitleTest).GetMethod("InProcess", BindingFlags.NonPublic | BindingFlags.Static)
-			.Invoke(null, new object[] { start.Concat(steps).Append(end).ToArray() });
-		Assert.DoesNotContain("error", o);
-		return o;
-	}
 
 	// the last moment of the month's last week
 	static readonly Action MonthEnd = () => { Apdat.save_.ints[3] = UserData.WEEK_NUM - 1; Udat.monthCnt_ = UserData.WEEK_CNT - 1; };
@@ -37,7 +22,7 @@ public class TimeLoopTest {
 	[Fact]
 	public void RequestsAppearWhenTheirMonthComes() {
 		int requests = 0;
-		Play(Do(MonthEnd), "wait 2", Do(() => requests = Udat.stampRequestList_.Size()));
+		InProcessGame.Play(Do(MonthEnd), "wait 2", Do(() => requests = Udat.stampRequestList_.Size()));
 		Assert.Equal(Apdat.stampRequestData_.Length - 1, requests);
 		Assert.All(Apdat.stampRequestData_, d => Assert.Equal((d.flag_ & StampRequestData.FLAG_MERCHANT) != 0 ? d.initAppearMonth_ : -1, d.appearMonth_));
 	}
@@ -46,7 +31,7 @@ public class TimeLoopTest {
 	[Fact]
 	public void TheMonthsIncomeIsCountedBeforeItsRecordsReset() {
 		int best = 0;
-		Play(Do(() => Apdat.AddMoney(1234, 0)), Do(MonthEnd), "wait 2",
+		InProcessGame.Play(Do(() => Apdat.AddMoney(1234, 0)), Do(MonthEnd), "wait 2",
 			Do(() => best = Udat.stamp_data_[StampRequestData.TYPE_MONTH_INCOME]));
 		Assert.Equal(1234, best);
 	}
@@ -55,7 +40,7 @@ public class TimeLoopTest {
 	[Fact]
 	public void ArrivingCustomersAreCounted() {
 		int counted = 0, customers = 0;
-		Play(Do(() => { Udat.OnEventFlg(UserData.EVENTFLAG_OPEN); Apdat.customerData_[1].ChangeState(CustomerData.STATE_FINDED); }), "wait 130", Do(() => {
+		InProcessGame.Play(Do(() => { Udat.OnEventFlg(UserData.EVENTFLAG_OPEN); Apdat.customerData_[1].ChangeState(CustomerData.STATE_FINDED); }), "wait 130", Do(() => {
 			counted = Udat.stamp_data_[StampRequestData.TYPE_CUSTOMERNUM];
 			customers = Udat.GetHumanNum(Human.OBJTYPE_CUSTOMER);
 		}));
@@ -66,7 +51,7 @@ public class TimeLoopTest {
 	[Fact]
 	public void TheTradeReturnsWhenItsWeeksAreOver() {
 		int running = 1, top = 0;
-		Play(Do(() => {
+		InProcessGame.Play(Do(() => {
 			int[] t = Udat.tradeData_;
 			t[0] = 1; t[2] = 0; t[5] = 1; t[6] = 2;
 			t[1] = Apdat.countryData_[0].moveTime_ * UserData.WEEK_CNT - 1;
@@ -82,7 +67,7 @@ public class TimeLoopTest {
 	[Fact]
 	public void AClerkAwayTradingDoesNotComeToWork() {
 		object away = null, other = null;
-		Play(Do(() => {
+		InProcessGame.Play(Do(() => {
 			int[] t = Udat.tradeData_;
 			t[0] = 1; t[1] = 0; t[2] = 0; t[5] = 1;
 			Udat.humans_.RemoveAllElements();			// everyone has gone home
@@ -101,7 +86,7 @@ public class TimeLoopTest {
 		int plain = 0, lowered = 0;
 		Tenant t = null;
 		PowerSpotData spot = null;
-		Play(Do(() => {
+		InProcessGame.Play(Do(() => {
 			t = (Tenant)Udat.tenantList_.ElementAt(0);
 			t.GetTenantData().upkeep_ += 100;	// taken back below (the data is shared)
 			spot = Apdat.powerSpotData_.First(p => p.efType_ == PowerSpotData.EFTYPE_COST);
@@ -117,7 +102,7 @@ public class TimeLoopTest {
 	[Fact]
 	public void ShipRidersAreCounted() {
 		int counted = -1, customers = 0;
-		Play(Do(() => {
+		InProcessGame.Play(Do(() => {
 			Udat.OnEventFlg(UserData.EVENTFLAG_OPEN);
 			Apdat.customerData_[1].ChangeState(CustomerData.STATE_FINDED);
 			VehicleManager.GetInstance().RegistVehicle(VehicleManager.VEHICLEID_SHIP, new int[] { 5, 0 });
