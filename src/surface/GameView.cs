@@ -1,5 +1,4 @@
 namespace surface {
-	using System.Collections.Generic;
 	using kairo.unity.form;
 	using kairo.unity.io;
 	using kairo.unity.surface;
@@ -9,10 +8,6 @@ namespace surface {
 	public class GameView : SurfaceBase {
 
 		static GameView instance_;
-
-		// touch areas of the frame being drawn and of the last drawn one, with the Seb each shows (or null)
-		Dictionary<TouchComponent, Seb> adding_ = new Dictionary<TouchComponent, Seb>();
-		Dictionary<TouchComponent, Seb> drawn_ = new Dictionary<TouchComponent, Seb>();
 
 		// a touch came since the last draw
 		bool touched_;
@@ -97,14 +92,16 @@ namespace surface {
 			c.option = option;
 			c.paintX = paintX;
 			c.paintY = paintY;
+			c.seb = seb;
 			AddComponent(c);
-			adding_[c] = seb;
 		}
 
 		// the last drawn area with this id and value
 		public new TouchComponent GetComponent(int id, int value) {
-			foreach(TouchComponent c in drawn_.Keys) {
-				if(c.id == id && c.value == value) return c;
+			lock(components_) {
+				foreach(TouchComponent c in components_) {
+					if(c.id == id && c.value == value) return c;
+				}
 			}
 			return null;
 		}
@@ -112,8 +109,8 @@ namespace surface {
 		// a touch effect at x,y; over a Seb area it shows that Seb's frame
 		public TouchEffect AddEffect(int id, float x, float y, int frame, TouchComponent component) {
 			object arg = null;
-			Seb seb;
-			if(frame >= 0 && component != null && drawn_.TryGetValue(component, out seb) && seb != null) {
+			Seb seb = component != null ? component.seb : null;
+			if(frame >= 0 && seb != null) {
 				int[] sp = seb.GetSprite(frame, 0);
 				arg = new object[]{ seb.GetManager().img[sp[1]], new float[]{ sp[4], sp[5], sp[2], sp[3], sp[4], sp[5] } };
 				x += sp[6];
@@ -142,10 +139,6 @@ namespace surface {
 
 		public override void Draw(Graphics g) {
 			base.Draw(g);
-			Dictionary<TouchComponent, Seb> d = drawn_;
-			drawn_ = adding_;
-			adding_ = d;
-			adding_.Clear();
 			touched_ = false;
 		}
 	}

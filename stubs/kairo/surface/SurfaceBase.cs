@@ -7,7 +7,7 @@ namespace kairo.unity.surface {
 	public class SurfaceBase {
 		private int x_, y_, w_, h_;
 		private float scale_ = 100;
-		private readonly List<TouchComponent> components_ = new List<TouchComponent>();
+		protected readonly List<TouchComponent> components_ = new List<TouchComponent>();
 
 		public int GetX() { return x_; }
 		public int GetY() { return y_; }
@@ -43,6 +43,8 @@ namespace kairo.unity.surface {
 		public int id, x, y, w, h, paintX, paintY;
 		public long value;
 		public TouchOption option;
+		// the sprite sheet the area shows, if any (a touch effect over it shows its frame)
+		public Seb seb;
 
 		public long GetKey() { return ((long)id << 32) | (uint)value; }
 		public static int GetId(long key) { return (int)(key >> 32); }
