@@ -48,6 +48,25 @@ namespace data
 			return name_;
 		}
 
+		//セーブ・ロード
+		public void Serialize(java.io.OutputStream os) {
+			StreamUtil.WriteShort(os, state_);
+			StreamUtil.WriteInt(os, stateCnt_);
+			StreamUtil.WriteBoolean(os, new_);
+			StreamUtil.WriteInt(os, haveNum_);
+			StreamUtil.WriteInt(os, sumIncome_);
+			StreamUtil.WriteInt(os, appearNum_);
+		}
+
+		public void Deserialize(java.io.InputStream s) {
+			state_ = StreamUtil.ReadShort(s);
+			stateCnt_ = StreamUtil.ReadInt(s);
+			new_ = StreamUtil.ReadBoolean(s);
+			haveNum_ = StreamUtil.ReadInt(s);
+			sumIncome_ = StreamUtil.ReadInt(s);
+			appearNum_ = StreamUtil.ReadInt(s);
+		}
+
 		//状態を変更する
 		public void ChangeState(int state) {
 			if (state_ == STATE_UNFINDED) {

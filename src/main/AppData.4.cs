@@ -343,15 +343,7 @@ namespace main
 			foreach(ItemData d in itemData_) d.Deserialize(s);
 			foreach(StampPrizeData d in stampPrizeData_) d.Deserialize(s);
 			foreach(StampRequestData d in stampRequestData_) d.Deserialize(s);
-			foreach(BusinessData d in businessData_)
-			{
-				d.state_ = StreamUtil.ReadShort(s);
-				d.stateCnt_ = StreamUtil.ReadInt(s);
-				d.new_ = StreamUtil.ReadBoolean(s);
-				d.haveNum_ = StreamUtil.ReadInt(s);
-				d.sumIncome_ = StreamUtil.ReadInt(s);
-				d.appearNum_ = StreamUtil.ReadInt(s);
-			}
+			foreach(BusinessData d in businessData_) d.Deserialize(s);
 			MakeMap();
 			udat_.Setting();
 			udat_.Deserialize(s);
@@ -402,15 +394,7 @@ namespace main
 			foreach(ItemData d in itemData_) d.Serialize(os);
 			foreach(StampPrizeData d in stampPrizeData_) d.Serialize(os);
 			foreach(StampRequestData d in stampRequestData_) d.Serialize(os);
-			foreach(BusinessData d in businessData_)
-			{
-				StreamUtil.WriteShort(os, d.state_);
-				StreamUtil.WriteInt(os, d.stateCnt_);
-				StreamUtil.WriteBoolean(os, d.new_);
-				StreamUtil.WriteInt(os, d.haveNum_);
-				StreamUtil.WriteInt(os, d.sumIncome_);
-				StreamUtil.WriteInt(os, d.appearNum_);
-			}
+			foreach(BusinessData d in businessData_) d.Serialize(os);
 			saveLine_ = "user";
 			udat_.Serialize(os);
 			saveLine_ = "map";
