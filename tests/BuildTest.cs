@@ -18,6 +18,7 @@ public class BuildTest {
 	static readonly string[] Shop = { "key right", "key right", "key fire", "wait 3" };	// tab 施設: 雑貨屋
 	static readonly string[] Remove = { "key right", "key fire", "wait 3" };				// 撤去
 	static readonly string[] Talk = { "wait 80", "key fire" };							// a talk read and closed
+	static readonly object[] First = F(List, Talk, "wait 3");							// the first 建設 explains first (talk 27)
 	// the new game's view: (230,200) centres it on (8,0), (230,120) moves it 3 chips right; then fire on (14,0)
 	static readonly string[] To14 = { "touch 230 200", "touch 230 120", "touch 230 120", "touch 120 120" };
 
@@ -65,15 +66,15 @@ public class BuildTest {
 	// and the shop waits for its stones: it cannot be removed while it is built
 	[Fact]
 	public void AShopIsPlacedByTouchAndPaidForInItsBuildInfo() {
-		string o = Run(List, Shop, To14, "wait 3", "screen", Talk, "key right", "wait 2", "screen", "key fire", "wait 3",
-			"key fire", Talk, "wait 2", "screen", List, Remove, "touch 120 120", "touch 120 120", "wait 2", "screen");
+		string o = Run(First, Shop, To14, "wait 3", "screen", Talk, "key right", "wait 2", "screen", "key fire", "wait 3",
+			Talk, "key fire", "wait 2", "screen", List, Remove, "touch 120 120", "touch 120 120", "wait 2", "screen");
 		InOrder(o, "雑貨屋を建設", "300币", "石 2個", "330币", "9,670币", "工事中の施設は撤去できません");
 	}
 
 	// 設備 > 階段: no stones
 	[Fact]
 	public void AStairIsPlacedByTouchAndPaidFor() {
-		string o = Run(List, "key down", "key right", "key fire", "wait 3", To14, "wait 3", Talk, "wait 2", "screen", "key fire", "wait 3",
+		string o = Run(First, "key down", "key right", "key fire", "wait 3", To14, "wait 3", Talk, "wait 2", "screen", "key fire", "wait 3",
 			"key fire", "wait 3", "screen");
 		InOrder(o, "階段を建設", "50币", "石 0個", "9,950币");
 	}
@@ -82,7 +83,7 @@ public class BuildTest {
 	[Fact]
 	public void AStairStandsAfterItsBuildTimeAndCanThenBeRemoved() {
 		int[] stairs = new int[2];
-		string o = Play(List, "key down", "key right", "key fire", "wait 3", On(14, 0), "wait 3", Talk, "key fire", "wait 3", "key fire",
+		string o = Play(First, "key down", "key right", "key fire", "wait 3", On(14, 0), "wait 3", Talk, "key fire", "wait 3", "key fire",
 			List, Remove, On(14, 0), "wait 2", "screen", Do(() => stairs[0] = Udat.stairList_.Size()), "key soft3", "wait 720",
 			List, Remove, On(14, 0), "wait 2", "screen", Do(() => stairs[1] = Udat.stairList_.Size()));
 		InOrder(o, "工事中の施設は撤去できません", "1年1月3週", "撤去しました");
@@ -94,7 +95,7 @@ public class BuildTest {
 	public void AShopWithItsStonesIsFinishedAfterItsBuildTime() {
 		int[] states = new int[2];
 		int charm = 0;
-		string o = Play(List, Shop, On(14, 0), "wait 3", Talk, "key fire", "wait 3", "key fire", Talk, Do(() => {
+		string o = Play(First, Shop, On(14, 0), "wait 3", Talk, "key fire", "wait 3", Talk, "key fire", Do(() => {
 			At(14, 0).stoneNum_ = At(14, 0).buildStoneNum_;
 		}), "wait 720", Do(() => states[0] = At(14, 0).state_), "wait 360", "screen", Do(() => {
 			states[1] = At(14, 0).state_;
@@ -110,7 +111,7 @@ public class BuildTest {
 	public void PlacementIsRefusedOnABuildingInTheAirAndWithoutTheMoney() {
 		long money = 0;
 		bool built = true;
-		string o = Play(List, Shop, On(13, 0), "screen", On(20, 2), "screen", Do(() => Apdat.save_.lngs[0] = 299), On(14, 0), "screen",
+		string o = Play(First, Shop, On(13, 0), "screen", On(20, 2), "screen", Do(() => Apdat.save_.lngs[0] = 299), On(14, 0), "screen",
 			Do(() => Apdat.save_.lngs[0] = 310), On(14, 0), "wait 3", Talk, "key right", "key fire", "wait 30", "screen", Do(() => {
 			money = Apdat.save_.lngs[0];
 			built = At(14, 0) != null;
@@ -125,7 +126,7 @@ public class BuildTest {
 	public void ADoorColumnIsPlacedFromItsFirstChipToItsLast() {
 		Tenant[] doors = null;
 		long money = 0;
-		string o = Play(Do(() => TenantData.DiscoverTenant(Apdat.tenantData_[5])), List, "key down", "key down", "key fire", Talk, Talk,
+		string o = Play(Do(() => TenantData.DiscoverTenant(Apdat.tenantData_[5])), First, "key down", "key down", "key fire", Talk, Talk,
 			On(14, 0), On(14, 2), "wait 3", Talk, "screen", "key fire", "wait 3", Do(() => {
 			doors = new[] { At(14, 0), At(14, 1), At(14, 2) };
 			money = Apdat.save_.lngs[0];
@@ -142,7 +143,7 @@ public class BuildTest {
 		string o = Play(Do(() => {
 			TenantData.DiscoverTenant(Apdat.tenantData_[8]);
 			Udat.AddCapstone(0);
-		}), List, "key down", "key down", "key right", "key fire", "wait 3", "key fire", "wait 3", Talk, On(20, 1), "screen", On(13, 1),
+		}), First, "key down", "key down", "key right", "key fire", "wait 3", "key fire", "wait 3", Talk, On(20, 1), "screen", On(13, 1),
 			Do(() => placed = Udat.capStoneList_.Size()), List, Remove, On(13, 1), "wait 2", "screen", "key left", "key fire", "wait 2",
 			Do(() => left = Udat.capStoneList_.Size()));
 		InOrder(o, "下に施設が必要です", "はい");
@@ -154,7 +155,7 @@ public class BuildTest {
 	public void ARoadIsBuiltFromItsFirstChipToItsLast() {
 		bool[] road = null;
 		long money = 0;
-		Play(List, "key fire", "wait 3", On(16, 0), On(16, 2), Do(() => {
+		Play(First, "key fire", "wait 3", On(16, 0), On(16, 2), Do(() => {
 			road = new[] { 0, 1, 2, 3 }.Select(y => Apdat.mapchip_[y][16].isExistObj_).ToArray();
 			money = Apdat.save_.lngs[0];
 		}));
@@ -167,7 +168,7 @@ public class BuildTest {
 	public void AFacilityIsMovedAsItWas() {
 		Tenant[] stores = new Tenant[3];
 		long money = 0;
-		Play(Do(() => stores[0] = TenantData.Build(new[] { 14, 0 }, 7, 0, true, false)), List, "key down", "key fire", "wait 3",
+		Play(Do(() => stores[0] = TenantData.Build(new[] { 14, 0 }, 7, 0, true, false)), First, "key down", "key fire", "wait 3",
 			On(14, 0), On(17, 0), Do(() => {
 			stores[1] = At(14, 0);
 			stores[2] = At(17, 0);

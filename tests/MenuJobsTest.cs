@@ -33,7 +33,7 @@ public class MenuJobsTest {
 	[Fact]
 	public void AllClerksGetOneWorkPolicy() {
 		string o = Play("key soft1", "key down", "key fire", "key fire", "wait 2", "screen",
-			"key down", "key down", "key fire", "wait 2", "key down", "key down", "key fire", "wait 2", "screen");
+			"key down", "key down", "key fire", "wait 2", "key down", "key down", "key fire", "wait 2", "screen", "wait 80", "key fire", "wait 2", "screen");
 		Assert.Contains("120 42 ネフェル", o);
 		Assert.Contains("120 86 全員", o);
 		string done = After(o, "全員の方針を");
@@ -46,7 +46,7 @@ public class MenuJobsTest {
 	[Fact]
 	public void APlanWithoutHeartsIsRefusedAndSoldItemsShowInTheIncome() {
 		string o = Play(Cat(new[] { "key soft1", "key down", "key down", "key fire", "key fire", "wait 2", "screen",
-			"key fire", "key fire", "key down", "key fire", "wait 2", "screen", "key fire", "key fire", "key fire", "wait 2", "screen",
+			"key fire", "key fire", "key down", "key fire", "wait 80", "key fire", "wait 3", "screen", "key fire", "key fire", "key fire", "wait 2", "screen",
 			"key fire", "key fire", "key fire", "key fire", "key fire", "key fire", "key soft3" },
 			Info, new[] { "key up", "key up", "key fire", "wait 2", "screen", "key right", "wait 2", "screen" }));
 		Assert.Contains("ハートが足りません。", o);
@@ -61,7 +61,7 @@ public class MenuJobsTest {
 
 	[Fact]
 	public void TheAssociationTellsTheMembershipTermThatIsNotMet() {
-		string o = Play("key soft1", "key down", "key down", "key down", "key fire", "wait 2", "screen", "key fire", "wait 2", "screen");
+		string o = Play("key soft1", "key down", "key down", "key down", "key fire", "wait 2", "screen", "wait 80", "key fire", "key fire", "wait 2", "screen");
 		Assert.Contains("加盟申請", o);
 		Assert.Contains("ﾋﾟﾗﾐｯﾄﾞの魅力 30以上", o);
 		Assert.Contains("まだ加盟の条件を満たしていません。", After(o, "申請する"));
@@ -121,8 +121,8 @@ public class MenuJobsTest {
 	[Fact]
 	public void AClerkOfANewKingdomCanCraftPapyrus() {
 		int craft = -1;
-		string o = InProcessGame.Play(Do(() => Udat.OnEventFlg(64)), "key soft1", "key down", "key fire", "key fire", "key fire", "key fire", "wait 2",
-			"key fire", "wait 2", "screen", Do(() => craft = Apdat.clerkData_[1].craft_[0]));
+		string o = InProcessGame.Play(Do(() => Udat.OnEventFlg(64)), "key soft1", "key down", "key fire", "key fire", "wait 80", "key fire",
+			"wait 3", "key fire", "wait 80", "key fire", "wait 3", "key fire", "wait 2", "screen", Do(() => craft = Apdat.clerkData_[1].craft_[0]));
 		Assert.Contains("パピルス紙作りにとりかかります!", o);
 		Assert.Equal(0, craft);
 	}
@@ -140,8 +140,8 @@ public class MenuJobsTest {
 			bp = (int[])c.baseParam_.Clone();
 			skill = c.skill_[0];
 			condition = c.condition_value_;
-		}), "key soft1", "key down", "key fire", "key down", "key fire", "key fire", "key fire", "wait 50",
-			"key fire", "key fire", "key fire", "key fire", "key fire", "wait 2", "screen", Do(() => hearts = Udat.heartPoint_));
+		}), "key soft1", "key down", "key fire", "key down", "key fire", "wait 80", "key fire", "wait 3", "key fire", "key fire",
+			"wait 50", "key fire", "key fire", "key fire", "key fire", "wait 2", "screen", Do(() => hearts = Udat.heartPoint_));
 		Assert.True(c.skill_[0] > skill);
 		Assert.True(c.baseParam_.Sum() > bp.Sum());
 		Assert.Equal(condition - 20, c.condition_value_);
@@ -156,7 +156,7 @@ public class MenuJobsTest {
 		bool open = false;
 		object[] read = Enumerable.Range(0, 10).SelectMany(i => new object[] { "key fire", "wait 60" }).ToArray();
 		string o = InProcessGame.Play(new object[] { Do(() => Udat.spPyramidParam_[0] = 30),
-			"key soft1", "key down", "key down", "key down", "key fire", "key fire", "wait 2", "screen" }.Concat(read).Concat(new object[] {
+			"key soft1", "key down", "key down", "key down", "key fire", "wait 80", "key fire", "key fire", "wait 2", "screen" }.Concat(read).Concat(new object[] {
 			Do(() => { Apdat.RemoveAllMenuForms(); rank = Udat.pyramidRank_; open = Udat.ChEventFlg(UserData.EVENTFLAG_OPEN); }),
 			"wait 120", Do(() => customers = Udat.GetHumanNum(Human.OBJTYPE_CUSTOMER)) }).ToArray());
 		foreach (string s in new[] { "ピラミッド協会への加盟が認められました!", "お客さんが来店し始めます!!", "ﾋﾟﾗﾐｯﾄﾞ通信 協会だより" }) Assert.Contains(s, o);

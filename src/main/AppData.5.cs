@@ -131,35 +131,15 @@ namespace main
 		public bool RemoveAllMenuForms()
 		{
 			FormManager fman = FormManager.GetInstance();
-			List<FormBase> above = new List<FormBase>();
-			while(HasMenuForm(fman))
-			{
-				FormBase top = fman.GetTopForm();
-				SubForm sub = top as SubForm;
-				if(sub == null || !sub.IsMenu())
-				{
-					above.Insert(0, top);
-				}
-				fman.Pop();
-			}
-			foreach(FormBase f in above)
-			{
-				fman.Push(f);
-			}
-			return true;
-		}
-
-		private static bool HasMenuForm(FormManager fman)
-		{
-			for(int i = fman.GetFormsNum() - 1; i > 0; i--)
+			for(int i = 1; i < fman.GetFormsNum(); i++)
 			{
 				SubForm sub = fman.GetForm(i) as SubForm;
-				if(sub != null && sub.IsMenu())
+				if(sub != null && sub.IsMenu() && fman.Pop(sub))
 				{
-					return true;
+					i--;
 				}
 			}
-			return false;
+			return true;
 		}
 
 		//---------------------------------------------------------- データ

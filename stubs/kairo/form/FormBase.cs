@@ -19,7 +19,8 @@ namespace kairo.unity.form {
 		public virtual void SetTouchValue(int type, int value) {}
 		public virtual bool CheckMainWindow() { return false; }
 
-		public bool Push(FormBase f) { return FormManagerBase.instance_.Push(f); }
+		// places f directly above this form
+		public bool Push(FormBase f) { return FormManagerBase.instance_.Push(this, f); }
 		// closes this form (the game pushes a follow-up form and then pops the one that pushed it)
 		public bool Pop() { return FormManagerBase.instance_.Pop(this); }
 

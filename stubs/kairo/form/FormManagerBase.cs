@@ -9,18 +9,21 @@ namespace kairo.unity.form {
 		internal static readonly object lock_ = new object();
 		private readonly List<FormBase> forms_ = new List<FormBase>();
 		internal int changes_;
+		private FormBase current_;	// the form whose Update runs now
 
 		public FormManagerBase() { instance_ = this; }
 
-		public virtual bool Push(FormBase f) {
+		public virtual bool Push(FormBase f) { return Push(null, f); }
+
+		// pushes b directly above its parent a (on top when a is not on the stack), so that forms pushed over one parent
+		// in one step show in the order they were pushed
+		public bool Push(FormBase a, FormBase b) {
 			lock(lock_) {
-				forms_.Add(f);
-				return f.Init();
+				int i = a == null ? -1 : forms_.IndexOf(a);
+				forms_.Insert(i < 0 ? forms_.Count : i + 1, b);
+				return b.Init();
 			}
 		}
-
-		// pushes b (over its parent a)
-		public bool Push(FormBase a, FormBase b) { return Push(b); }
 
 		public bool Pop() { return Pop(GetTopForm()); }
 
@@ -56,7 +59,8 @@ namespace kairo.unity.form {
 		}
 
 		public FormBase GetTopForm() { lock(lock_) return forms_.Count > 0 ? forms_[forms_.Count - 1] : null; }
-		public FormBase GetCurrentForm() { lock(lock_) return forms_.Count > 0 ? forms_[0] : null; }
+		// the form being updated (the top one between frames)
+		public FormBase GetCurrentForm() { lock(lock_) return current_ != null && forms_.Contains(current_) ? current_ : GetTopForm(); }
 		public FormBase GetForm(int index) { lock(lock_) return forms_[index]; }
 		public int GetFormsNum() { lock(lock_) return forms_.Count; }
 		internal bool Has(FormBase f) { lock(lock_) return forms_.Contains(f); }
@@ -69,8 +73,8 @@ namespace kairo.unity.form {
 		public void DrawAllForms() {}
 
 		public void UpdateFrame() {
-			FormBase top = GetTopForm();
-			if(top != null) top.Update();
+			current_ = GetTopForm();
+			try { if(current_ != null) current_.Update(); } finally { current_ = null; }
 		}
 
 		public void DrawFrame(Graphics g) {
