@@ -233,7 +233,13 @@ namespace main
 			try
 			{
 				InitSystemSaveData();
-				return sysSave_.Load(RecordStore.ReadRecord(0, 1));
+				InputStream s = new ByteArrayInputStream(RecordStore.ReadRecord(0, 1));
+				if(!sysSave_.Read(s))
+				{
+					return false;
+				}
+				system.BririlinService.GetInstance().Load(s);	// 残り全部
+				return true;
 			}
 			catch(Exception e)
 			{
@@ -244,7 +250,11 @@ namespace main
 
 		public void SaveSystem()
 		{
-			RecordStore.WriteRecord(0, 1, sysSave_.ToBytes());
+			MemoryStream m = new MemoryStream();
+			OutputStream os = new OutputStream(m);
+			sysSave_.Write(os);
+			system.BririlinService.GetInstance().Write(os);
+			RecordStore.WriteRecord(0, 1, m.ToArray());
 		}
 
 		//---------------------------------------------------------- ゲームセーブ

@@ -1,4 +1,3 @@
-using System.IO;
 using kairo.unity.util;
 using InputStream = java.io.InputStream;
 using OutputStream = java.io.OutputStream;
@@ -63,13 +62,6 @@ namespace main
 				if(i < strs.Length) strs[i] = v;
 			}
 			return true;
-		}
-
-		public byte[] ToBytes()
-		{
-			MemoryStream m = new MemoryStream();
-			Write(new OutputStream(m));
-			return m.ToArray();
 		}
 
 		public bool Load(byte[] data)
