@@ -2,20 +2,25 @@
 using System;
 using System.Threading;
 using java.io;
+using kairo.unity.io;
 using kairo.unity.ui;
 
 namespace kairo.unity.system {
 	public class BririlinBase {
 		public static BririlinBase instance_;
-		// this build is the latest version
+		// this build's version
 		protected int appliVersion_ = 100;
 		protected bool start_;
 		private bool init_;
 
 		public bool IsInit() { return init_; }
-		// the local service has registered no user id with the friend service
-		protected bool CheckUserId() { return false; }
-		protected int GetLatestVersion() { return appliVersion_; }
+		// the sign-in has a user id when GAME_USER_ID gives one
+		protected bool CheckUserId() { return !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_USER_ID")); }
+		// the server's latest version (service.version), this build's while it names none
+		protected int GetLatestVersion() {
+			int v;
+			return int.TryParse(ServerStub.Post("service", "service.version").Split('\n')[0], out v) ? v : appliVersion_;
+		}
 
 		protected virtual void OnInit() {}
 		protected virtual void OnLoad(InputStream stream) {}
@@ -31,14 +36,17 @@ namespace kairo.unity.system {
 		public virtual void Save() {}
 		public virtual void SaveAll() {}
 
-		// the service's part of the system save and of the game save
-		public void Load(InputStream stream) { OnLoad(stream); }
+		// the service's part of the system save (set up first, when the boot reads it before the host starts) and of the game save
+		public void Load(InputStream stream) {
+			if(!init_) Init();
+			OnLoad(stream);
+		}
 		public void Write(OutputStream os) { OnWrite(os); }
 		public void NewGame(bool take) { OnNewGame(take); }
 		public void LoadGame(InputStream stream) { OnLoadGame(stream); }
 		public void WriteGame(OutputStream os) { OnWriteGame(os); }
 
-		// host: at the start, and (OnStart on a worker thread, as it waits on forms) once the boot is over
+		// host: once at the start, and (OnStart on a worker thread, as it waits on forms) once the boot is over
 		internal void Init() {
 			OnInit();
 			init_ = true;
@@ -46,7 +54,11 @@ namespace kairo.unity.system {
 
 		internal void Start() {
 			new Thread(() => {
-				try { OnStart(); } catch(Exception e) { IApplication.GetCurrentApp().Error(e); }
+				try {
+					OnStart();
+					// what the start changed (the registration) is kept with the system save at once
+					lock(kairo.unity.form.FormManagerBase.lock_) Save();
+				} catch(Exception e) { IApplication.GetCurrentApp().Error(e); }
 				start_ = true;
 			}) { IsBackground = true }.Start();
 		}

@@ -67,7 +67,7 @@ namespace kairo.unity.ui {
 			int ms;
 			if(int.TryParse(Environment.GetEnvironmentVariable("GAME_FRAME_MS"), out ms) && ms > 0) frameMs_ = ms;
 			BririlinBase service = BririlinBase.instance_;
-			if(service != null) Try(service.Init);
+			if(service != null && !service.IsInit()) Try(service.Init);
 			hadForms_ = FormManagerBase.instance_ != null && FormManagerBase.instance_.GetFormsNum() > 0;
 			string line;
 			while(!end_ && (line = input.ReadLine()) != null) {
