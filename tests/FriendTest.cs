@@ -9,87 +9,46 @@ using game;
 using kairo.unity.io;
 using main;
 using surface;
-using system.friend;
 using Xunit;
 
-// Forms no device command reaches, in the in-process game (InProcessGame) (behind its lock; each test leaves the stack as it found it):
-// friend registration and the friend list (J40), the 社員研修 business plan (J21 type 20), the layout file system.dat.
+// The friend service through the start with its settings (GameRun); and forms no device command reaches, in the in-process game
+// (InProcessGame) (behind its lock; each test leaves the stack as it found it): the 社員研修 business plan (J21 type 20), the layout file system.dat.
 // the games run inside the test process share its save folder: one at a time
 [Collection("InProcess")]
 public class FriendTest {
 	static Action Do(Action a) { return a; }
 	static void Push(kairo.unity.form.FormBase f) { FormManager.GetInstance().Push(f); }
-	static string Ask(string key) { return ServerStub.Post("friend", key).Split('\n')[0]; }
 
-	// a text `text` without a string cancels the panel: nobody is registered; a name is registered under the next id
+	// with a user id (GAME_USER_ID), once the boot is over: the registration; cancelled, it is asked again at the next start;
+	// a name registers under the server's next id; the start after reads it from the system save and asks no more
 	[Fact]
-	public void TheFriendFormRegistersTheTypedNameWithTheServer() {
-		int forms = 0, num = 0, id = 0;
-		bool afterCancel = true, stillOpen = false, closed = false;
-		string o = InProcessGame.Run(Do(() => {
-			forms = FormManager.GetInstance().GetFormsNum();
-			num = int.TryParse(Ask("friend.num"), out int n) ? n : 0;
-			Push(new system.form.FriendForm(0));
-		}), "wait 2", "screen", "text", "wait 2", Do(() => {
-			afterCancel = MyFriend.GetInstance().CheckRegistFriend() || FormManager.GetInstance().GetFormsNum() != forms;
-			Push(new system.form.FriendForm(0));
-		}), "text ネフェル", "wait 2", "screen", Do(() => stillOpen = FormManager.GetInstance().GetFormsNum() == forms + 1),
-			"key fire", "wait 2", Do(() => {
-			closed = FormManager.GetInstance().GetFormsNum() == forms;
-			id = MyFriend.GetInstance().friSave_.ints[1].Get();
-		}));
-		Assert.Contains("panel ﾌﾚﾝﾄﾞに見せる名前(全角７文字): ", o);
-		Assert.Contains("名前を入力してください", o);
-		Assert.False(afterCancel);
-		Assert.Contains("ネフェルさんを登録しました", o);
-		Assert.True(stillOpen && closed);
-		Assert.Equal(num + 1, id);
-		Assert.Equal("ネフェル", Ask("friend." + id));
+	public void AUserIdRegistersAFriendNameThatTheNextStartKeeps() {
+		string dir = GameRun.NewSaveDir();
+		string[] env = { "GAME_USER_ID=u1", "GAME_SERVER=friend.num=2;friend.1=クフ;friend.2=カフラー" };
+		string cancel = GameRun.Start(env, dir, InProcessGame.Title, "screen", "text", "wait 60", "screen", "quit").Output;
+		string regist = GameRun.Start(env, dir, InProcessGame.Title, "text ネフェル", "wait 2", "screen", "key fire", "wait 60", "screen", "quit").Output;
+		string again = GameRun.Start(env, dir, InProcessGame.Title, "screen", "quit").Output;
+		Assert.Contains("panel ﾌﾚﾝﾄﾞに見せる名前(全角７文字): ", cancel);
+		Assert.Contains("名前を入力してください", cancel);
+		Assert.Contains("panel ﾌﾚﾝﾄﾞ", regist);
+		Assert.Contains("ネフェルさんを登録しました", regist);
+		Assert.Contains("ID 3", regist);
+		Assert.DoesNotContain("panel", again);
+		foreach (string o in new[] { cancel, regist, again }) {
+			Assert.Contains("スタート", o);
+			Assert.DoesNotContain("error", o);
+		}
 	}
 
-	// the start of a registered player: re-registered under its id, friends read back with their new names, topped up at random
+	// a newer service.version on the server: the service's version-up dialog, then the store, and the program ends
 	[Fact]
-	public void ARegisteredPlayerKeepsItsFriendsAndGetsNewcomersAtTheStart() {
-		int me = 0, newcomer = 0, num = 0;
-		int[] first = null, second = null;
-		string renamed = null;
-		InProcessGame.Run(Do(() => {
-			MyFriend f = MyFriend.GetInstance();
-			for (int i = 0; i < 3; i++) Other("王" + i);
-			f.CgiRegistFriend("クフ", 0);
-			me = f.friSave_.ints[1].Get();
-			system.BririlinService.GetInstance().OnStart();
-			first = Ids(f);
-			ServerStub.Post("friend", "friend." + first[0] + "=改名王");
-			newcomer = Other("新参王");
-			f.Init();	// the next start: the system save holds the name and id
-			f.friSave_.strs[0] = new kairo.unity.util.SecureString("クフ二世");
-			f.friSave_.ints[1] = new kairo.unity.util.SecureInt(me);
-			system.BririlinService.GetInstance().OnStart();
-			second = Ids(f);
-			renamed = ((Friend)f.friendList_.ElementAt(0)).name_;
-			num = int.Parse(Ask("friend.num"));
-		}));
-		Assert.Equal(Math.Min(me - 1, 10), first.Length);
-		Assert.DoesNotContain(me, first);
-		Assert.Equal(first.Length, first.Distinct().Count());
-		Assert.Equal(first, second.Take(first.Length));		// the friends the server kept for it, in order
-		Assert.Contains(newcomer, second);
-		Assert.Equal("改名王", renamed);
-		Assert.Equal(newcomer, num);						// re-registering gave no new id
-		Assert.Equal("クフ二世", Ask("friend." + me));
-		Assert.Equal(string.Join(",", second), Ask("friends." + me));
-	}
-
-	// another player registering with the same server
-	static int Other(string name) {
-		int id = int.Parse(Ask("friend.num")) + 1;
-		ServerStub.Post("friend", "friend.num=" + id + "\nfriend." + id + "=" + name);
-		return id;
-	}
-
-	static int[] Ids(MyFriend f) {
-		return Enumerable.Range(0, f.friendList_.Size()).Select(i => ((Friend)f.friendList_.ElementAt(i)).id_).ToArray();
+	public void ANewerVersionOnTheServerSendsThePlayerToTheStore() {
+		GameRun run = GameRun.Start(new[] { "GAME_SERVER=service.version=101" }, GameRun.NewSaveDir(),
+			InProcessGame.Title, "screen", "key fire", "wait 20", "gone?", "quit");
+		Assert.Equal(0, run.ExitCode);
+		Assert.Contains("ｱﾌﾟﾘのﾊﾞｰｼﾞｮﾝｱｯﾌﾟを行います", run.Output);
+		Assert.Contains("browser market://details?id=jp.kairo.pyramid", run.Output);
+		Assert.DoesNotContain("error", run.Output);	// the program had ended before `gone?`
 	}
 
 	// 社員研修: list -> confirm (30 hearts) -> animation -> every clerk's four base params +efValue -> the clerks after it

@@ -13,13 +13,17 @@ public class GameRun {
 		return dir;
 	}
 
-	public static GameRun Start(string saveDir, params string[] commands) {
+	public static GameRun Start(string saveDir, params string[] commands) { return Start(new string[0], saveDir, commands); }
+
+	// env: settings "NAME=value"
+	public static GameRun Start(string[] env, string saveDir, params string[] commands) {
 		var psi = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Game.dll")) {
 			RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
 			UseShellExecute = false, WorkingDirectory = saveDir,
 		};
 		psi.Environment["GAME_SAVE_DIR"] = saveDir;
 		psi.Environment["GAME_FRAME_MS"] = "5";
+		foreach (string e in env) psi.Environment[e.Split('=', 2)[0]] = e.Split('=', 2)[1];
 		using var p = Process.Start(psi);
 		var err = p.StandardError.ReadToEndAsync();
 		var outp = p.StandardOutput.ReadToEndAsync();
