@@ -46,8 +46,8 @@ public class MenuJobsTest {
 	[Fact]
 	public void APlanWithoutHeartsIsRefusedAndSoldItemsShowInTheIncome() {
 		string o = Play(Cat(new[] { "key soft1", "key down", "key down", "key fire", "key fire", "wait 2", "screen",
-			"key fire", "key fire", "key down", "key fire", "wait 80", "key fire", "wait 3", "screen", "key fire", "key fire", "key fire", "wait 2", "screen",
-			"key fire", "key fire", "key fire", "key fire", "key fire", "key fire", "key soft3" },
+			"key fire", "key fire", "key down", "key fire", "wait 80", "key fire", "wait 3", "screen", "key fire", "key fire", "key fire", "key fire", "key fire", "wait 2", "screen",
+			"wait 80", "key fire", "wait 3", "key soft3", "wait 3" },
 			Info, new[] { "key up", "key up", "key fire", "wait 2", "screen", "key right", "wait 2", "screen" }));
 		Assert.Contains("ハートが足りません。", o);
 		string sold = After(o, "どれを売りますか?");
@@ -122,7 +122,7 @@ public class MenuJobsTest {
 	public void AClerkOfANewKingdomCanCraftPapyrus() {
 		int craft = -1;
 		string o = InProcessGame.Play(Do(() => Udat.OnEventFlg(64)), "key soft1", "key down", "key fire", "key fire", "wait 80", "key fire",
-			"wait 3", "key fire", "wait 80", "key fire", "wait 3", "key fire", "wait 2", "screen", Do(() => craft = Apdat.clerkData_[1].craft_[0]));
+			"wait 3", "key fire", "key fire", "wait 80", "key fire", "wait 3", "key fire", "wait 2", "screen", Do(() => craft = Apdat.clerkData_[1].craft_[0]));
 		Assert.Contains("パピルス紙作りにとりかかります!", o);
 		Assert.Equal(0, craft);
 	}
@@ -141,7 +141,7 @@ public class MenuJobsTest {
 			skill = c.skill_[0];
 			condition = c.condition_value_;
 		}), "key soft1", "key down", "key fire", "key down", "key fire", "wait 80", "key fire", "wait 3", "key fire", "key fire",
-			"wait 50", "key fire", "key fire", "key fire", "key fire", "wait 2", "screen", Do(() => hearts = Udat.heartPoint_));
+			"wait 50", "key fire", "key fire", "key fire", "key fire", "key fire", "wait 2", "screen", Do(() => hearts = Udat.heartPoint_));
 		Assert.True(c.skill_[0] > skill);
 		Assert.True(c.baseParam_.Sum() > bp.Sum());
 		Assert.Equal(condition - 20, c.condition_value_);
