@@ -31,7 +31,7 @@ public class BootTitleTest {
 	[Fact]
 	public void TheTrialItemOpensTheStoreAndSoft13TheSite() {
 		string o = Save(Title, "key down", "key fire", "key soft13", "quit");
-		Assert.Contains("browser market://details?id=jp.kairo.pyrami\n", o.Replace("\r", ""));
+		Assert.Contains("browser market://details?id=jp.kairo.pyramid\n", o.Replace("\r", ""));
 		Assert.Contains("browser https://example.invalid/pyramid", o);
 	}
 

@@ -71,6 +71,27 @@ public class BuildTest {
 		InOrder(o, "雑貨屋を建設", "300币", "石 2個", "330币", "9,670币", "工事中の施設は撤去できません");
 	}
 
+	// the first 建設 shows its explanation (talk 27) over the list; the fire that closes it picks nothing, the list stays
+	[Fact]
+	public void TheFirstBuildListExplainsItselfFirst() {
+		string o = Run(List, "screen", Talk, "wait 3", "screen");
+		string first = o.Substring(o.IndexOf("通路")), then = first.Substring(first.IndexOf("ここでは施設を建設できます"));
+		Assert.Contains("通路", then.Substring(then.IndexOf('\n')));
+		Assert.DoesNotContain("ここでは", then.Substring(then.IndexOf('\n')));
+		Assert.DoesNotContain("どこに建てますか", o);
+	}
+
+	// the first fire on a facility's info explains items first (talk 140); the fire that closes it equips nothing
+	[Fact]
+	public void TheFirstEquipExplainsItselfFirst() {
+		bool equipped = true;
+		string o = Play(Do(() => TenantData.Build(new[] { 14, 0 }, 13, 0, true, false).UpdateTenantParam()), On(14, 0), "wait 3", "key fire",
+			"wait 3", "screen", Talk, "wait 3", "screen", Do(() => equipped = At(14, 0).equipItem_ != null), "key soft3", "wait 2", "key soft3");
+		InOrder(o, "パピルス紙", "アイテムを飾ると", "パピルス紙");
+		Assert.DoesNotContain("飾りました", o);
+		Assert.False(equipped);
+	}
+
 	// 設備 > 階段: no stones
 	[Fact]
 	public void AStairIsPlacedByTouchAndPaidFor() {
@@ -143,10 +164,10 @@ public class BuildTest {
 		string o = Play(Do(() => {
 			TenantData.DiscoverTenant(Apdat.tenantData_[8]);
 			Udat.AddCapstone(0);
-		}), First, "key down", "key down", "key right", "key fire", "wait 3", "key fire", "wait 3", Talk, On(20, 1), "screen", On(13, 1),
+		}), First, "key down", "key down", "key right", "key fire", "wait 3", "screen", "key fire", "wait 3", Talk, On(20, 1), "screen", On(13, 1),
 			Do(() => placed = Udat.capStoneList_.Size()), List, Remove, On(13, 1), "wait 2", "screen", "key left", "key fire", "wait 2",
 			Do(() => left = Udat.capStoneList_.Size()));
-		InOrder(o, "下に施設が必要です", "はい");
+		InOrder(o, "1個", "下に施設が必要です", "はい");
 		Assert.Equal(new[] { 1, 0 }, new[] { placed, left });
 	}
 

@@ -149,7 +149,7 @@ public class MenuJobsTest {
 		Assert.Contains("採掘", After(o, "ﾒﾆｭｰ"));	// back on the skill list
 	}
 
-	// 申請する with 30 charm: membership, the pyramid opens (the association's events and its news), customers come
+	// 申請する with 30 charm: membership, the pyramid opens (the association's events and its news, in the order fired), customers come
 	[Fact]
 	public void MembershipOpensThePyramidAndCustomersCome() {
 		int rank = 0, customers = 0;
@@ -159,10 +159,45 @@ public class MenuJobsTest {
 			"key soft1", "key down", "key down", "key down", "key fire", "wait 80", "key fire", "key fire", "wait 2", "screen" }.Concat(read).Concat(new object[] {
 			Do(() => { Apdat.RemoveAllMenuForms(); rank = Udat.pyramidRank_; open = Udat.ChEventFlg(UserData.EVENTFLAG_OPEN); }),
 			"wait 120", Do(() => customers = Udat.GetHumanNum(Human.OBJTYPE_CUSTOMER)) }).ToArray());
-		foreach (string s in new[] { "ピラミッド協会への加盟が認められました!", "お客さんが来店し始めます!!", "ﾋﾟﾗﾐｯﾄﾞ通信 協会だより" }) Assert.Contains(s, o);
+		// in the order the code fires them: the rank-up, op 4's dialog over its news, the membership talk, the opening
+		int at = 0;
+		foreach (string s in new[] { "ランクが上がりました!", "ﾋﾟﾗﾐｯﾄﾞ通信 協会だより", "が発行されました", "加盟が認められました!", "お客さんが来店し始めます!!" }) {
+			at = o.IndexOf(s, at);
+			Assert.True(at >= 0, s);
+		}
 		Assert.Equal(1, rank);
 		Assert.True(open);
 		Assert.True(customers > 0);
+	}
+
+	// 社員研修: list -> confirm (30 hearts) -> animation -> every clerk's four base params +efValue -> the clerks after it
+	[Fact]
+	public void TheStaffTrainingPlanRaisesEveryClerksBaseParams() {
+		BusinessData plan = null;
+		ClerkData clerk = null;
+		int forms = 0, hearts = 0;
+		int[] before = null, after = null;
+		bool back = false;
+		string o = InProcessGame.Run(Do(() => {
+			AppData apdat = AppData.GetInstance();
+			plan = Array.Find(apdat.businessData_, b => b.type_ == 20);
+			clerk = apdat.clerkData_[0];
+			forms = FormManager.GetInstance().GetFormsNum();
+			foreach (BusinessData b in apdat.businessData_) b.state_ = 0;
+			plan.ChangeState(1);
+			UserData.GetInstance().heartPoint_ = 40;
+			clerk.state_ = ClerkData.STATE_FINDED;
+			before = (int[])clerk.baseParam_.Clone();
+			FormManager.GetInstance().Push(new SubForm(SubForm.TYPE_BUSINESS_PROJECT));
+		}), "wait 2", "screen", "key fire", "key fire", "wait 70", "key fire", "wait 2", "screen", Do(() => {
+			after = (int[])clerk.baseParam_.Clone();
+			hearts = UserData.GetInstance().heartPoint_;
+		}), "key fire", "key soft3", Do(() => back = FormManager.GetInstance().GetFormsNum() == forms));
+		Assert.Contains("社員研修", o);
+		Assert.Equal(before.Select(v => Math.Min(v + plan.efValue_, ClerkData.BPVALUE_MAX)), after);
+		Assert.Equal(10, hearts);
+		Assert.Contains(clerk.name_, o.Substring(o.LastIndexOf("社員研修")));
+		Assert.True(back);
 	}
 
 	// 運営 > 貿易 (flag 16384): ナイル村, the clerk, one papyrus as cargo, departure (100币); asked again it tells the days left

@@ -14,6 +14,27 @@ public class ScreenTest {
 	static Action Open(Func<SubForm> f) { return () => FormManager.GetInstance().Push(f()); }
 
 
+	// the contest result screen draws its 確認 line with the default text format
+	[Fact]
+	public void TheContestResultDrawsItsConfirmLine() {
+		string o = InProcessGame.Play(new object[] { Open(() => new SubForm(SubForm.TYPE_PYRAMID_CONTEST)) }.Concat(
+			Enumerable.Range(0, 12).SelectMany(i => new object[] { "wait 60", "screen", "key fire" })).ToArray());
+		Assert.Contains("確認", o);
+	}
+
+	// the ruler chosen on the new-game form (ファラオ) is the one the events name
+	[Fact]
+	public void ANewKingdomKeepsTheRulerChosenForIt() {
+		string name = null;
+		InProcessGame.Run("key fire", "wait 2", "key fire", "wait 2", "key down", "wait 2", "key left", "wait 2", "key down", "key fire", "wait 60", "key fire", "wait 60",
+			"key fire", "wait 2", Do(() => {
+			name = Udat.GetUserName();
+			FormManager.GetInstance().ChangeCurrentForm(Apdat.frmTitle_, false);
+			Apdat.save_ = null;
+		}));
+		Assert.Equal("ファラオ", name);
+	}
+
 	// the card's stamps and the prizes on its cells; right turns to the next card
 	[Fact]
 	public void TheStampCardShowsItsPrizesAndTurns() {

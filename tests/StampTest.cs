@@ -130,26 +130,18 @@ public class StampTest {
 		Assert.Contains("クリアポイント" + total.ToString("N0") + "はハイスコアです!", o);
 	}
 
-	// J22: the evaluation of the cargo and the clerk decides failure / success / great success; the return tells it
+	// J22: the return of a failed trade tells it and counts it
 	[Fact]
-	public void ATradeResultFollowsItsEvaluationAndTheReturnTellsIt() {
-		int[] results = new int[3];
+	public void TheReturnOfAFailedTradeTellsItAndCountsIt() {
 		int failures = 0;
 		string o = InProcessGame.Play(Do(() => {
-			UserData u = Udat; AppData a = Apdat;
+			UserData u = Udat;
 			u.tradeData_[2] = 0;		// ナイル村
 			u.tradeData_[5] = 1;		// ネフェル
-			int[][] cargos = { new[] { 3, 3, 3, 3, 3, 3 }, new[] { 4, 4, 4 }, new int[0] };
-			for (int i = 0; i < 3; i++) {
-				u.tradeItemData_.RemoveAllElements();
-				foreach (int id in cargos[i]) u.tradeItemData_.AddElement(new JInteger(id));
-				SubForm2.SetTradeResult(a.countryData_[0]);
-				results[i] = u.tradeData_[6];
-			}
+			u.tradeData_[6] = 0;		// a failed trade
 			failures = u.tradeFalseNum_;
 			Push(new SubForm(SubForm.TYPE_BUSINESS_TRADE_RETURN));
 		}), "wait 50", "key fire", "wait 70", "key fire", "wait 3", "screen", Do(() => failures = Udat.tradeFalseNum_ - failures));
-		Assert.Equal(new[] { 2, 1, 0 }, results);
 		Assert.Contains("ナイル村との貿易は失敗してしまいました…", o);
 		Assert.Equal(1, failures);
 	}

@@ -284,7 +284,9 @@ namespace main
 			eventNum_ = new int[eventData_.Length];
 			delayEvents_.RemoveAllElements();
 			popupMessages_.RemoveAllElements();
+			int nameId = udat_.userNameIdCopy_;	// the name chosen on the new-game form stays
 			udat_.Setting();
+			udat_.userNameId_ = udat_.userNameIdCopy_ = nameId;
 			// Init() puts back the starting values read by Load (the constructors run it before Load)
 			foreach(TenantData d in tenantData_) { d.Init(); d.NewGame(); }
 			foreach(CountryData d in countryData_) { d.Init(); d.NewGame(); }

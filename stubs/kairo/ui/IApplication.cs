@@ -39,7 +39,8 @@ namespace kairo.unity.ui {
 		public int GetOrientation() { return 0; }
 		public void SetOrientation(int o) {}
 		public void ResetOrientation() {}
-		public string GetPackageName() { return "jp.kairo.pyramid"; }
+		// this Lite edition's package: the full edition's (jp.kairo.pyramid) with one more letter
+		public string GetPackageName() { return "jp.kairo.pyramidl"; }
 
 		// one line of output (a line break in it is written as \n)
 		internal static void Print(string s) {

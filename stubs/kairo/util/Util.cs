@@ -47,9 +47,12 @@ namespace kairo.unity.util
 		}
 	}
 
-	// the game runs in Japanese; no translation table
+	// the game runs in Japanese; a keyed text (such as 個_E0007) takes its text from the game's table res/lang.txt
+	// (a line: key, tab, text); any other text is shown as it is
 	public class Language
 	{
+		private static Dictionary<string, string> table_;
+
 		public static string GetLanguageCode()
 		{
 			return "ja";
@@ -67,7 +70,17 @@ namespace kairo.unity.util
 
 		public static string TranslateText(string text, bool b)
 		{
-			return text;
+			if(table_ == null)
+			{
+				table_ = new Dictionary<string, string>();
+				foreach(string line in Encoding.UTF8.GetString(Storage.Read(0, false, "lang.txt")).Split('\n'))
+				{
+					string[] kv = line.TrimEnd('\r').Split('\t');
+					if(kv.Length == 2) table_[kv[0]] = kv[1];
+				}
+			}
+			string t;
+			return text != null && table_.TryGetValue(text, out t) ? t : text;
 		}
 
 		public static string LT(string text, string arg)
@@ -156,7 +169,7 @@ namespace kairo.unity.util
 		public override bool Equals(object o)
 		{
 			SecureString s = o as SecureString;
-			return s != null && s.value_ == value_;
+			return s != null ? s.value_ == value_ : o is string && (string)o == value_;
 		}
 
 		public override int GetHashCode()
