@@ -337,9 +337,10 @@ namespace form
 				}
 				Rows(g, s.Length == 0 ? new string[] { "ボーナスはありません" } : s, Lines(g, "施設ボーナス", y), s.Length > 0);
 			}
-			else if (type_ == TYPE_BUSINESS_TRADE_RESULT || type_ == TYPE_BUSINESS_TRADE_COUNTRY_UP || type_ == TYPE_BUSINESS_TRADE_PUP)
+			else if (type_ == TYPE_BUSINESS_TRADE_RESULT || type_ == TYPE_BUSINESS_TRADE_COUNTRY_UP || type_ == TYPE_BUSINESS_TRADE_PUP
+				|| type_ == TYPE_TENANT_BUILD_END && page_ == 1)
 			{
-				// rewards {0 money / 1 item / 2 tour, , value}, or rows {param, before, after, up}
+				// rewards {0 money / 1 item / 2 tour, , value}, or rows {param, before, after, up} (built: the pyramid's charm, P-power)
 				bool res = type_ == TYPE_BUSINESS_TRADE_RESULT;
 				object[] a = res ? new object[ary1.Size()] : (object[])ary1.ElementAt(0);
 				for (int i = 0; res && i < a.Length; i++) a[i] = ary1.ElementAt(i);
@@ -348,7 +349,8 @@ namespace form
 				{
 					int[] r = (int[])a[i];
 					s[i] = res ? (r[0] == 0 ? YEN(r[2]) : r[0] == 1 ? apdat_.itemData_[r[2]].name_ : apdat_.businessData_[r[2]].GetName())
-						: (type_ == TYPE_BUSINESS_TRADE_PUP ? ClerkData.BP_NAME : CountryData.PARAM_NAME)[r[0]] + " " + r[1] + "→" + r[2] + " (+" + r[3] + ")";
+						: (type_ == TYPE_TENANT_BUILD_END ? UserData.CPOINT_STR[r[0] + 1][0] : (type_ == TYPE_BUSINESS_TRADE_PUP ? ClerkData.BP_NAME : CountryData.PARAM_NAME)[r[0]])
+						+ " " + r[1] + "→" + r[2] + " (+" + r[3] + ")";
 				}
 				Rows(g, s, y, false);
 				surface.GameView.AddTouch(2);
@@ -362,9 +364,54 @@ namespace form
 				if (type_ == TYPE_BUSINESS_TRADE_SP_PRESENT) Lines(g, "贈り物 " + Nm((object)itemData_ ?? businessData_), y);
 				surface.GameView.AddTouch(2);
 			}
+			else if (type_ == TYPE_TENANT_INFO || type_ == TYPE_TENANT_INFO_CLERKROOM)
+			{
+				// page 0 the facility's values; then its bonuses {kind, value} (SubForm.2.cs), five a page
+				Vector rows = (Vector)ary1.ElementAt(page_);
+				string s = string.Empty;
+				if (page_ == 0)
+				{
+					ItemData item = tenant_.equipItem_;
+					ClerkData clerk = tenant_.GetUserClerk();
+					s = "価格 " + YEN(tenant_.tenantParam_[0]) + "\n魅力 " + tenant_.tenantParam_[4] + "\nPﾊﾟﾜｰ " + tenant_.tenantParam_[2] + "\n"
+						+ (type_ == TYPE_TENANT_INFO ? "アイテム " + (item == null ? "なし" : item.name_) : "従業員 " + (clerk == null ? "なし" : clerk.name_));
+				}
+				for (int i = 0; i < rows.Size(); i++)
+				{
+					int[] b = (int[])rows.ElementAt(i);
+					TenantData t = b[0] == 2 || b[0] == 5 ? apdat_.tenantData_[b[1]] : null;
+					PowerSpotData p = b[0] == 3 ? apdat_.powerSpotData_[b[1]] : null;
+					s += (i > 0 ? "\n" : "") + (b[0] == 1 ? "ボーナスはありません" : t != null ? t.name_ + " " + StringUtil.Replace(string.Concat(TenantData.TB_MSG_NONCOLOR[t.tbType_]), "" + t.tbValue_)
+						: p != null ? p.name_ + " " + PowerSpotData.EFTYPE_MSG[p.efType_] + "+" + p.efValue_ : "ｾｰﾙ " + b[1] + "回");
+				}
+				Lines(g, (page_ + 1) + "/" + ary1.Size(), Lines(g, s, y) + 10);
+			}
+			else if (type_ == 21)
+			{
+				// three rows of two from row scrollValue_, as Update moves over them; above, the tabs (TenantData.CATEGORY_*) between
+				// arrows, drawn last to be touched over the rows' margins
+				Vector list = buildList_[page_];
+				for (int i = scrollValue_ * 2; i < list.Size() && i < scrollValue_ * 2 + 6; i++)
+				{
+					Draw_btmMsg(g, Nm(list.ElementAt(i)), 70 + i % 2 * 100, y + 24 + 22 * (i / 2 - scrollValue_), i == select_, i == select_, i, true);
+				}
+				for (int i = 0; i < BUILD_TAB_NAME.Length; i++)
+				{
+					if (i == page_)
+					{
+						g.SetColor(SC_WINDOW_SELECT);
+						g.FillRect(30 + 60 * i, y, 60, 16);
+					}
+					g.SetColor(SC_WINDOW_BLACK);
+					g.DrawString(BUILD_TAB_NAME[i], 60 + 60 * i, y + 2, 2);
+					surface.GameView.AddTouch(g, 3, 30 + 60 * i, y, 60, 16, 0x50000 | i);
+				}
+				surface.GameView.AddTouch(g, 18, 16, y + 8, apdat_.resCom_.seb[2], 3, 16);
+				surface.GameView.AddTouch(g, 18, 224, y + 8, apdat_.resCom_.seb[2], 1, 18);
+			}
 			else
 			{
-				Vector list = type_ == 21 ? buildList_[page_] : ary1;
+				Vector list = ary1;
 				if (list == null || list.Size() == 0) return;
 				if (IsPaged())
 				{
@@ -377,6 +424,9 @@ namespace form
 				}
 			}
 		}
+
+		// the build list's tabs (a pick: their names are not in the project)
+		static readonly string[] BUILD_TAB_NAME = { "設備", "施設", "特殊" };
 
 		// five rows from scrollValue_; selectable rows are touch areas
 		private int Rows(Graphics g, string[] s, int y, bool select)
@@ -392,8 +442,7 @@ namespace form
 		// lists browsed with left/right (page_ picks the element)
 		private bool IsPaged()
 		{
-			return type_ == 43 || type_ == TYPE_BUSINESS_COUNTRYSELECT3 || type_ == TYPE_INFO_COUNTRY || type_ == TYPE_SPFLOOR_DICTIONARY
-				|| type_ == TYPE_TENANT_INFO || type_ == TYPE_TENANT_INFO_CLERKROOM;
+			return type_ == 43 || type_ == TYPE_BUSINESS_COUNTRYSELECT3 || type_ == TYPE_INFO_COUNTRY || type_ == TYPE_SPFLOOR_DICTIONARY;
 		}
 
 		private int Lines(Graphics g, string s, int y)

@@ -23,14 +23,14 @@ namespace kairo.unity.surface {
 		// shows the touch areas; nothing is drawn here
 		public virtual void DrawComponents(Graphics g) {}
 
-		// device coordinates; the last surface with an area at the point gets the touch
+		// device coordinates; the last surface with an area at the point gets the touch, as a press (event type 1)
 		public void Touch(int x, int y) {
 			for(int i = surfaceList_.Count - 1; i >= 0; i--) {
 				SurfaceBase s = surfaceList_[i];
 				float r = s.GetScaleRatio() > 0 ? s.GetScaleRatio() / 100 : 1;
 				TouchComponent c = s.GetComponent((int)((x - s.GetX()) / r), (int)((y - s.GetY()) / r));
 				if(c != null) {
-					s.OnTouch(new TouchEvent { component = c, type = 0 });
+					s.OnTouch(new TouchEvent { component = c, type = 1 });
 					return;
 				}
 			}
