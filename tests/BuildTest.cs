@@ -97,13 +97,13 @@ public class BuildTest {
 		int charm = 0;
 		string o = Play(First, Shop, On(14, 0), "wait 3", Talk, "key fire", "wait 3", Talk, "key fire", Do(() => {
 			At(14, 0).stoneNum_ = At(14, 0).buildStoneNum_;
-		}), "wait 720", Do(() => states[0] = At(14, 0).state_), "wait 360", "screen", Do(() => {
+		}), "wait 720", Do(() => states[0] = At(14, 0).state_), "wait 360", "screen", "key fire", "wait 2", "key fire", "wait 2", "screen", Do(() => {
 			states[1] = At(14, 0).state_;
 			charm = Udat.dispPyramidParam_[0];
 		}));
 		Assert.Equal(new[] { Tenant.STATE_BUILD, Tenant.STATE_NORMAL }, states);
 		Assert.Equal(5, charm);
-		InOrder(o, "完成", "雑貨屋が完成しました");
+		InOrder(o, "完成", "雑貨屋が完成しました", "ﾋﾟﾗﾐｯﾄﾞの魅力 0→5 (+5)", "Pﾊﾟﾜｰ 0→3 (+3)");
 	}
 
 	// where a building cannot stand (the reason shown) and the money it needs: at placing, and with the points put on
@@ -131,7 +131,7 @@ public class BuildTest {
 			doors = new[] { At(14, 0), At(14, 1), At(14, 2) };
 			money = Apdat.save_.lngs[0];
 		}));
-		InOrder(o, "不思議な扉を建設", "300币");
+		InOrder(o, "不思議な扉を建設", "300币", "石 3個");
 		Assert.All(doors, d => Assert.True(d.elevator_ != null && d.state_ == Tenant.STATE_BUILD && d.buildStoneNum_ == 1));
 		Assert.Equal(9700, money);
 	}
@@ -163,20 +163,21 @@ public class BuildTest {
 		Assert.Equal(9970, money);
 	}
 
-	// a finished facility: moved for TenantData.COST_MOVE, it stands at the new place as it was
+	// a finished facility: not onto its own place (free); moved for TenantData.COST_MOVE, it stands at the new place as it was
 	[Fact]
 	public void AFacilityIsMovedAsItWas() {
 		Tenant[] stores = new Tenant[3];
-		long money = 0;
-		Play(Do(() => stores[0] = TenantData.Build(new[] { 14, 0 }, 7, 0, true, false)), First, "key down", "key fire", "wait 3",
-			On(14, 0), On(17, 0), Do(() => {
+		long[] money = new long[2];
+		string o = Play(Do(() => stores[0] = TenantData.Build(new[] { 14, 0 }, 7, 0, true, false)), First, "key down", "key fire", "wait 3",
+			On(14, 0), On(14, 0), "screen", Do(() => money[0] = Apdat.save_.lngs[0]), On(17, 0), Do(() => {
 			stores[1] = At(14, 0);
 			stores[2] = At(17, 0);
-			money = Apdat.save_.lngs[0];
+			money[1] = Apdat.save_.lngs[0];
 		}));
+		Assert.Contains("建設物があります", o);
 		Assert.Null(stores[1]);
 		Assert.Equal(stores[0].uid_, stores[2].uid_);
-		Assert.Equal(9900, money);
+		Assert.Equal(new long[] { 10000, 9900 }, money);
 	}
 
 	// the renewal plan: 20 hearts, a shop picked; its build info adds 10 points to each param; with the stones, 3 weeks later it is done
@@ -216,5 +217,28 @@ public class BuildTest {
 		Assert.Contains("そこには取り付けできません", o);
 		Assert.Equal(new[] { 1, 0 }, sale);
 		Assert.Equal(1, shop.saleNum_);
+	}
+
+	// the list's tabs by touch; a tab with more than six entries scrolls its rows of two to the cursor (7 with the doors)
+	[Fact]
+	public void TheBuildListsTabsAreTouchedAndItsTwoColumnsScroll() {
+		int select = 0;
+		string o = Play(Do(() => TenantData.DiscoverTenant(Apdat.tenantData_[5])), First, "touch 120 48", "wait 2", "screen", "touch 60 48",
+			"key down", "key down", "key down", "wait 2", "screen", Do(() => select = ((SubForm)FormManager.GetInstance().GetTopForm()).select_));
+		InOrder(o, "70 66 雑貨屋", "70 66 移動", "70 110 事務室");
+		Assert.Equal(6, select);
+		Assert.DoesNotContain("通路", o.Substring(o.IndexOf("70 66 移動")));
+	}
+
+	// a shop's info: its values, then a garden's bonus beside it; an office's: its clerk
+	[Fact]
+	public void TheFacilityInfoShowsItsValuesOnEachPage() {
+		string o = Play(Do(() => {
+			TenantData.Build(new[] { 14, 0 }, 13, 0, true, false);
+			TenantData.Build(new[] { 16, 0 }, 15, 0, true, false);
+			ClerkData.RegistClerkRoom(Apdat.clerkData_[1], TenantData.Build(new[] { 17, 0 }, 9, 0, true, false));
+			Tenant.UpdateAllTenantParam();
+		}), On(14, 0), "wait 2", "screen", "key down", "wait 2", "screen", "key soft3", "wait 2", On(17, 0), "wait 2", "screen");
+		InOrder(o, "雑貨屋", "価格 30币", "魅力 10", "Pﾊﾟﾜｰ 3", "アイテム なし", "1/2", "お花畑 周囲の施設の魅力が5上昇", "2/2", "事務室", "従業員 ネフェル");
 	}
 }

@@ -734,7 +734,7 @@ namespace form {
 			return ok;
 		}
 
-		// can tenantData stand with its bottom left at address (move: the building being moved may be there)?
+		// can tenantData stand with its bottom left at address (move: not over the building being moved, nor on it)?
 		// exec: the reason it cannot is shown as the help message
 		public bool ChBuildTenant(int[] address, bool exec, data.TenantData tenantData, bool move) {
 			return Ok(BuildError(address, tenantData, move), exec);
@@ -763,7 +763,7 @@ namespace form {
 						return TenantData.TBMODE_HELPMSG_NOTSELECT03;
 					}
 					Tenant t = map[y][x].GetTenant();
-					if(t != null && !(move && t == TenantData.moveBaseTenant_)) {
+					if(t != null) {
 						return TenantData.TBMODE_HELPMSG_EXISTTENANT;
 					}
 					if(map[y][x].GetStair() != null) {

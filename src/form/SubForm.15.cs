@@ -40,8 +40,13 @@ namespace form
 			}
 			int[] address = TenantData.tenantBuildAddress;
 			int price = TenantData.GetBuildCost(tenantData_, address[1]);
-			int chips = BitUtil.Check(tenantData_.flag_, TenantData.FLAG_ELEVATOR) ? JMath.Abs(address[1] - TenantData.firstSelectAddress[1]) + 1 : 1;
-			return price * chips + price * points / POINT_PRICE_DIV;
+			return price * BuildChips() + price * points / POINT_PRICE_DIV;
+		}
+
+		// the chips built: a door column's from its first chip to the one picked, each waiting for the stones
+		private int BuildChips()
+		{
+			return BitUtil.Check(tenantData_.flag_, TenantData.FLAG_ELEVATOR) ? JMath.Abs(TenantData.tenantBuildAddress[1] - TenantData.firstSelectAddress[1]) + 1 : 1;
 		}
 
 		// the params (now -> with the points, and the points put on), then the cost and the stones
@@ -58,7 +63,7 @@ namespace form
 			}
 			g.SetColor(SC_WINDOW_BLACK);
 			g.DrawString(renewal ? LT("ハート <0>個", GetBuildInfoEva(1, true, true)) : YEN(GetBuildInfoEva(0, true, false)), 120, 140, 2);
-			g.DrawString(LT("石 <0>個", GetBuildInfoEva(2, true, renewal)), 120, 158, 2);
+			g.DrawString(LT("石 <0>個", GetBuildInfoEva(2, true, renewal) * (renewal ? 1 : BuildChips())), 120, 158, 2);
 		}
 	}
 }
