@@ -33,6 +33,15 @@ namespace form {
 		// customers come every so many frames while the pyramid is open, at most so many at once
 		const int CUSTOMER_APPEAR_CNT = 60;
 		const int CUSTOMER_MAX = 12;
+		// picks (the first commit holds no number for them): the full moon comes at nightfall of the month's last week,
+		// the UFO on so many percent of its nights, and falls on so many percent of its visits; the business period's years
+		const int FULLMOON_WEEK = UserData.WEEK_NUM - 1;
+		const int UFO_RATE = 20;
+		const int UFO_FALL_RATE = 30;
+		const int BUSINESS_YEARS = 20;
+		// the story's full moon (rank 2, event 90) comes before the full-moon nights; 営業終了 ends the clear-point screen
+		const int EVENT_FULLMOON = 90;
+		const int EVENT_BUSINESS_END = 6;
 
 		// 0 normal, 1 placing a building (TenantData.tenantBuildMode), 6/7 placing a sale / a renewal.
 		// The lists set it before they come back here (ChangeCurrentForm, Init keeps it)
@@ -133,6 +142,9 @@ namespace form {
 			}
 			int add = apdat_.save_.ints[13] == 1 ? TIME_ADD * 2 : TIME_ADD;
 			udat_.monthCnt_ += add;
+			if(udat_.monthCnt_ >= UserData.CLERK_TIME_STOP_WORK && udat_.monthCnt_ - add < UserData.CLERK_TIME_STOP_WORK) {
+				FullMoonNight();
+			}
 			// a trade trip takes the country's moveTime_ weeks (days left = moveTime_ - tradeData_[1] / WEEK_CNT); then its return is shown
 			if(udat_.tradeData_[0] == 1 && (udat_.tradeData_[1] += add) / UserData.WEEK_CNT >= apdat_.countryData_[udat_.tradeData_[2]].moveTime_) {
 				udat_.tradeData_[0] = 0;
@@ -150,6 +162,51 @@ namespace form {
 				if(++customerCnt_ >= CUSTOMER_APPEAR_CNT) {
 					customerCnt_ = 0;
 					AppearCustomer();
+				}
+			}
+			RunTermEvents();
+		}
+
+		// nightfall of the full-moon week, once the story's full moon has been: a clerk waiting to come (ClerkData state 1,
+		// as a mummy's change leaves one) appears and joins; else the moon raises charm and P-power, or the UFO comes
+		// and brings an item that UFOs bring (ItemData.ufoItemIndex_) or falls
+		void FullMoonNight() {
+			if(apdat_.save_.ints[3] != FULLMOON_WEEK || !apdat_.CheckAlreadyEvent(EVENT_FULLMOON)) {
+				return;
+			}
+			for(int i = 0; i < apdat_.clerkData_.Length; i++) {
+				if(apdat_.clerkData_[i].state_ == ClerkData.STATE_UNFINDED_BLIST) {
+					SubForm appear = new SubForm(SubForm.TYPE_EVENT_CLERK_APPEAR);
+					appear.value1_ = 2;
+					appear.clerkData_ = apdat_.clerkData_[i];
+					Push(appear);
+					SubForm join = new SubForm(SubForm.TYPE_GET_OBJ);
+					join.getObjType_ = 4;
+					join.getObjValue_ = i;
+					Push(join);
+					return;
+				}
+			}
+			SubForm moon = new SubForm(SubForm.TYPE_FULLMOON);
+			moon.value1_ = GameUtil.Random(100) < UFO_RATE ? 1 : 0;
+			Push(moon);
+			if(moon.value1_ == 1) {
+				java.util.Vector items = new java.util.Vector();
+				foreach(ItemData item in apdat_.itemData_) {
+					if(item.ufoItemIndex_ > 0) items.AddElement(item);
+				}
+				SubForm ufo = new SubForm(GameUtil.Random(100) < UFO_FALL_RATE ? SubForm.TYPE_UFO_FALL : SubForm.TYPE_UFO);
+				ufo.value1_ = ((ItemData)items.ElementAt(GameUtil.Random(items.Size()))).id_;
+				Push(ufo);
+			}
+		}
+
+		// the events that are not the code's own (EventData.TYPE_SYSTEM) run once, when their start conditions hold
+		void RunTermEvents() {
+			foreach(EventData e in apdat_.eventData_) {
+				if(e.type_ != EventData.TYPE_SYSTEM && !apdat_.CheckAlreadyEvent(e.id_) && apdat_.CheckTermScript(e.termsScript_)) {
+					apdat_.ExecEvent(e.id_);
+					return;
 				}
 			}
 		}
@@ -229,7 +286,19 @@ namespace form {
 				int[] r = ((Tenant)udat_.tenantList_.ElementAt(i)).records_[month];
 				r[0] = r[1] = 0;
 			}
-			AppearRequests(apdat_.save_.ints[1] * 12 + month);
+			int now = apdat_.save_.ints[1] * 12 + month;
+			// a request whose month (Request.pubData_, -1: none) has passed leaves the list
+			for(int i = udat_.stampRequestList_.Size() - 1; i >= 0; i--) {
+				Request r = (Request)udat_.stampRequestList_.ElementAt(i);
+				if(r.pubData_ >= 0 && r.pubData_ < now) {
+					udat_.stampRequestList_.RemoveElementAt(i);
+				}
+			}
+			AppearRequests(now);
+			// the business period ends: the clear-point screen (once; 営業終了 runs when it closes)
+			if(apdat_.save_.ints[1] >= BUSINESS_YEARS && !apdat_.CheckAlreadyEvent(EVENT_BUSINESS_END)) {
+				Push(new SubForm(16));
+			}
 		}
 
 		// requests come in the month appearMonth_ (year * 12 + month, as Request.pubData_) once their terms hold;

@@ -201,6 +201,10 @@ namespace form
 			{
 				Draw_buildInfo(g);
 			}
+			else if (type_ == TYPE_FULLMOON || type_ == TYPE_EVENT_CLERK_APPEAR)
+			{
+				Draw_fullMoon(g);
+			}
 			else if (IsMenu())
 			{
 				if (menus_ == null) return;
@@ -314,6 +318,16 @@ namespace form
 				Lines(g, ((Request)ary1.ElementAt(select_)).GetRequestExplain(), y + 10);
 				Draw_titleBarArrow(g, 200, 160);
 			}
+			else if (type_ == 43)
+			{
+				// the request browsed: who asks, what and how many, the reward, the stamps, its month
+				Request r = (Request)ary1.ElementAt(page_);
+				string[] reward = { YEN(r.reward1_[1]), LT("ハート") + LT("<0>個", (long)r.reward1_[1]), apdat_.itemData_[r.reward1_[2]].name_ };
+				y = Lines(g, "依頼主 " + r.GetRequestName() + "<br>" + r.GetAchiveTermName() + (r.isAchive_ ? " 達成" : "") + "<br>" + r.GetRequestExplain(), y);
+				y = Lines(g, "報酬 " + reward[r.reward1_[0]] + "<br>ｽﾀﾝﾌﾟ×" + r.stampNum_, y + 10);
+				if (r.pubData_ >= 0) Lines(g, "期限 " + (r.pubData_ / 12 + 1) + "年" + (r.pubData_ % 12 + 1) + "月", y);
+				Draw_titleBarArrow(g, 200, 160);
+			}
 			else if (type_ == TYPE_BUSINESS_TRADE_START)
 			{
 				if (page_ == 1)
@@ -378,6 +392,25 @@ namespace form
 			}
 		}
 
+		// a full-moon night (value1_ 0: charm and P-power rise, page 1 their rows {param, before, after, up}; 1: the UFO comes)
+		// and a clerk's appearance (82, value1_ 2): the moon over the pyramid, then what happens
+		private void Draw_fullMoon(Graphics g)
+		{
+			apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "満月の夜");
+			Draw_pyramidFullMoon(g, TYPE_TENANT_BUILDINFO, 0, frame_, type_);
+			g.SetColor(SC_WINDOW_BLACK);
+			int y = 160;
+			if (value1_ == 0 && page_ == 1 && type_ == TYPE_FULLMOON)
+			{
+				foreach (int[] r in (int[][])ary1.ElementAt(0)) y = Lines(g, UserData.CPOINT_STR[r[0] + 1][0] + " " + r[1] + "→" + r[2] + " (+" + r[3] + ")", y);
+			}
+			else
+			{
+				Lines(g, value1_ == 1 ? "UFOがやってきた!?" : value1_ == 2 ? LT("<0>さんがやってきました!", clerkData_.name_) : "満月がピラミッドを照らしています", y);
+			}
+			surface.GameView.AddTouch(2);
+		}
+
 		// five rows from scrollValue_; selectable rows are touch areas
 		private int Rows(Graphics g, string[] s, int y, bool select)
 		{
@@ -426,6 +459,7 @@ namespace form
 				return humanCharaName_ ?? string.Empty;
 			}
 			if (type_ == 41) return Nm(stampPrizeData_);
+			if (type_ == 43) return "依頼 " + (page_ + 1) + "/" + ary1.Size();
 			object o = (object)clerkData_ ?? (object)customerData_ ?? (object)tenant_ ?? (object)tenantData_ ?? (object)countryData_
 				?? (object)businessData_ ?? (object)itemData_ ?? (object)request_;
 			return Nm(o);

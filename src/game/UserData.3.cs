@@ -44,12 +44,13 @@ namespace game
 			return top;
 		}
 
-		// ピラミッドに積まれた石の数
+		// 石販売の依頼に出せる石の数: トラックと石置き場の在庫(依頼を達成すると、ここから取る)
 		public int GetPyramidStoneNum()
 		{
-			int num = 0;
+			int num = truckStoneNum_;
 			for (int i = 0; i < tenantList_.Size(); i++) {
-				num += ((Tenant)tenantList_.ElementAt(i)).stoneNum_;
+				Tenant tenant = (Tenant)tenantList_.ElementAt(i);
+				num += tenant.GetTenantData().storeType_ == TenantData.STORETYPE_STOCKSTONE ? tenant.stone_stockNum_ : 0;
 			}
 			return num;
 		}
