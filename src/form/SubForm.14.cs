@@ -439,8 +439,8 @@ namespace form
 			}
 		}
 
-		// the build list's tabs (a pick: their names are not in the project)
-		static readonly string[] BUILD_TAB_NAME = { "設備", "施設", "特殊" };
+		// the build list's tabs, as talk 27 names them
+		static readonly string[] BUILD_TAB_NAME = { "設備", "施設", "特別" };
 
 		// a full-moon night (value1_ 0: charm and P-power rise, page 1 their rows {param, before, after, up}; 1: the UFO comes)
 		// and a clerk's appearance (82, value1_ 2): the moon over the pyramid, then what happens
