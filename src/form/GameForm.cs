@@ -69,7 +69,6 @@ namespace form {
 			Map.GetInstance().Setup();
 			Human.SetTenantUsePosData();	// where people stand in a facility (by the mapchip size Setup gave)
 			Camera.SetDrawCenter(0, TOP_BAR, VIEW_W, VIEW_H);
-			camera_.ChangeState(Camera.STATE_NORMAL);
 			customerCnt_ = 0;
 			buildTenant_ = null;
 			SetStateSoftLabel();
@@ -149,6 +148,7 @@ namespace form {
 			if(udat_.ChEventFlg(UserData.EVENTFLAG_OPEN) && udat_.monthCnt_ < UserData.CUSTOMER_TIME_STOPUSETENANT) {
 				if(++customerCnt_ >= CUSTOMER_APPEAR_CNT) {
 					customerCnt_ = 0;
+					AppearTour();
 					AppearCustomer();
 				}
 			}
@@ -294,6 +294,22 @@ namespace form {
 			if(udat_.EnterHuman(human, 0)) {
 				human.GetCustomerData().AddSatisfactPoint(CustomerData.SATISFACT_VISIT, 0);
 				udat_.ChStampParam(StampRequestData.TYPE_CUSTOMERNUM, human);
+			}
+		}
+
+		// a tour (経営計画, udat_.businessList_) brings its customers (the business's dataId_) together, once; the last to leave ends it
+		const int TOUR_NUM = 5;	// pick: customers a tour brings
+		const int BUSINESSTYPE_TOUR = 9;
+		void AppearTour() {
+			for(int i = 0; i < udat_.businessList_.Size(); i++) {
+				BusinessData tour = (BusinessData)udat_.businessList_.ElementAt(i);
+				for(; tour.type_ == BUSINESSTYPE_TOUR && tour.appearNum_ < TOUR_NUM; tour.appearNum_++) {
+					Human human = udat_.AppearHuman(Human.GetHumanUniqueId(), Human.OBJTYPE_CUSTOMER, tour.dataId_);
+					human.businessState_ = Human.BUSINESSSTATE_GO;
+					human.businessDataId_ = tour.id_;
+					udat_.EnterHuman(human, tour.appearNum_ * 20);
+					human.GetCustomerData().AddSatisfactPoint(CustomerData.SATISFACT_VISIT, 0);
+				}
 			}
 		}
 
@@ -690,8 +706,9 @@ namespace form {
 			Push(f);
 		}
 
-		// the map changed: pyramid-wide bonuses, power spots, every facility's params
+		// the map changed: who can reach what, pyramid-wide bonuses, power spots, every facility's params
 		void Refresh(bool effect) {
+			RouteSearch.GetInstance().SetTenantRoute();	// a finished building lets people through
 			udat_.Update_calNeedData();
 			PowerSpotData.SetPowerSpotData(effect);
 			Tenant.UpdateAllTenantParam();

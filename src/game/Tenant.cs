@@ -193,12 +193,23 @@ namespace game
 		}
 
 		const int FUKIDASHI_TIME = 100;
+		const int FUKIDASHI_NOROUTE = 2;
 		const int TWINKLE_TIME = 16;
 
-		//毎フレーム: 吹き出しとエフェクトの時間
+		//毎フレーム: 吹き出しとエフェクトの時間、エレベーターの扉。入口から行けない施設には「道がない」が出続ける
 		public void Update() {
+			bool noRoute = !BitUtil.Check(flag_, FLAG_ACCESS) && state_ != STATE_BUILD && TenantData.IsDispInfoTenant(GetTenantData());
+			if (fukidashi_ != null && fukidashi_[0] == FUKIDASHI_NOROUTE && !noRoute) {
+				fukidashi_ = null;
+			}
 			if (fukidashi_ != null && ++fukidashi_[1] >= FUKIDASHI_TIME) {
 				fukidashi_ = null;
+			}
+			if (fukidashi_ == null && noRoute) {
+				RegistTenantFukidashi(FUKIDASHI_NOROUTE, 0);
+			}
+			if (elevator_ != null) {
+				elevator_.Update();
 			}
 			if (effect_ != null && ++effect_[1] >= TWINKLE_TIME) {
 				effect_ = null;

@@ -54,7 +54,7 @@ namespace game
 			return num;
 		}
 
-		// 経路の辺: 同じ階の隣どうし(MC_GROUND)、できあがった階段(下から上・上から下)、縦に並んだ不思議な扉
+		// 経路の辺: 同じ階の隣どうし(MC_GROUND、同じ施設の中は MAPCHIP_CONNECTED_TYPE_TENANT も)、できあがった階段(下から上・上から下)、縦に並んだ不思議な扉
 		public void Update_nodeEdge()
 		{
 			Mapchip[][] map = apdat_.mapchip_;
@@ -73,7 +73,8 @@ namespace game
 					}
 					Mapchip right = Mapchip.GetMapchip(x + 1, y);
 					if (right != null && right.isRoute_) {
-						AddEdges(m, right, MoveNode.MC_GROUND, MoveNode.ROUTECOST_GROUND, MoveNode.MC_GROUND, MoveNode.ROUTECOST_GROUND);
+						int type = MoveNode.MC_GROUND | (m.GetTenant() != null && m.GetTenant() == right.GetTenant() ? Map.MAPCHIP_CONNECTED_TYPE_TENANT : 0);
+						AddEdges(m, right, type, MoveNode.ROUTECOST_GROUND, type, MoveNode.ROUTECOST_GROUND);
 					}
 					Stair stair = m.GetStair();
 					if (stair != null && stair.mapchips_[0] == m && stair.state_ != Stair.STATE_BUILD) {
@@ -91,6 +92,7 @@ namespace game
 					}
 				}
 			}
+			RouteSearch.GetInstance().SetTenantRoute();	// 入口から行ける施設(Tenant.FLAG_ACCESS)
 		}
 
 		static void AddEdges(Mapchip a, Mapchip b, int typeAB, int costAB, int typeBA, int costBA)
