@@ -114,4 +114,33 @@ public class PeopleTest {
 		Assert.Equal(new[] { 2, -1 }, balloon);
 		Assert.True(BitUtil.Check(shop.flag_, Tenant.FLAG_ACCESS));
 	}
+
+	// a clerk's info (fire on the clerk at the entrance), 移動: the game screen is back and the camera follows that clerk
+	[Fact]
+	public void MoveInAClerksInfoMakesTheCameraFollowThem() {
+		int state = -1;
+		Human chased = null;
+		string o = Play(() => { }, "touch 230 200", "touch 230 120", "touch 230 120", "touch 80 120", "wait 2", "key fire", "wait 2", "screen",
+			"key soft22", "wait 30", Do(() => { state = Camera.GetInstance().state_; chased = Camera.GetInstance().subHuman_; }));
+		Assert.Equal(Camera.STATE_CHASE, state);
+		Assert.Equal(Human.OBJTYPE_CLERK, chased.objType_);
+	}
+
+	// a month after a clerk is hired (chClerkRoomMonth_), a clerk without a room gets the free clerk room (14,0), and at night
+	// goes into it and sleeps there
+	[Fact]
+	public void AClerkGetsTheFreeRoomAndGoesThere() {
+		ClerkData clerk = null;
+		bool inRoom = false;
+		string o = Play(() => {
+			TenantData.Build(new[] { 16, 0 }, 13, 0, true, false);
+			TenantData.Build(new[] { 14, 0 }, 9, 0, true, false);
+			Udat.chClerkRoomMonth_ = 1;
+		}, new object[] { "wait 1500", "screen", "key fire", Do(() => clerk = Array.Find(Apdat.clerkData_, c => c.GetClerkRoom() != null)) }.Concat(Watch(400, () => {
+			Human h = Udat.GetHuman(Human.OBJTYPE_CLERK, clerk.id_);
+			inRoom |= h != null && h.seb_ == 4 && h.GetNowPositionTenant() == clerk.GetClerkRoom();
+		})).ToArray());
+		Assert.Contains(clerk.name_ + "さんを事務室に配置しました。", o);
+		Assert.True(inRoom);
+	}
 }

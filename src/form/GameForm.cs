@@ -230,6 +230,21 @@ namespace form {
 				r[0] = r[1] = 0;
 			}
 			AppearRequests(apdat_.save_.ints[1] * 12 + month);
+			if(udat_.chClerkRoomMonth_ > 0 && --udat_.chClerkRoomMonth_ == 0) {
+				AssignClerkRooms();
+			}
+		}
+
+		// months after a clerk is hired (udat_.chClerkRoomMonth_), the clerks without a room move into the free clerk rooms
+		void AssignClerkRooms() {
+			for(int i = 0; i < udat_.tenantList_.Size(); i++) {
+				Tenant room = (Tenant)udat_.tenantList_.ElementAt(i);
+				ClerkData clerk = System.Array.Find(apdat_.clerkData_, c => c.state_ == ClerkData.STATE_FINDED && c.GetClerkRoom() == null);
+				if(clerk != null && room.GetTenantData().storeType_ == TenantData.STORETYPE_CLERKROOM && room.state_ != Tenant.STATE_BUILD && room.GetUserClerk() == null) {
+					ClerkData.RegistClerkRoom(clerk, room);
+					apdat_.ExecEvent(16, clerk.name_, null);
+				}
+			}
 		}
 
 		// requests come in the month appearMonth_ (year * 12 + month, as Request.pubData_) once their terms hold;
