@@ -85,7 +85,7 @@ public class MenuJobsTest {
 			Info, new[] { "key down", "key down", "key fire", "wait 2", "screen", "key fire" },
 			Info, new[] { "key up", "key up", "key up", "key fire", "wait 2", "screen", "key soft3" },
 			Info, new[] { "key up", "key fire", "wait 2", "screen", "key fire" }));
-		Assert.Contains("120 64 クフ", o);
+		Assert.Contains("48 116 クフ", o);	// SubForm2.Draw_clerkAll
 		Assert.Contains("120 40 ネフェル", o);
 		Assert.Contains("施設が存在しません", o);
 		Assert.Contains("120 40 ナイル村", o);

@@ -362,6 +362,9 @@ namespace form
 				if (type_ == TYPE_BUSINESS_TRADE_SP_PRESENT) Lines(g, "贈り物 " + Nm((object)itemData_ ?? businessData_), y);
 				surface.GameView.AddTouch(2);
 			}
+			else if (Draw_clerkScreen(g, y))
+			{
+			}
 			else
 			{
 				Vector list = type_ == 21 ? buildList_[page_] : ary1;

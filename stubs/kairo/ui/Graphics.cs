@@ -22,7 +22,7 @@ namespace kairo.unity.ui {
 		public static int GetColorOfRGB(int r, int g, int b) { return (r << 16) | (g << 8) | b; }
 
 		private void Text(string s, float x, float y) { strings_.Add((int)(ox_ + x) + " " + (int)(oy_ + y) + " " + s); }
-		private void Text(TextFormat f, string s, float x, float y) { Text(s, f.X(x), f.Y(y)); }
+		private void Text(TextFormat f, string s, float x, float y) { if (f == null) Text(s, x, y); else Text(s, f.X(x), f.Y(y)); }	// no format: as it is
 
 		public void DrawString(string s, float x, float y) { Text(s, x, y); }
 		public void DrawString(string s, float x, float y, int anchor) { Text(s, x, y); }
