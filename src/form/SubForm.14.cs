@@ -423,6 +423,9 @@ namespace form
 				surface.GameView.AddTouch(g, 18, 16, y + 8, apdat_.resCom_.seb[2], 3, 16);
 				surface.GameView.AddTouch(g, 18, 224, y + 8, apdat_.resCom_.seb[2], 1, 18);
 			}
+			else if (Draw_clerkScreen(g, y))
+			{
+			}
 			else
 			{
 				Vector list = ary1;
