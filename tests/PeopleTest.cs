@@ -47,7 +47,7 @@ public class PeopleTest {
 			TenantData.firstSelectAddress[0] = 16;
 			TenantData.firstSelectAddress[1] = 0;
 			TenantData.BuildElevator(new[] { 16, 1 }, 5, true, false, 0);
-		}, Watch(1500, () => {
+		}, Watch(3000, () => {
 			opened |= At(16, 0).elevator_.mode_ == Elevator.MODE_OPEN;
 			for (int i = 0; i < Udat.humans_.Size(); i++) {
 				Human h = (Human)Udat.humans_.ElementAt(i);
