@@ -149,13 +149,17 @@ public class MenuJobsTest {
 		Assert.Contains("採掘", After(o, "ﾒﾆｭｰ"));	// back on the skill list
 	}
 
-	// 申請する with 30 charm: membership, the pyramid opens (the association's events and its news, in the order fired), customers come
+	// 申請する with 30 charm: membership, the pyramid opens (the association's events and its news, in the order fired), オープン over
+	// the shop built before, customers come
 	[Fact]
 	public void MembershipOpensThePyramidAndCustomersCome() {
 		int rank = 0, customers = 0;
-		bool open = false;
-		object[] read = Enumerable.Range(0, 10).SelectMany(i => new object[] { "key fire", "wait 60" }).ToArray();
-		string o = InProcessGame.Play(new object[] { Do(() => Udat.spPyramidParam_[0] = 30),
+		bool open = false, opened = false;
+		Tenant shop = null;
+		object[] read = Enumerable.Range(0, 10).SelectMany(i => new object[] { "key fire", "wait 60",
+			Do(() => opened |= shop.fukidashi_ != null && shop.fukidashi_[0] == 0 && shop.fukidashi_[1] > 0) }).ToArray();
+		string o = InProcessGame.Play(new object[] { Do(() => { Udat.spPyramidParam_[0] = 30; shop = TenantData.Build(new[] { 15, 0 }, 13, 0, true, false);
+			Tenant.UpdateAllTenantParam(); }),
 			"key soft1", "key down", "key down", "key down", "key fire", "wait 80", "key fire", "key fire", "wait 2", "screen" }.Concat(read).Concat(new object[] {
 			Do(() => { Apdat.RemoveAllMenuForms(); rank = Udat.pyramidRank_; open = Udat.ChEventFlg(UserData.EVENTFLAG_OPEN); }),
 			"wait 120", Do(() => customers = Udat.GetHumanNum(Human.OBJTYPE_CUSTOMER)) }).ToArray());
@@ -167,6 +171,7 @@ public class MenuJobsTest {
 		}
 		Assert.Equal(1, rank);
 		Assert.True(open);
+		Assert.True(opened);
 		Assert.True(customers > 0);
 	}
 

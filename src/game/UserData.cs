@@ -202,6 +202,13 @@ namespace game
 
 		public void OnEventFlg(int bits)
 		{
+			// ﾋﾟﾗﾐｯﾄﾞOPEN!: 出来上がったお店に「オープン」(AppData 17 の 0)が出る
+			if (BitUtil.Check(bits, EVENTFLAG_OPEN) && !ChEventFlg(EVENTFLAG_OPEN)) {
+				for (int i = 0; i < tenantList_.Size(); i++) {
+					Tenant t = (Tenant)tenantList_.ElementAt(i);
+					if (t.state_ != Tenant.STATE_BUILD && t.GetTenantData().storeType_ == TenantData.STORETYPE_TENANT) t.RegistTenantFukidashi(0, 0);
+				}
+			}
 			apdat_.save_.ints[8] = BitUtil.On(apdat_.save_.ints[8], bits);
 		}
 
