@@ -72,12 +72,19 @@ public class BootTitleTest {
 		Assert.Equal(29, Countdown(dir));
 	}
 
+	// the countdown as the program's own load reads it from that save folder (then the in-process game's own again)
 	static int Countdown(string dir) {
-		using var r = new BinaryReader(File.OpenRead(Path.Combine(dir, "rs0.dat")));
-		r.ReadInt32();
-		SaveData s = new SaveData(16, 4, 11);
-		s.Load(r.ReadBytes(r.ReadInt32()));
-		return s.ints[5];
+		int n = 0;
+		InProcessGame.Run((Action)(() => {
+			AppData a = AppData.GetInstance();
+			string keep = Environment.GetEnvironmentVariable("GAME_SAVE_DIR");
+			Environment.SetEnvironmentVariable("GAME_SAVE_DIR", dir);
+			Assert.True(a.LoadSystem());
+			n = a.sysSave_.ints[5];
+			Environment.SetEnvironmentVariable("GAME_SAVE_DIR", keep);
+			a.LoadSystem();
+		}));
+		return n;
 	}
 
 	// store 1 in the save folder: the common art (record 1) and a data jar (record 8) that is no jar
