@@ -81,6 +81,14 @@ public class BuildTest {
 		Assert.DoesNotContain("どこに建てますか", o);
 	}
 
+	// the build list: touching its right arrow turns to the tab 施設; soft 21 on an item shows that kind's values
+	[Fact]
+	public void TheBuildListsArrowTurnsTheTabAndAKindShowsItsValues() {
+		string o = Play(First, "touch 224 48", "wait 2", "screen", "key soft21", "wait 3", "screen");
+		Assert.Contains("70 66 雑貨屋", o);
+		Assert.Contains("120 40 雑貨屋\n120 60 価格 30币\n120 78 魅力 5\n120 96 Pﾊﾟﾜｰ 3", o.Replace("\r", ""));
+	}
+
 	// the first fire on a facility's info explains items first (talk 140); the fire that closes it equips nothing
 	[Fact]
 	public void TheFirstEquipExplainsItselfFirst() {
@@ -111,20 +119,19 @@ public class BuildTest {
 		Assert.Equal(new[] { 1, 0 }, stairs);
 	}
 
-	// with its stones brought, a shop is finished after its build time (3 weeks): its balloon, the built screen, its charm
+	// the clerks carry the truck's stones (what the rock walls would give) to a shop between the entrance and the truck, and to
+	// a パン屋 behind it; 3 weeks after its stones a shop is finished: its balloon, the built screen, no raw
+	// rows on its first page, the pyramid's params on its second
 	[Fact]
-	public void AShopWithItsStonesIsFinishedAfterItsBuildTime() {
-		int[] states = new int[2];
-		int charm = 0;
-		string o = Play(First, Shop, On(14, 0), "wait 3", Talk, "key fire", "wait 3", Talk, "key fire", Do(() => {
-			At(14, 0).stoneNum_ = At(14, 0).buildStoneNum_;
-		}), "wait 720", Do(() => states[0] = At(14, 0).state_), "wait 360", "screen", "key fire", "wait 2", "key fire", "wait 2", "screen", Do(() => {
-			states[1] = At(14, 0).state_;
-			charm = Udat.dispPyramidParam_[0];
-		}));
-		Assert.Equal(new[] { Tenant.STATE_BUILD, Tenant.STATE_NORMAL }, states);
-		Assert.Equal(5, charm);
-		InOrder(o, "完成", "雑貨屋が完成しました", "ﾋﾟﾗﾐｯﾄﾞの魅力 0→5 (+5)", "Pﾊﾟﾜｰ 0→3 (+3)");
+	public void ClerksCarryTheStonesAndAShopIsFinishedAfterItsBuildTime() {
+		int[] stones = null;
+		string o = Play(Do(() => Udat.AddStone(12)), First, Shop, On(14, 0), "wait 3", Talk, "key fire", "wait 3", Talk, "key fire", List, "key right",
+			Shop, On(16, 0), "wait 3", "key fire", "wait 3", "key fire", "wait 3000", Do(() => stones = new[] { At(14, 0).stoneNum_, At(16, 0).stoneNum_ }),
+			"screen", "key fire", "wait 2", "key fire", "wait 2", "screen");
+		Assert.Equal(new[] { 2, 2 }, stones);
+		InOrder(o, "完成", "屋が完成しました");
+		Assert.Matches(@"ﾋﾟﾗﾐｯﾄﾞの魅力 \d+→\d+ \(\+\d+\)\r?\n\d+ \d+ Pﾊﾟﾜｰ \d+→\d+ \(\+\d+\)", o);
+		Assert.DoesNotMatch(@"\n\d+ \d+ \d+ \d+ \d+ \d+\r?\n", o);
 	}
 
 	// where a building cannot stand (the reason shown) and the money it needs: at placing, and with the points put on

@@ -141,11 +141,12 @@ public class MenuJobsTest {
 			skill = c.skill_[0];
 			condition = c.condition_value_;
 		}), "key soft1", "key down", "key fire", "key down", "key fire", "wait 80", "key fire", "wait 3", "key fire", "key fire",
-			"wait 50", "key fire", "key fire", "key fire", "key fire", "key fire", "wait 2", "screen", Do(() => hearts = Udat.heartPoint_));
+			"wait 50", "key fire", "screen", "key fire", "key fire", "key fire", "key fire", "wait 2", "screen", Do(() => hearts = Udat.heartPoint_));
 		Assert.True(c.skill_[0] > skill);
 		Assert.True(c.baseParam_.Sum() > bp.Sum());
 		Assert.Equal(condition - 20, c.condition_value_);
 		Assert.Equal(20, hearts);
+		Assert.Matches(@"採掘 0→\d+ \(\+\d+\)\n120 82 ｹﾞｰｼﾞ 0→\d+", o.Replace("\r", ""));	// the skill and its gauge (twentieths)
 		Assert.Contains("採掘", After(o, "ﾒﾆｭｰ"));	// back on the skill list
 	}
 
@@ -156,19 +157,21 @@ public class MenuJobsTest {
 		int rank = 0, customers = 0;
 		bool open = false, opened = false;
 		Tenant shop = null;
-		object[] read = Enumerable.Range(0, 10).SelectMany(i => new object[] { "key fire", "wait 60",
+		object[] read = Enumerable.Range(0, 10).SelectMany(i => new object[] { "key fire", "wait 60", "screen",
 			Do(() => opened |= shop.fukidashi_ != null && shop.fukidashi_[0] == 0 && shop.fukidashi_[1] > 0) }).ToArray();
 		string o = InProcessGame.Play(new object[] { Do(() => { Udat.spPyramidParam_[0] = 30; shop = TenantData.Build(new[] { 15, 0 }, 13, 0, true, false);
 			Tenant.UpdateAllTenantParam(); }),
 			"key soft1", "key down", "key down", "key down", "key fire", "wait 80", "key fire", "key fire", "wait 2", "screen" }.Concat(read).Concat(new object[] {
 			Do(() => { Apdat.RemoveAllMenuForms(); rank = Udat.pyramidRank_; open = Udat.ChEventFlg(UserData.EVENTFLAG_OPEN); }),
 			"wait 120", Do(() => customers = Udat.GetHumanNum(Human.OBJTYPE_CUSTOMER)) }).ToArray());
-		// in the order the code fires them: the rank-up, op 4's dialog over its news, the membership talk, the opening
+		// in the order the code fires them: the rank-up, op 4's dialog over its news, the membership talk
 		int at = 0;
-		foreach (string s in new[] { "ランクが上がりました!", "ﾋﾟﾗﾐｯﾄﾞ通信 協会だより", "が発行されました", "加盟が認められました!", "お客さんが来店し始めます!!" }) {
+		foreach (string s in new[] { "ランクが上がりました!", "ﾋﾟﾗﾐｯﾄﾞ通信 協会だより", "が発行されました", "加盟が認められました!" }) {
 			at = o.IndexOf(s, at);
 			Assert.True(at >= 0, s);
 		}
+		// the membership talk is read and closed while the opening it announces still shows
+		Assert.Contains(Regex.Split(o, @"(?=\n\d+ \d+ ﾒﾆｭｰ)"), s => s.Contains("お客さんが来店し始めます!!") && !s.Contains("加盟が認められました!"));
 		Assert.Equal(1, rank);
 		Assert.True(open);
 		Assert.True(opened);

@@ -126,6 +126,14 @@ public class PeopleTest {
 		Assert.Equal(Human.OBJTYPE_CLERK, chased.objType_);
 	}
 
+	// a key held for some frames scrolls the map (the camera moves nothing on the first frame that a key is down)
+	[Fact]
+	public void AHeldKeyScrollsTheMap() {
+		float[] x = new float[2];
+		Play(() => { }, Do(() => x[0] = Camera.pos.x_), "key right 30", Do(() => x[1] = Camera.pos.x_));
+		Assert.True(x[1] > x[0]);
+	}
+
 	// a month after a clerk is hired (chClerkRoomMonth_), a clerk without a room gets the free clerk room (14,0), and at night
 	// goes into it and sleeps there
 	[Fact]

@@ -82,21 +82,20 @@ public class ScreenTest {
 			Open(() => new SubForm(SubForm.TYPE_BUSINESS_TRADE_PUP) { clerkData_ = Apdat.clerkData_[Udat.tradeData_[5]] }), "wait 2", "screen");
 		Assert.Contains("120 40 120币\n120 62 パピルス紙\n120 40 国交 0→5 (+5)\n120 62 ハート 0→7 (+7)\n120 40 見習い\n120 60 運動 30→", o.Replace("\r", ""));
 	}
-	// stamping a request's stamps onto the card: the count grows and the prize on a stamped cell is hit
+	// stamping a request's stamps onto the card: the count grows and the prize on a stamped cell is hit; a facility prize shows its values
 	[Fact]
 	public void StampingShowsTheCardAndThePrizesHit() {
-		string o = InProcessGame.Play(Open(() => new SubForm(40) { request_ = Request.CreateStampRequest(Apdat.stampRequestData_[1]) }), "wait 120", "screen");
+		string o = InProcessGame.Play(Open(() => new SubForm(40) { request_ = Request.CreateStampRequest(Apdat.stampRequestData_[1]) }), "wait 120", "screen",
+			"key fire", "wait 60", "key fire", "wait 60", "screen");
 		Assert.Contains("ｽﾀﾝﾌﾟｶｰﾄﾞ 1枚目 5/30 ｽﾀﾝﾌﾟ×5\n120 78 高級事務室 GET!", o.Replace("\r", ""));
+		Assert.Contains("120 40 高級事務室\n120 60 価格 0币\n120 78 魅力 5\n120 96 Pﾊﾟﾜｰ 5", o.Replace("\r", ""));	// the prize's facility
 	}
 
-	// a tour's start, and its return with the takings
+	// a tour's start (PeopleTest's tour reaches its return through play)
 	[Fact]
 	public void TheTourShowsItsStartAndItsTakings() {
-		string o = InProcessGame.Play(Open(() => new SubForm(SubForm.TYPE_BUSINESS_TOUR) { customerData_ = Apdat.customerData_[1] }),
-			Do(() => Apdat.businessData_[5].sumIncome_ = 800),
-			Open(() => new SubForm(SubForm.TYPE_BUSINESS_TOUR) { value1_ = 1, businessData_ = Apdat.businessData_[5], customerData_ = Apdat.customerData_[1] }), "wait 2", "screen");
+		string o = InProcessGame.Play(Open(() => new SubForm(SubForm.TYPE_BUSINESS_TOUR) { customerData_ = Apdat.customerData_[1] }), "wait 2", "screen");
 		Assert.Contains("ツアー客がやってきます!!", o);
-		Assert.Contains("ナイル村ツアー 終了 売上 800币", o);
 	}
 
 	// the country's friendship crossing a gift line: its gift is shown

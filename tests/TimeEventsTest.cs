@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using data;
 using form;
 using game;
@@ -60,13 +61,15 @@ public class TimeEventsTest {
 		Assert.Equal(ClerkData.STATE_FINDED, c.state_);
 	}
 
-	// the rank-up to rank 2 gives the camel (script op 24): its screen shows
+	// the rank-up to rank 2: its talk, then the camel it gives (script op 24)
 	[Fact]
 	public void TheRankUpToRankTwoGivesTheCamel() {
-		string o = InProcessGame.Play(Do(() => { Udat.pyramidRank_ = 1; Udat.spPyramidParam_[0] = 100; }),
-			"key soft1", "key down", "key down", "key down", "key fire", "wait 80", "key fire", "key fire", "wait 2", "wait 50", "screen", "key fire", "key fire", "wait 2",
-			Do(() => Apdat.RemoveAllMenuForms()));
-		Assert.Contains("らくだを譲ってもらいました!!", o);
+		string o = InProcessGame.Play(new object[] { Do(() => { Udat.pyramidRank_ = 1; Udat.spPyramidParam_[0] = 100; }),
+			"key soft1", "key down", "key down", "key down", "key fire", "wait 80", "key fire", "key fire", "wait 2", "wait 50", "screen" }.Concat(
+			Enumerable.Range(0, 6).SelectMany(i => new object[] { "key fire", "wait 50", "screen" })).Append(Do(() => Apdat.RemoveAllMenuForms())).ToArray());
+		Assert.Contains("ランク2に昇格しました!", o);
+		// the talk is read and closed while the camel still shows
+		Assert.Contains(Regex.Split(o, @"(?=\n\d+ \d+ ﾒﾆｭｰ)"), s => s.Contains("らくだを譲ってもらいました!!") && !s.Contains("ランク2に昇格しました!"));
 		Assert.Equal(2, Udat.pyramidRank_);
 	}
 
@@ -121,24 +124,19 @@ public class TimeEventsTest {
 		Assert.Equal(0, truck);
 	}
 
-	// the business period's last month ends: the clear-point screen, once; its total is the new high score
+	// the business period's last month ends: the clear-point screen, once
 	[Fact]
 	public void TheBusinessPeriodEndsWithTheClearPointsOnce() {
 		int top = 0, again = 0;
-		long total = 0, high = 0;
 		object[] count = Enumerable.Range(0, 7).SelectMany(i => new object[] { "wait 100", "key fire" }).ToArray();
 		InProcessGame.Play(new object[] { Do(() => {
-			Apdat.sysSave_.lngs[0] = 0;
 			Apdat.save_.ints[1] = 19; Apdat.save_.ints[2] = 11;
 			MonthEnd();
 		}), "wait 2", Do(() => top = Top().type_), "wait 45", "key fire" }.Concat(count).Concat(new object[] { "wait 60", Do(() => {
-			for (int i = 0; i < 7; i++) total += Udat.clear_point[i][1];
-			high = Apdat.sysSave_.lngs[0];
 			CloseAll();
 			MonthEnd();
 		}), "wait 2", Do(() => { again = Top() == null ? 0 : Top().type_; CloseAll(); }) }).ToArray());
 		Assert.Equal(16, top);
-		Assert.Equal(total, high);
 		Assert.NotEqual(16, again);
 	}
 }

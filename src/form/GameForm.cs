@@ -446,6 +446,9 @@ namespace form {
 		// a touched mapchip: the view centres on it with the cursor there; touched again, it is fire
 		public override bool OnTouchEvent(TouchEvent e) {
 			TouchComponent c = e.component;
+			if(e.type != 5) {
+				return false;
+			}
 			if(c.id == TOUCH_MENU) {
 				if(state_ == 0) OpenMainMenu();
 				return false;

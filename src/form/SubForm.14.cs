@@ -378,6 +378,10 @@ namespace form
 				if (type_ == TYPE_BUSINESS_TRADE_SP_PRESENT) Lines(g, "贈り物 " + Nm((object)itemData_ ?? businessData_), y);
 				surface.GameView.AddTouch(2);
 			}
+			else if ((type_ == TYPE_TENANT_INFO || type_ == TYPE_TENANT_INFO_CLERKROOM) && isTenantConfirm_)
+			{
+				Lines(g, "価格 " + YEN(tenantData_.price_) + "\n魅力 " + tenantData_.charm_ + "\nPﾊﾟﾜｰ " + tenantData_.pPower_ + "\n維持費 " + YEN(tenantData_.upkeep_), y);
+			}
 			else if (type_ == TYPE_TENANT_INFO || type_ == TYPE_TENANT_INFO_CLERKROOM)
 			{
 				// page 0 the facility's values; then its bonuses {kind, value} (SubForm.2.cs), five a page
@@ -429,7 +433,7 @@ namespace form
 			else
 			{
 				Vector list = ary1;
-				if (list == null || list.Size() == 0) return;
+				if (list == null || list.Size() == 0 || type_ == TYPE_TENANT_BUILD_END) return;
 				if (IsPaged())
 				{
 					g.DrawString(Nm(list.ElementAt(System.Math.Min(page_, list.Size() - 1))), 120, y, 2);

@@ -45,7 +45,7 @@ namespace form
 				string[] s = new string[r.Length];
 				for (int i = 0; i < s.Length; i++)
 				{
-					string name = page_ < 2 ? (i == 0 ? ClerkData.SKILL_NAME[value1_] : "Lv") : ClerkData.BP_NAME[r[i][0]];
+					string name = page_ < 2 ? (i == 0 ? ClerkData.SKILL_NAME[value1_] : "ｹﾞｰｼﾞ") : ClerkData.BP_NAME[r[i][0]];
 					s[i] = name + " " + r[i][1] + "→" + r[i][2] + " (+" + r[i][3] + ")";
 				}
 				if (page_ > 0) Rows(g, s, y, false);

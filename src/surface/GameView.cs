@@ -124,7 +124,7 @@ namespace surface {
 			touched_ = true;
 			FormBase f = form.FormManager.GetInstance().GetTopForm();
 			form.MyFormBase mf = f as form.MyFormBase;
-			if(f == null || (mf != null && !mf.OnTouchEvent(e))) return;
+			if(f == null || (mf != null && !mf.OnTouchEvent(e)) || e.type != 5) return;
 			int type = (int)(e.component.value & 0xFFFF0000L);
 			int index = (int)(e.component.value & 0xFFFF);
 			Canvas canvas = Canvas.GetInstance();

@@ -22,7 +22,7 @@ namespace system.form {
 
 		// false when the touch was the button's (its action has run)
 		public static bool OnTouchEvent(TouchEvent e) {
-			if(e.component.id != TOUCH_ID || onTouch_ == null) return true;
+			if(e.component.id != TOUCH_ID || onTouch_ == null || e.type != 5) return true;
 			onTouch_();
 			return false;
 		}

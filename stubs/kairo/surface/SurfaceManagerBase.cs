@@ -23,7 +23,8 @@ namespace kairo.unity.surface {
 		// shows the touch areas; nothing is drawn here
 		public virtual void DrawComponents(Graphics g) {}
 
-		// device coordinates; the last surface with an area at the point gets the touch, as a press (event type 1)
+		// device coordinates; the last surface with an area at the point gets the touch as a real tap gives it: a press (event
+		// type 1), then the click of its release on the same area (type 5)
 		public void Touch(int x, int y) {
 			for(int i = surfaceList_.Count - 1; i >= 0; i--) {
 				SurfaceBase s = surfaceList_[i];
@@ -31,6 +32,7 @@ namespace kairo.unity.surface {
 				TouchComponent c = s.GetComponent((int)((x - s.GetX()) / r), (int)((y - s.GetY()) / r));
 				if(c != null) {
 					s.OnTouch(new TouchEvent { component = c, type = 1 });
+					s.OnTouch(new TouchEvent { component = c, type = 5 });
 					return;
 				}
 			}

@@ -9,8 +9,8 @@ using kairo.unity.surface;
 using kairo.unity.system;
 
 namespace kairo.unity.ui {
-	// Device commands, one a line: `key NAME` (fire, up, down, left, right, softN, or the key's bit number: held one frame,
-	// released the next), `touch X Y`, `text STRING` (answers the open text panel; `text` alone cancels it), `wait N`,
+	// Device commands, one a line: `key NAME [N]` (fire, up, down, left, right, softN, or the key's bit number: held N frames,
+	// one when N is not given, released the next), `touch X Y`, `text STRING` (answers the open text panel; `text` alone cancels it), `wait N`,
 	// `screen` (prints `X Y text` for each string of the last frame), `quit`.
 	public class IApplication {
 		public const int WIDTH = 240, HEIGHT = 320;
@@ -107,9 +107,15 @@ namespace kairo.unity.ui {
 			}
 		}
 
-		private void Key(string name) {
+		private void Key(string arg) {
 			Canvas c = Canvas.GetInstance();
-			int n, mask;
+			string[] a = arg.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+			string name = a.Length > 0 ? a[0] : "";
+			int n, mask, hold = 1;
+			if(a.Length > 1 && (!int.TryParse(a[1], out hold) || hold < 1)) {
+				Print("error bad key hold: " + arg);
+				return;
+			}
 			if(name.StartsWith("soft") && int.TryParse(name.Substring(4), out n)) {
 				c.PressSoft(n);
 				Frame();
@@ -131,7 +137,7 @@ namespace kairo.unity.ui {
 				break;
 			}
 			c.Hold(mask);
-			Frame();
+			for(int i = 0; i < hold; i++) Frame();
 			c.Hold(0);
 			Frame();
 		}
