@@ -1,6 +1,6 @@
 namespace form {
 
-	// debug form (only BootForm.CreateAllClass makes one; Config.DEBUG is off)
+	// デバッグ用(Config.DEBUG はオフ)
 	public class DebugForm : MyFormBase {
 
 		public DebugForm() : base(2) {}

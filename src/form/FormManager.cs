@@ -1,12 +1,12 @@
 namespace form {
 	using kairo.unity.form;
 
-	// the game's form stack (FormManagerBase does the work)
+	// フォームの管理
 	public class FormManager : FormManagerBase {
 
 		static FormManager one_;
 
-		// the first one made stays the instance (BootForm.CreateAllClass makes a throwaway one)
+		// 最初に作ったものをインスタンスにする
 		public FormManager() {
 			if(one_ == null) one_ = this;
 			else instance_ = one_;

@@ -10,44 +10,42 @@ namespace form {
 	using main;
 	using surface;
 
-	// the running kingdom (form 9)
+	// ゲーム画面(フォーム9)
 	public class GameForm : MyFormBase {
 
-		// map view below the 22-dot top bar, and the bottom info bar
+		// マップ表示と上下のバーの大きさ
 		public const int VIEW_W = 240;
 		public const int VIEW_H = 218;
 		public const int BOTTOM_INFO_BAR = 22;
 		public const int TOP_BAR = 22;
 
-		// soft labels {left, right}: [0] the normal state (1 = "ﾒﾆｭｰ"), [1] the placing modes ("戻る" on the right)
+		// ソフトラベル {左, 右}: [0] 通常, [1] 配置中
 		public static readonly int[][] softLabels_ = { new int[]{ 1, 0 }, new int[]{ 0, 3 } };
 
-		// touch areas: a mapchip of the view (value = address), the menu button of the top bar
+		// タッチ: マップチップ(値 = アドレス)、メニューボタン
 		const int TOUCH_MAPCHIP = 100;
 		const int TOUCH_MENU = 101;
 		const int ADDRESS_UNIT = 1000;
 		const int EVENT_OPENING = 1;
 
-		// time of a week that passes each frame (UserData.WEEK_CNT a week); the speed setting doubles it
+		// 1フレームで進む時刻(速度設定で倍)
 		const int TIME_ADD = 30;
-		// customers come every so many frames while the pyramid is open, at most so many at once
+		// 客が来る間隔(フレーム)と最大人数
 		const int CUSTOMER_APPEAR_CNT = 60;
 		const int CUSTOMER_MAX = 12;
-		// picks (the first commit holds no number for them): the full moon comes at nightfall of the month's last week,
-		// the UFO on so many percent of its nights, and falls on so many percent of its visits; the business period's years
+		// 満月の週、UFOの来る率・落ちる率(%)、営業期間(年)
 		const int FULLMOON_WEEK = UserData.WEEK_NUM - 1;
 		const int UFO_RATE = 20;
 		const int UFO_FALL_RATE = 30;
 		const int BUSINESS_YEARS = 20;
-		// the story's full moon (rank 2, event 90) comes before the full-moon nights; 営業終了 ends the clear-point screen
+		// ストーリーの満月イベントと営業終了イベント
 		const int EVENT_FULLMOON = 90;
 		const int EVENT_BUSINESS_END = 6;
 
-		// 0 normal, 1 placing a building (TenantData.tenantBuildMode), 6/7 placing a sale / a renewal.
-		// The lists set it before they come back here (ChangeCurrentForm, Init keeps it)
+		// 0:通常 1:建設 6:セール 7:リニューアル(一覧から戻る前に設定される)
 		public int state_;
 
-		// map zoom in percent
+		// 拡大率(%)
 		public float scale_ = 100;
 
 		public Vector3D touchCameraSpeed_ = new Vector3D();
@@ -55,14 +53,14 @@ namespace form {
 		public bool touchBuildDrag_;
 		public bool drawsNewSpaceRect_;
 
-		// values last drawn in the top bar (-1 = draw again)
+		// 上のバーに描いた値(-1:描き直す)
 		public int offYear_ = -1, offMonth_ = -1, offHour_ = -1, offMoney_ = -1, offSeason_ = -1;
 
-		// the whole map is drawn again at the next draw
+		// 次の描画でマップ全体を描き直す
 		public bool allDraw_ = true;
 		internal Offscreen offscreen_;
 
-		// the building whose rect follows the cursor while placing
+		// 配置中にカーソルに付いてくる建物
 		internal data.TenantData buildTenant_;
 
 		UserData udat_;
@@ -76,7 +74,7 @@ namespace form {
 			udat_ = UserData.GetInstance();
 			camera_ = Camera.GetInstance();
 			Map.GetInstance().Setup();
-			Human.SetTenantUsePosData();	// where people stand in a facility (by the mapchip size Setup gave)
+			Human.SetTenantUsePosData();	// 施設の中の人の位置
 			Camera.SetDrawCenter(0, TOP_BAR, VIEW_W, VIEW_H);
 			customerCnt_ = 0;
 			buildTenant_ = null;
@@ -94,7 +92,7 @@ namespace form {
 
 		public override bool Update() {
 			base.Update();
-			// a new game opens with the opening talk
+			// 新規ゲームはオープニングから
 			if(!apdat_.CheckAlreadyEvent(EVENT_OPENING)) {
 				apdat_.ExecEvent(EVENT_OPENING);
 				return true;
@@ -103,7 +101,7 @@ namespace form {
 				OpenMainMenu();
 				return true;
 			}
-			// placing modes (building, sale, renewal) go back to the normal state on 戻る
+			// 配置中は「戻る」で通常に戻る
 			if(state_ != 0) {
 				TenantData.UpdateHelpMsg();
 				if(apdat_.IsPushSoftLabel(softLabels_[1][1])) {
@@ -129,10 +127,10 @@ namespace form {
 			return true;
 		}
 
-		//---------------------------------------------------------- time
-		// a week passes in UserData.WEEK_CNT; 4 weeks a month, 12 months a year
+		//---------------------------------------------------------- 時間
+		// 時刻を進める(1週 = UserData.WEEK_CNT)
 		void UpdateTime() {
-			// the morning: the clerks come; while the pyramid is open, carpets and the ship bring customers
+			// 朝: 従業員が来る。営業中なら絨毯と船が客を運ぶ
 			if(udat_.monthCnt_ == 0) {
 				AppearClerks();
 				if(udat_.ChEventFlg(UserData.EVENTFLAG_OPEN)) {
@@ -144,7 +142,7 @@ namespace form {
 			if(udat_.monthCnt_ >= UserData.CLERK_TIME_STOP_WORK && udat_.monthCnt_ - add < UserData.CLERK_TIME_STOP_WORK) {
 				FullMoonNight();
 			}
-			// a trade trip takes the country's moveTime_ weeks (days left = moveTime_ - tradeData_[1] / WEEK_CNT); then its return is shown
+			// 貿易は国の moveTime_ 週で帰ってくる
 			if(udat_.tradeData_[0] == 1 && (udat_.tradeData_[1] += add) / UserData.WEEK_CNT >= apdat_.countryData_[udat_.tradeData_[2]].moveTime_) {
 				udat_.tradeData_[0] = 0;
 				Push(new SubForm(SubForm.TYPE_BUSINESS_TRADE_RETURN));
@@ -156,7 +154,7 @@ namespace form {
 			}
 			apdat_.save_.ints[4] = udat_.monthCnt_ * AppData.WEEK_TIME / UserData.WEEK_CNT;
 			UpdateDelayEvents(newWeek);
-			// customers come in the daytime while the pyramid is open (ﾋﾟﾗﾐｯﾄﾞOPEN!)
+			// 営業中の昼間は客が来る
 			if(udat_.ChEventFlg(UserData.EVENTFLAG_OPEN) && udat_.monthCnt_ < UserData.CUSTOMER_TIME_STOPUSETENANT) {
 				if(++customerCnt_ >= CUSTOMER_APPEAR_CNT) {
 					customerCnt_ = 0;
@@ -167,9 +165,7 @@ namespace form {
 			RunTermEvents();
 		}
 
-		// nightfall of the full-moon week, once the story's full moon has been: a clerk waiting to come (ClerkData state 1,
-		// as a mummy's change leaves one) appears and joins; else the moon raises charm and P-power, or the UFO comes
-		// and brings an item that UFOs bring (ItemData.ufoItemIndex_) or falls
+		// 満月の週の夕方: 登場待ちの従業員が来るか、魅力・Pﾊﾟﾜｰが上がるか、UFOが来る
 		void FullMoonNight() {
 			if(apdat_.save_.ints[3] != FULLMOON_WEEK || !apdat_.CheckAlreadyEvent(EVENT_FULLMOON)) {
 				return;
@@ -201,7 +197,7 @@ namespace form {
 			}
 		}
 
-		// the events that are not the code's own (EventData.TYPE_SYSTEM) run once, when their start conditions hold
+		// 条件を満たしたイベント(TYPE_SYSTEM 以外)を一度だけ実行する
 		void RunTermEvents() {
 			foreach(EventData e in apdat_.eventData_) {
 				if(e.type_ != EventData.TYPE_SYSTEM && !apdat_.CheckAlreadyEvent(e.id_) && apdat_.CheckTermScript(e.termsScript_)) {
@@ -235,7 +231,7 @@ namespace form {
 			if(stairBuilt) {
 				udat_.Update_nodeEdge();
 			}
-			// a sale lasts the day; construction goes on
+			// セールを終え、工事を進める
 			for(int i = 0; i < udat_.tenantList_.Size(); i++) {
 				Tenant tenant = (Tenant)udat_.tenantList_.ElementAt(i);
 				tenant.saleState_ = 0;
@@ -247,15 +243,14 @@ namespace form {
 			SetAllDraw();
 		}
 
-		// the month ends: upkeep of the finished buildings and the salaries are paid (records of the ending month),
-		// then the new month's records start empty
+		// 月末: 維持費と給料を払い、新しい月の記録を空にする
 		void NextMonth() {
 			udat_.ChStampParam(StampRequestData.TYPE_MONTH_INCOME, null);
 			int upkeep = 0;
 			for(int i = 0; i < udat_.tenantList_.Size(); i++) {
 				Tenant tenant = (Tenant)udat_.tenantList_.ElementAt(i);
 				if(tenant.state_ != Tenant.STATE_BUILD) {
-					// its power spots of EFTYPE_COST (維持費) lower it by efValue_ percent, as the price's rate
+					// EFTYPE_COST のパワースポットは維持費を efValue_ % 下げる
 					int rate = 100;
 					for(int j = 0; j < tenant.powerSpotList_.Size(); j++) {
 						PowerSpotData spot = (PowerSpotData)tenant.powerSpotList_.ElementAt(j);
@@ -287,7 +282,7 @@ namespace form {
 				r[0] = r[1] = 0;
 			}
 			int now = apdat_.save_.ints[1] * 12 + month;
-			// a request whose month (Request.pubData_, -1: none) has passed leaves the list
+			// 期限(Request.pubData_)の過ぎた依頼を外す
 			for(int i = udat_.stampRequestList_.Size() - 1; i >= 0; i--) {
 				Request r = (Request)udat_.stampRequestList_.ElementAt(i);
 				if(r.pubData_ >= 0 && r.pubData_ < now) {
@@ -295,7 +290,7 @@ namespace form {
 				}
 			}
 			AppearRequests(now);
-			// the business period ends: the clear-point screen (once; 営業終了 runs when it closes)
+			// 営業期間の終わり: ｸﾘｱﾎﾟｲﾝﾄ画面(一度だけ)
 			if(apdat_.save_.ints[1] >= BUSINESS_YEARS && !apdat_.CheckAlreadyEvent(EVENT_BUSINESS_END)) {
 				Push(new SubForm(16));
 			}
@@ -304,7 +299,7 @@ namespace form {
 			}
 		}
 
-		// months after a clerk is hired (udat_.chClerkRoomMonth_), the clerks without a room move into the free clerk rooms
+		// 雇ってしばらくしたら、部屋のない従業員を空いた従業員部屋に入れる
 		void AssignClerkRooms() {
 			for(int i = 0; i < udat_.tenantList_.Size(); i++) {
 				Tenant room = (Tenant)udat_.tenantList_.ElementAt(i);
@@ -316,13 +311,12 @@ namespace form {
 			}
 		}
 
-		// requests come in the month appearMonth_ (year * 12 + month, as Request.pubData_) once their terms hold;
-		// a merchant comes again APPEAR_MONTH_TERM months later, the others once (-1)
+		// 依頼は appearMonth_ の月に条件を満たせば来る。商人は APPEAR_MONTH_TERM か月ごと
 		void AppearRequests(int now) {
 			foreach(StampRequestData d in apdat_.stampRequestData_) {
 				Request r = d.appearMonth_ < 0 || now < d.appearMonth_ || !apdat_.CheckTermScript(d.termsScript_) ? null : Request.CreateStampRequest(d);
 				if(r == null) {
-					continue;	// not yet, or a merchant with nothing to ask for (he tries again next month)
+					continue;	// まだか、商人に頼む物がない(翌月また)
 				}
 				udat_.stampRequestList_.AddElement(r);
 				if(d.state_ == StampRequestData.STATE_UNFINDED) {
@@ -333,7 +327,7 @@ namespace form {
 			udat_.Update_requestAchive();
 		}
 
-		// script delays (script op 6) wait so many weeks, then for their hour of the week (-1: none); then their script goes on
+		// スクリプトの遅延(命令6): 週数を待ち、その時刻に続きを実行する
 		void UpdateDelayEvents(bool newWeek) {
 			for(int i = 0; i < apdat_.delayEvents_.Size(); i++) {
 				DelayEvent e = (DelayEvent)apdat_.delayEvents_.ElementAt(i);
@@ -348,8 +342,8 @@ namespace form {
 			}
 		}
 
-		//---------------------------------------------------------- people
-		// in the morning every clerk comes to work through the entrance
+		//---------------------------------------------------------- 人
+		// 朝、従業員が入口から出勤する
 		void AppearClerks() {
 			int wait = 0;
 			for(int i = 0; i < apdat_.clerkData_.Length; i++) {
@@ -381,8 +375,8 @@ namespace form {
 			}
 		}
 
-		// a tour (経営計画, udat_.businessList_) brings its customers (the business's dataId_) together, once; the last to leave ends it
-		const int TOUR_NUM = 5;	// pick: customers a tour brings
+		// ツアー(経営計画)の客をまとめて来させる。最後の客が帰ると終わる
+		const int TOUR_NUM = 5;	// 仮の値: ツアーの客の数
 		const int BUSINESSTYPE_TOUR = 9;
 		void AppearTour() {
 			for(int i = 0; i < udat_.businessList_.Size(); i++) {
@@ -397,7 +391,7 @@ namespace form {
 			}
 		}
 
-		// people on the map; the riders of carpets and ships move with them
+		// マップ上の人(絨毯・船の客もいっしょに動く)
 		void UpdateHumans() {
 			for(int i = 0; i < udat_.humans_.Size(); i++) {
 				Human human = (Human)udat_.humans_.ElementAt(i);
@@ -411,12 +405,12 @@ namespace form {
 			}
 		}
 
-		//---------------------------------------------------------- keys and touch
+		//---------------------------------------------------------- キー・タッチ
 		void OpenMainMenu() {
 			Push(new SubForm(2, 4, TOP_BAR + 4));
 		}
 
-		// fire: what the shown cursor is on (a person still on the map, or a facility), or the main menu
+		// 決定: カーソルの人か施設の情報、なければメインメニュー
 		void OpenSelected() {
 			SubForm f = null;
 			bool shown = camera_.cursorCnt_ < Camera.CURSOR_MAX;
@@ -443,7 +437,7 @@ namespace form {
 			Push(f);
 		}
 
-		// a touched mapchip: the view centres on it with the cursor there; touched again, it is fire
+		// マップチップをタッチするとそこへカーソル、もう一度で決定
 		public override bool OnTouchEvent(TouchEvent e) {
 			TouchComponent c = e.component;
 			if(c.id == TOUCH_MENU) {
@@ -458,7 +452,7 @@ namespace form {
 				canvas_.KeyClick(Canvas.fire);
 				return false;
 			}
-			// the view centres on the chip, the cursor is on it (and picks what is there anew)
+			// チップを中心にしてカーソルを置く
 			camera_.subHuman_ = null;
 			camera_.subTenant_ = null;
 			int[] spos = Map.MAPCHIP_SPOS[address[1]][address[0]];
@@ -468,7 +462,7 @@ namespace form {
 			return false;
 		}
 
-		//---------------------------------------------------------- drawing
+		//---------------------------------------------------------- 描画
 		public override void Draw(Graphics g) {
 			base.Draw(g);
 			DrawMap(g);
@@ -484,7 +478,7 @@ namespace form {
 			apdat_.DrawPopupMessage(g, view_.GetGameHeight() - BOTTOM_INFO_BAR);
 		}
 
-		// the map: the static part (ground, outline) from the offscreen, then buildings, people (with their balloons) and vehicles in depth order
+		// マップ: 地面と外周はオフスクリーンから、建物・人・乗り物はZソートで
 		void DrawMap(Graphics g) {
 			if(offscreen_ == null || allDraw_) {
 				if(offscreen_ != null) offscreen_.Dispose();
@@ -503,7 +497,7 @@ namespace form {
 			for(int i = 0; i < udat_.stairList_.Size(); i++) {
 				((Stair)udat_.stairList_.ElementAt(i)).Draw(g, i);
 			}
-			// capstones {x, y, kind}: the capstone's picture, frame = kind
+			// キャップストーン {x, y, 種類}: 種類がフレーム
 			for(int i = 0; i < udat_.capStoneList_.Size(); i++) {
 				int[] c = (int[])udat_.capStoneList_.ElementAt(i);
 				Camera.ConvertScreenToCamera(Map.MAPCHIP_SPOS[c[1]][c[0]], cpos);
@@ -532,7 +526,7 @@ namespace form {
 			}
 		}
 
-		// the offscreen holds the whole map: ground and the pyramid's outline, the top row first
+		// オフスクリーンにマップ全体(地面とピラミッドの外周)を描く
 		bool RenderMap(Graphics g, Offscreen o) {
 			Mapchip[][] map = apdat_.mapchip_;
 			for(int y = 0; y < map.Length; y++) {
@@ -560,7 +554,7 @@ namespace form {
 			filter = Image.Filter.NEAREST;
 		}
 
-		// the sky by the time of the week (Map.SKYIMG_CNT)
+		// 時刻による空の画像(Map.SKYIMG_CNT)
 		int SkyIndex() {
 			int n = 0;
 			for(int i = 0; i < Map.SKYIMG_CNT.Length; i++) {
@@ -569,7 +563,7 @@ namespace form {
 			return n;
 		}
 
-		// each mapchip in the view can be touched
+		// 画面内のマップチップをタッチできるようにする
 		void AddMapTouch(Graphics g) {
 			int[] cpos = new int[2];
 			int bottom = view_.GetGameHeight() - BOTTOM_INFO_BAR;
@@ -585,7 +579,7 @@ namespace form {
 			}
 		}
 
-		// top bar: date and money on the right, the menu button on the left
+		// 上のバー: 日付と所持金、メニューボタン
 		void DrawTopBar(Graphics g) {
 			g.DrawScaledImage(apdat_.resCom_.img[RESCOM_IMG_TOPBAR], 0, 0, VIEW_W, TOP_BAR, 0, 0, 1, TOP_BAR);
 			if(state_ == 0) {
@@ -598,7 +592,7 @@ namespace form {
 			udat_.Draw_rightTopCommonInfo(g, 0, 0, false);
 		}
 
-		// what the cursor is on: the person's or the facility's name
+		// 下のバー: カーソルの人か施設の名前
 		void DrawBtmBar(Graphics g) {
 			int y = view_.GetGameHeight() - BOTTOM_INFO_BAR;
 			g.DrawScaledImage(apdat_.resCom_.img[RESCOM_IMG_TOPBAR], 0, y, VIEW_W, BOTTOM_INFO_BAR, 0, 0, 1, TOP_BAR);
@@ -615,13 +609,13 @@ namespace form {
 			}
 		}
 
-		// images of the packs (placeholders: only their indices matter)
+		// 画像番号(仮の絵: 番号だけが意味を持つ)
 		const int RESCOM_IMG_SKY = 1;
 		const int RESCOM_IMG_TOPBAR = 76;
 		const int RESCOMT_IMG_GROUND = 0;
 		const int RESCOMT_IMG_OUTTRI = 1;
 
-		//---------------------------------------------------------- state
+		//---------------------------------------------------------- 状態
 		public void ChangeState(int state) {
 			state_ = state;
 			SetStateSoftLabel();
@@ -644,7 +638,7 @@ namespace form {
 			return GameView.GetInstance().GetGameHeight();
 		}
 
-		// BGM 0 is the game's (title 1, events 2..5)
+		// BGM 0 がゲーム中(1 タイトル, 2..5 イベント)
 		public void PlayMainBGM() {
 			main.AppData.GetInstance().PlayBgm(0);
 		}
@@ -653,7 +647,7 @@ namespace form {
 			allDraw_ = true;
 		}
 
-		// the offscreen is made again at the next draw
+		// 次の描画でオフスクリーンを作り直す
 		public void ResetOffscreen() {
 			if(offscreen_ != null) offscreen_.Dispose();
 			offscreen_ = null;
@@ -668,7 +662,7 @@ namespace form {
 			buildTenant_ = null;
 		}
 
-		// times a route search
+		// 経路探索の時間を計る
 		public void Start_chProcTime() {
 			RouteSearch.proc_time1 = JSystem.CurrentTimeMillis();
 		}
@@ -678,14 +672,14 @@ namespace form {
 			RouteSearch.cal_procTime = RouteSearch.proc_time2 - RouteSearch.proc_time1;
 		}
 
-		//---------------------------------------------------------- building
-		// SubMoney's record of building costs (その他)
+		//---------------------------------------------------------- 建設
+		// 建設費の収支記録(その他)
 		const int RECORD_BUILD = 4;
-		// balloons over a facility (AppData z-sort 17)
+		// 施設の吹き出し(AppData 17)
 		const int FUKIDASHI_RENEWAL = 3;
 		const int FUKIDASHI_BUILT = 4;
 
-		// fire while placing: what the mode does at the cursor's mapchip
+		// 配置中の決定: カーソルのマップチップでモードごとの処理
 		void Decide(int[] address) {
 			if(state_ == 6 || state_ == 7) {
 				if(!ChActBusiness(state_ - 6, address, true)) {
@@ -700,7 +694,7 @@ namespace form {
 				break;
 			case TenantData.TBMODE_B_ROAD1:
 			case TenantData.TBMODE_B_ELEVATOR1:
-				// the first chip; the next fire picks the other end
+				// 最初のチップ。次の決定でもう一方の端
 				if(ChBuildTenant(address, true, tenantData, false)) {
 					TenantData.BuildRoadFirstSelect(address);
 					TenantData.ChangeTBMode(TenantData.tenantBuildMode + 1);
@@ -713,7 +707,7 @@ namespace form {
 				if(ChBuildElevator2(address, true, tenantData)) OpenBuildInfo(address, tenantData);
 				break;
 			case TenantData.TBMODE_D_TENANT:
-				// a capstone there: asked first (SubForm 23)
+				// キャップストーンがあれば先に確認(SubForm 23)
 				int capstone = CapstoneAt(address[0], address[1]);
 				if(capstone >= 0) {
 					SubForm f = new SubForm(23);
@@ -735,7 +729,7 @@ namespace form {
 			}
 		}
 
-		// the build info (cost and points) for a building at address; it pays and calls ProcBuild
+		// 建設情報を開く(支払って ProcBuild を呼ぶ)
 		void OpenBuildInfo(int[] address, TenantData tenantData) {
 			TenantData.tenantBuildAddress[0] = address[0];
 			TenantData.tenantBuildAddress[1] = address[1];
@@ -744,8 +738,7 @@ namespace form {
 			Push(f);
 		}
 
-		// builds what the build info confirmed: under construction, waiting for stoneNum stones (each chip of a door column);
-		// a stair is built in its build time. Returns the facility (null for a stair)
+		// 建設情報で決めた建物を建てる(石待ちの建設中)。階段は null を返す
 		public Tenant ProcBuild(int[] address, int inversion, int stoneNum) {
 			TenantData tenantData = apdat_.tenantData_[TenantData.tenantBuildId];
 			Tenant tenant = null;
@@ -764,7 +757,7 @@ namespace form {
 			return tenant;
 		}
 
-		// a facility finished (UpdateBuild): its balloon, the requests, the bonuses, and the "built" screen (one for a door column)
+		// 施設の完成: 吹き出し、依頼、ボーナス、完成画面(扉の列は1つ)
 		void Built(Tenant tenant) {
 			TenantData tenantData = tenant.GetTenantData();
 			bool renewal = BitUtil.Check(tenant.flag_, Tenant.FLAG_RENEWAL);
@@ -790,16 +783,16 @@ namespace form {
 			Push(f);
 		}
 
-		// the map changed: who can reach what, pyramid-wide bonuses, power spots, every facility's params
+		// マップが変わった: 経路、ボーナス、パワースポット、施設のパラメータ
 		void Refresh(bool effect) {
-			RouteSearch.GetInstance().SetTenantRoute();	// a finished building lets people through
+			RouteSearch.GetInstance().SetTenantRoute();	// 完成した建物を通れるように
 			udat_.Update_calNeedData();
 			PowerSpotData.SetPowerSpotData(effect);
 			Tenant.UpdateAllTenantParam();
 			SetAllDraw();
 		}
 
-		// a road from the first chip to address (along the longer side), each chip at the road's price
+		// 最初のチップから address まで道を作る(チップごとに道の値段)
 		void BuildRoad(int[] address, TenantData tenantData) {
 			int[] first = TenantData.firstSelectAddress;
 			int cost = TenantData.GetBuildCost(tenantData);
@@ -812,8 +805,7 @@ namespace form {
 			TenantData.ChangeTBMode(TenantData.TBMODE_B_ROAD1);
 		}
 
-		// can the business act (0 sale, 1 renewal) be done on the facility at address? exec: do it
-		// (a sale starts now; a renewal opens its build info)
+		// 施設にセール(0)・リニューアル(1)ができるか。exec なら実行する
 		public bool ChActBusiness(int act, int[] address, bool exec) {
 			Mapchip m = Mapchip.GetMapchip(address[0], address[1]);
 			Tenant tenant = m == null ? null : m.GetTenant();
@@ -835,8 +827,7 @@ namespace form {
 			return ok;
 		}
 
-		// can tenantData stand with its bottom left at address (move: not over the building being moved, nor on it)?
-		// exec: the reason it cannot is shown as the help message
+		// address を左下に建てられるか(move: 移動中の建物の上は不可)。exec ならできない理由を出す
 		public bool ChBuildTenant(int[] address, bool exec, data.TenantData tenantData, bool move) {
 			return Ok(BuildError(address, tenantData, move), exec);
 		}
@@ -853,7 +844,7 @@ namespace form {
 			if(address[0] < 0 || address[1] < 0 || address[0] + tenantData.sizeW_ > map[0].Length) {
 				return TenantData.TBMODE_HELPMSG_OUTMAP;
 			}
-			// a stair leads to the chip above it (its footing)
+			// 階段は上のチップ(足場)まで使う
 			bool stair = tenantData.buildType_ == TenantData.BUILDTYPE_STAIR;
 			if(address[1] + tenantData.sizeH_ + (stair ? 1 : 0) > map.Length) {
 				return TenantData.TBMODE_HELPMSG_NOTSELECT07;
@@ -891,8 +882,7 @@ namespace form {
 			return null;
 		}
 
-		// the door column from the first chip (TBMODE_B_ELEVATOR1) up or down to address's floor:
-		// the lowest chip as any building, the others free, and the price of each chip
+		// 不思議な扉の列: 一番下は建物と同じ判定、ほかは空きチップ、チップごとに値段
 		public bool ChBuildElevator2(int[] address, bool exec, data.TenantData tenantData) {
 			int[] first = TenantData.firstSelectAddress;
 			int bottom = System.Math.Min(first[1], address[1]);
@@ -909,8 +899,7 @@ namespace form {
 			return Ok(msg, exec);
 		}
 
-		// a capstone of the chosen kind (udat_.capStoneSelectId_ + 1 chips wide) on top of the pyramid (the floor above topY),
-		// on finished facilities, on free chips
+		// キャップストーン: ピラミッドの一番上の階の上、完成した施設の上の空きチップ
 		public bool ChBuildCapstone(int[] address, bool exec, data.TenantData tenantData, int topY) {
 			string msg = null;
 			for(int x = address[0]; x <= address[0] + udat_.capStoneSelectId_ && msg == null; x++) {
@@ -939,7 +928,7 @@ namespace form {
 			EndPlacing();
 		}
 
-		// the placed capstone {x, y, kind (width - 1)} on mapchip (x, y): its index, -1 none
+		// (x, y) にあるキャップストーンの番号(-1:なし)
 		int CapstoneAt(int x, int y) {
 			for(int i = 0; i < udat_.capStoneList_.Size(); i++) {
 				int[] c = (int[])udat_.capStoneList_.ElementAt(i);
@@ -950,7 +939,7 @@ namespace form {
 			return -1;
 		}
 
-		// can the thing at address go (a finished facility, stair or road with nothing on it)? exec: remove it (effect: smoke)
+		// address の物を壊せるか。exec なら壊す(effect: 煙)
 		public bool ChDestruct(int[] address, bool exec, bool effect) {
 			Mapchip m = Mapchip.GetMapchip(address[0], address[1]);
 			Tenant t = m == null ? null : m.GetTenant();
@@ -973,7 +962,7 @@ namespace form {
 			return true;
 		}
 
-		// why the facility (or the stair or road on m) cannot be taken away: still being built (building), or something stands on it
+		// 壊せない・動かせない理由: 建設中か、上に物がある
 		string RemoveError(Mapchip m, Tenant t, string building) {
 			if(t != null ? t.state_ == Tenant.STATE_BUILD : m.GetStair() != null && m.GetStair().state_ == Stair.STATE_BUILD) {
 				return building;
@@ -989,7 +978,7 @@ namespace form {
 			return null;
 		}
 
-		// move, first fire: the facility to move (a finished building with nothing on it)
+		// 移動の1回目: 動かす施設を選ぶ
 		void PickMove(int[] address) {
 			Mapchip m = Mapchip.GetMapchip(address[0], address[1]);
 			Tenant t = m == null ? null : m.GetTenant();
@@ -1006,7 +995,7 @@ namespace form {
 			}
 		}
 
-		// move, second fire: the facility stands at address now, as it was (TenantData.ProcMoveTenant2), for TenantData.COST_MOVE
+		// 移動の2回目: address に建て直す(費用 TenantData.COST_MOVE)
 		void Move(int[] address) {
 			Tenant src = TenantData.moveBaseTenant_;
 			TenantData tenantData = src.GetTenantData();
@@ -1020,7 +1009,7 @@ namespace form {
 			EndPlacing();
 		}
 
-		// back to the normal state; a move not finished goes back to its first step (the cursor reads the mode in every state)
+		// 通常に戻る。移動の途中なら1回目に戻す
 		void EndPlacing() {
 			if(TenantData.tenantBuildMode == TenantData.TBMODE_M_TENANT2) {
 				TenantData.ChangeTBMode(TenantData.TBMODE_M_TENANT1);

@@ -7,15 +7,7 @@ namespace form
 {
 	public partial class SubForm : MyFormBase
 	{
-		// Form types (the ones not in SubForm.12.cs). The decompiler put these names in place of equal
-		// literals, so their values follow from the code: the rank-up success events (rank 0..5:
-		// CAMERA_MOVE, CAMERACURSOR_MOVE+FULLMOON, PYRAMID_CONTEST, INFORM_SPACE, PYRAMID_ASSOCIATION,
-		// CUSTOMER_AP_PY) and failure events (CUSTOMER_AP_APPLY..CAMEL_GET) run 88..100; the contest medal
-		// events TENANT_BUILDINFO..SPFLOOR_DICTIONARY run 67..71; merchant talks TYPE_UFO+0..6 end just
-		// before 108; img/size literals fix TRADE_CLERK 50, CUSTOMERSELECT 49, COUNTRYSELECT3 47,
-		// SP_PRESENT 57, CLERKROOM 64. Script ops use 83 (GET_OBJ), 84 (FROM_CHARA), 85 (FROM_AWARD),
-		// 89 (camera glide), 92, 93 (isConfirm_), 95. The rest fill the free ids in name order.
-		// Camera.cs shows the build cursor while type 89 is on top: 89 is CAMERACURSOR_MOVE, 88 CAMERA_MOVE.
+		// フォームの種類(SubForm.12.cs にないもの。値はコードの使い方から決めた)
 		public const int TYPE_STAMP_REQUEST = 42;
 		public const int TYPE_STAMP_ACHIVE = 44;
 		public const int TYPE_STAMP_PRIZELIST = 45;
@@ -63,8 +55,7 @@ namespace form
 		public const int TYPE_UFO_FALL = 102;
 		private const int TYPE_NUM = 103;
 
-		// Window sizes: H6 is also the talk event 176 (room talks 175, 176/177, 178/179); H7 is the
-		// x mirroring 54 about 120; H2 (a colour component) and W3 (centre y of the heart ring) are plain picks.
+		// ウィンドウの大きさ(H2・W3 は仮の値)
 		public const int DEF_WSIZE_H2 = 184;
 		public const int DEF_WSIZE_H6 = 176;
 		public const int DEF_WSIZE_H7 = 186;
@@ -77,19 +68,19 @@ namespace form
 
 		public const float MENU_SCALE = 1f;
 		public const string BUTTONSTR_HAI_IIE = "はい\tいいえ";
-		// menu ids of AddMenu (subform.cs) and the menu handlers in SubForm.5.cs
+		// メニューの名前(AddMenu の id 順)
 		public static readonly string[] MENU_STR = {
 			"建設", "ﾋﾟﾗﾐｯﾄﾞ協会", "協会", "OPEN", "依頼", "依頼", "運営", "従業員", "経営計画", "情報", "ｼｽﾃﾑ",
 			"仕事", "依頼", "貿易", "指導", "", "", "依頼", "ｽﾀﾝﾌﾟｶｰﾄﾞ", "", "景品",
 			"仕事", "従業員一覧", "経営計画", "ｾｰﾙ", "ﾋﾟﾗﾐｯﾄﾞ", "収支", "国", "お客", "従業員", "専門ﾌﾛｱ",
 			"全体ﾏｯﾌﾟ", "施設", "ｾｰﾌﾞ", "設定", "説明書", "ﾊｲｽｺｱ", "終了", "つづき", "新規", "削除", "ﾀｲﾄﾙへ" };
 
-		// settings rows (type 11): name then value names; the values are MyFormBase touch types
+		// 設定の項目: 名前と値の名前
 		public static readonly object[] CONFIG_NAMES = {
 			new string[] { "画質", "標準", "高画質" }, new string[] { "速度", "普通", "速い" }, new string[] { "BGM" },
 			new string[] { "効果音" }, new string[] { "金額表示", "通常", "小数なし" }, new string[] { "画面の向き", "縦固定", "自動" } };
 		public static readonly int[] CONFIG_VALUES = { 0x60000, 0x70000, 0x80000, 0x90000, 0xA0000, 0xB0000 };
-		public static readonly int[] CONFIG_VALUE_MAX = { 2, 2, 6, 6, 2, 2 };	// volume 0..5 (x51 in MyFormBase)
+		public static readonly int[] CONFIG_VALUE_MAX = { 2, 2, 6, 6, 2, 2 };	// 音量 0..5
 		public static readonly bool[] CONFIG_VALUE_REVERSE = { false, false, false, false, false, false };
 		public const int CONFIG_SPEED = 1;
 		public const int CONFIG_ORIENTATION = 5;
@@ -107,19 +98,17 @@ namespace form
 		public static int shopMode_helpMsgMoney;
 		private static int[] touchArea_ = new int[4];
 
-		// contest: golden ratio target, ratio-difference limits per 20-point band, criterion weights
-		// (0.3f + 0.4f + 0.2f is the 0.90000004f that SubForm.2.cs divides by)
+		// コンテスト: 黄金比、比の差の段階、評価の重み
 		public const float PYRAMID_GOLD_RATE = 1.618f;
 		public static readonly float[] PYRAMID_RATESUB_EVA = { 0.05f, 0.15f, 0.3f, 0.5f, 0.8f };
 		public const float w_charm = 0.3f;
 		public const float w_pyramid = 0.2f;
 
-		// Animation timings in frames (key points that the update code skips to; last = end).
-		// The original values are unknown: these are plain increasing steps that keep every skip in order.
+		// アニメの時間(フレーム。元の値は不明なので順に増える仮の値)
 		private static readonly int[] ASEVENT_ANIME_TIME = { 10, 30, 60 };
-		private static readonly int[] CLEARPOINT_ANIMETIME = { 40, 40, 20, 30, 30, 1, 1, 1 };	// per clearPoint_mode
+		private static readonly int[] CLEARPOINT_ANIMETIME = { 40, 40, 20, 30, 30, 1, 1, 1 };	// clearPoint_mode ごと
 		private static readonly int[] CLERK_BPUP_ANIME = { 10, 20, 30, 60 };
-		private static readonly int[] COACH_ANIME_ALL = { 40, 60, 60 };	// pages 0 intro, 1 skill up, 2 base params
+		private static readonly int[] COACH_ANIME_ALL = { 40, 60, 60 };	// ページ 0 始め, 1 スキル, 2 基本パラメータ
 		private static readonly int[] COACH_ANIME_BPUP = { 10, 20, 30, 60 };
 		private static readonly int[] COUNTRY_PUP_ANIME = { 10, 20, 30, 60 };
 		private static readonly int[] CUSTOMER_APHEART_ANIME1 = { 10, 40, 0, 30 };
@@ -133,7 +122,7 @@ namespace form
 		private static readonly int[] PYRAMID_CHARMUP_ANIME = { 10, 20, 30, 60 };
 		private static readonly int[] STAMP_ACHIVE_ANIME = { 40, 40 };
 		private static readonly int[] STAMP_GETPRIZE_ANIME1 = { 10, 20, 30, 40 };
-		private static readonly int[] STAMP_TIME = { 0, 5, 8, 10, 15 };	// [3] stamp lands, [last] per stamp
+		private static readonly int[] STAMP_TIME = { 0, 5, 8, 10, 15 };	// [3] スタンプが押される, 最後はスタンプ1つ分
 		private static readonly int[] TENANT_BUILDEND_ANIME = { 40, 70 };
 		private static readonly int[] TRADE_RETURN_ANIME = { 40, 60 };
 		private static readonly int[] TRADE_SPGET_ANIME = { 20, 40 };
@@ -146,18 +135,18 @@ namespace form
 		private static readonly int[] EF_UFOFALL00_OY = { 0, -4, -8, -12 };
 		private static readonly int[] PC_TITLE = { 15, 25 };
 		private static readonly int[] PC_CYCLE3 = { 10, 20, 30, 40, 60, 80 };
-		private static readonly int[] PC_ALL = { 30, 30, 100, 100, 100, 40, 40, 40 };	// contest pages 0..7
+		private static readonly int[] PC_ALL = { 30, 30, 100, 100, 100, 40, 40, 40 };	// コンテストのページ 0..7
 		private static readonly int[] PC_LAST = { 20 };
 		private static readonly int[] TWINKLE_TIME = { 3, 6, 9, 12 };
 		private static readonly int[][][] TWINKLE_CONTEST_OFF = {
 			new int[][] { new int[] { 0, 0 } }, new int[][] { new int[] { -4, -4 }, new int[] { 4, 4 } },
 			new int[][] { new int[] { -6, 0 }, new int[] { 6, 0 } }, new int[][] { new int[] { 0, -6 } } };
-		// sprite offsets and frames: {dx, dy, frame per cycle 0..3}, camel load {dx, dy}, stamp {dx, dy, frame, back1, back2}
+		// 絵の位置とフレーム: 月、ラクダの荷、スタンプ
 		public static readonly int[][] MOON_POS_DATA = { new int[] { 0, 0, 0, 1, 2, 1 } };
 		private static readonly int[][][] CAMEL_OBJ_POS = { new int[][] { new int[] { -6, -12 }, new int[] { 6, -12 } } };
 		private static readonly int[][] STAMP_DATA = MakeStampData(8);
 
-		// screens
+		// 画面
 		public int x_, y_;
 		public int value2_, value3_;
 		public int dialogId_;
@@ -175,7 +164,7 @@ namespace form
 		public string err_method;
 		public int jingle_ = -1;
 		public int loopCounter_, saveState_, wait_;
-		// texts
+		// テキスト
 		public string text_;
 		public object[] selectButtons_;
 		public TextLayout textLay_;
@@ -185,7 +174,7 @@ namespace form
 		public int nextIndex_ = -1;
 		public int pagesNum_;
 		public int[] eventIds_;
-		// subjects
+		// 対象
 		public Tenant tenant_;
 		public TenantData tenantData_;
 		public CustomerData customerData_;
@@ -196,11 +185,11 @@ namespace form
 		public int getObjType_, getObjValue_, getObjFromDataId_;
 		public int humanCharaType_, humanCharaIndex_ = -1;
 		public string humanCharaName_;
-		// clear point (type 16)
+		// ｸﾘｱﾎﾟｲﾝﾄ(type 16)
 		public int clearPoint_cnt, clearPoint_index, clearPoint_mode;
 		public long clearPoint_score, clearPoint_highScore;
 
-		// soft label ids {left, right} per type (subform.cs _init); right 3 = back
+		// 種類ごとのソフトラベル {左, 右}(右 3 = 戻る)
 		private static readonly int[][] softLabels_ = MakeSoftLabels();
 
 		private static int[][] MakeSoftLabels()
@@ -229,17 +218,17 @@ namespace form
 			return a;
 		}
 
-		// the tables that SubForm.12.cs declares without values
+		// SubForm.12.cs で値のない表
 		static SubForm()
 		{
 			SC_WINDOW_BLACK = Graphics.GetColorOfRGB(30, 30, 30);
-			SC_WINDOW_BLUE = Graphics.GetColorOfRGB(0, 93, 238);	// the face colour of DrawBlueElement
+			SC_WINDOW_BLUE = Graphics.GetColorOfRGB(0, 93, 238);	// DrawBlueElement の色
 			fillArea_ = new int[4];
 			pcbdPos = new int[2];
 			pbm_mapchip = new Mapchip[2];
 			tempPcb = new int[][] { new int[2], new int[2] };
 			tempCal = new int[][] { new int[2], new int[2] };
-			sysmmetricScore = new int[] { 8, 4, 2 };	// left/right height difference 0, 1, 2
+			sysmmetricScore = new int[] { 8, 4, 2 };	// 左右の高さの差 0, 1, 2
 			FULLMOON_ANIME = new int[] { 20, 40, 60 };
 			FULLMOON_PYRAMIDCHARM = new int[] { 10, 20, 30, 60, 70 };
 			FULLMOON_ANIME_UFO = new int[] { 10, 20, 40, 60, 80, 100, 120 };

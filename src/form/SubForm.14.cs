@@ -14,7 +14,7 @@ namespace form
 
 		public SubForm(int type) : this(type, 0, 0) {}
 
-		// (x, y): where a menu opens (origin of DrawMenu2)
+		// (x, y): メニューを開く位置
 		public SubForm(int type, int x, int y) : base(4)
 		{
 			type_ = type;
@@ -30,7 +30,7 @@ namespace form
 			return _init();
 		}
 
-		//---------------------------------------------------------- factories
+		//---------------------------------------------------------- 作成
 		public static SubForm MakeDialog(string text)
 		{
 			return MakeDialog(text, "OK", 0);
@@ -41,7 +41,7 @@ namespace form
 			return MakeDialog(text, cmds, 0);
 		}
 
-		// button dialog (type 1): cmds = button names separated by tabs; result_ = chosen button
+		// ボタンのダイアログ(type 1): cmds はタブ区切りのボタン名
 		public static SubForm MakeDialog(string text, string cmds, int defaultSelect)
 		{
 			SubForm f = new SubForm(1);
@@ -50,7 +50,7 @@ namespace form
 			return f;
 		}
 
-		// the dialog shown when the network is not available (BootForm); a plain dialog
+		// 通信できないときのダイアログ
 		public static SubForm MakeNoMymenu(string text)
 		{
 			return MakeDialog(text);
@@ -62,7 +62,7 @@ namespace form
 			selectButtons_ = string.IsNullOrEmpty(cmds) ? new object[0] : StringUtil.Split(cmds, "\t");
 		}
 
-		// talk window (type 0) on the line index of talk.txt ("x\tnext\tpage\tpage…"), args fill <0>, <1>…
+		// 会話(type 0): talk.txt の index 行。args は <0>, <1>…
 		public static SubForm MakeTalkForm(int index, string args)
 		{
 			return MakeTalkForm(index, args, 0, -1);
@@ -81,7 +81,7 @@ namespace form
 			return f;
 		}
 
-		// index -1: text is the talk itself
+		// index -1: text がそのまま会話
 		public static SubForm MakeTalkForm(int index, string text, string args)
 		{
 			if (index >= 0) return MakeTalkForm(index, args);
@@ -100,7 +100,7 @@ namespace form
 			return f;
 		}
 
-		// news (type 10): eventIds_ = news type (0/1 pick the jingle)
+		// ニュース(type 10): eventIds_ = 種類(0/1 でジングル)
 		public static SubForm MakeNews(int id, string args)
 		{
 			AppData ap = AppData.GetInstance();
@@ -111,7 +111,7 @@ namespace form
 			return f;
 		}
 
-		// event message (type 14): pages separated by tabs
+		// イベントメッセージ(type 14): タブ区切りでページ
 		public static SubForm MakeEvent(string msg, string args)
 		{
 			SubForm f = new SubForm(14);
@@ -121,7 +121,7 @@ namespace form
 			return f;
 		}
 
-		// script wait: an empty auto-closing form (type 15) that holds for frames
+		// スクリプトの待ち(type 15): frames の間だけ出る空のフォーム
 		public static SubForm MakeWait(int frames)
 		{
 			SubForm f = new SubForm(15);
@@ -134,7 +134,7 @@ namespace form
 			return args == null ? s : StringUtil.Replace(s, args);
 		}
 
-		// stamps of a request: icon and count
+		// 依頼のスタンプ: アイコンと数
 		public void DrawStampIcon(Graphics g, int x, int y, int icon, int num, int anchor)
 		{
 			string s = "×" + num;
@@ -145,7 +145,7 @@ namespace form
 			g.DrawString(s, x + 22, y + 4);
 		}
 
-		//---------------------------------------------------------- effects of this form (as AppData's)
+		//---------------------------------------------------------- エフェクト
 		public void AddEffectAnime(int id, int sx, int sy, int wait, int value)
 		{
 			effect_.AddElement(new int[] { id, -wait, sx, sy, value });
@@ -176,7 +176,7 @@ namespace form
 			}
 		}
 
-		//---------------------------------------------------------- drawing
+		//---------------------------------------------------------- 描画
 		public override void Draw(Graphics g)
 		{
 			base.Draw(g);
@@ -220,7 +220,7 @@ namespace form
 			}
 		}
 
-		// The screens whose own drawing is not in the project: their texts, subject and list as lines.
+		// 描画のない画面: テキスト・対象・一覧を行で描く
 		private void DrawPlain(Graphics g)
 		{
 			g.SetColor(SC_WINDOW_BLACK);
@@ -278,7 +278,7 @@ namespace form
 			}
 			else if (type_ == TYPE_INFO_INCOME)
 			{
-				// page 0 this month, 1 last month: the balance of each kind of record (AddMoney/SubMoney), then the total
+				// ページ 0 今月, 1 先月: 収支の種類ごとと合計
 				int[][] r = udat_.records_[(apdat_.save_.ints[2] + 12 - page_) % 12];
 				string[] kinds = { "売上", "維持費", "貿易", "給料", "その他" };
 				long sum = 0;
@@ -292,7 +292,7 @@ namespace form
 			}
 			else if (type_ >= 35 && type_ <= 37)
 			{
-				// the card browsed (value1_) or the current one (37: value1_ = the cell): its stamps and the prizes on its 30 cells
+				// スタンプカード: 押したスタンプと景品
 				int card = type_ == 37 ? udat_.stamp_endCardNum_ : value1_, end = udat_.stamp_endCardNum_;
 				int got = card < end ? 30 : card == end ? udat_.stamp_list_.Size() : 0;
 				y = Lines(g, "ｽﾀﾝﾌﾟｶｰﾄﾞ " + (card + 1) + "枚目 " + got + "/30", y);
@@ -307,7 +307,7 @@ namespace form
 			}
 			else if (type_ == TYPE_STAMP_REQUEST)
 			{
-				// page 0 what to achieve, 1 requester, 2 stamps; the chosen one's explanation below
+				// ページ 0 達成内容, 1 依頼者, 2 スタンプ
 				string[] s = new string[ary1.Size()];
 				for (int i = 0; i < s.Length; i++)
 				{
@@ -320,7 +320,7 @@ namespace form
 			}
 			else if (type_ == 43)
 			{
-				// the request browsed: who asks, what and how many, the reward, the stamps, its month
+				// 依頼: 依頼者、内容、報酬、スタンプ、期限
 				Request r = (Request)ary1.ElementAt(page_);
 				string[] reward = { YEN(r.reward1_[1]), LT("ハート") + LT("<0>個", (long)r.reward1_[1]), apdat_.itemData_[r.reward1_[2]].name_ };
 				y = Lines(g, "依頼主 " + r.GetRequestName() + "<br>" + r.GetAchiveTermName() + (r.isAchive_ ? " 達成" : "") + "<br>" + r.GetRequestExplain(), y);
@@ -354,7 +354,7 @@ namespace form
 			else if (type_ == TYPE_BUSINESS_TRADE_RESULT || type_ == TYPE_BUSINESS_TRADE_COUNTRY_UP || type_ == TYPE_BUSINESS_TRADE_PUP
 				|| type_ == TYPE_TENANT_BUILD_END && page_ == 1)
 			{
-				// rewards {0 money / 1 item / 2 tour, , value}, or rows {param, before, after, up} (built: the pyramid's charm, P-power)
+				// 報酬 {種類, , 値} か、パラメータの増加 {項目, 前, 後, 増加}
 				bool res = type_ == TYPE_BUSINESS_TRADE_RESULT;
 				object[] a = res ? new object[ary1.Size()] : (object[])ary1.ElementAt(0);
 				for (int i = 0; res && i < a.Length; i++) a[i] = ary1.ElementAt(i);
@@ -371,7 +371,7 @@ namespace form
 			}
 			else if (type_ == 40 || type_ == TYPE_BUSINESS_TOUR || type_ == TYPE_BUSINESS_TRADE_SP_PRESENT)
 			{
-				// stamping: the card, the request's stamps and the prizes hit; a tour's start or return (its takings); a country's gift
+				// スタンプを押す、ツアーの出発・帰還、国からの贈り物
 				if (type_ == 40) y = Lines(g, "ｽﾀﾝﾌﾟｶｰﾄﾞ " + (value2_ + 1) + "枚目 " + ary1.Size() + "/30 ｽﾀﾝﾌﾟ×" + request_.stampNum_, y);
 				for (int i = 0; type_ == 40 && i < ary3.Size(); i++) y = Lines(g, Nm(ary3.ElementAt(i)) + " GET!", y);
 				if (type_ == TYPE_BUSINESS_TOUR) Lines(g, value1_ == 0 ? "ツアー客がやってきます!!" : businessData_.GetName() + " 終了 売上 " + YEN(businessData_.sumIncome_), y);
@@ -380,7 +380,7 @@ namespace form
 			}
 			else if (type_ == TYPE_TENANT_INFO || type_ == TYPE_TENANT_INFO_CLERKROOM)
 			{
-				// page 0 the facility's values; then its bonuses {kind, value} (SubForm.2.cs), five a page
+				// ページ 0 施設の値、その後ボーナスを5つずつ
 				Vector rows = (Vector)ary1.ElementAt(page_);
 				string s = string.Empty;
 				if (page_ == 0)
@@ -402,8 +402,7 @@ namespace form
 			}
 			else if (type_ == 21)
 			{
-				// three rows of two from row scrollValue_, as Update moves over them; above, the tabs (TenantData.CATEGORY_*) between
-				// arrows, drawn last to be touched over the rows' margins
+				// 2つずつ3行(scrollValue_ から)、上に矢印とタブ
 				Vector list = buildList_[page_];
 				for (int i = scrollValue_ * 2; i < list.Size() && i < scrollValue_ * 2 + 6; i++)
 				{
@@ -442,11 +441,10 @@ namespace form
 			}
 		}
 
-		// the build list's tabs, as talk 27 names them
+		// 建設一覧のタブ(会話27の名前)
 		static readonly string[] BUILD_TAB_NAME = { "設備", "施設", "特別" };
 
-		// a full-moon night (value1_ 0: charm and P-power rise, page 1 their rows {param, before, after, up}; 1: the UFO comes)
-		// and a clerk's appearance (82, value1_ 2): the moon over the pyramid, then what happens
+		// 満月(value1_ 0:魅力・Pﾊﾟﾜｰ上昇 1:UFO 2:従業員の登場)
 		private void Draw_fullMoon(Graphics g)
 		{
 			apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "満月の夜");
@@ -464,7 +462,7 @@ namespace form
 			surface.GameView.AddTouch(2);
 		}
 
-		// five rows from scrollValue_; selectable rows are touch areas
+		// scrollValue_ から5行。選べる行はタッチできる
 		private int Rows(Graphics g, string[] s, int y, bool select)
 		{
 			for (int i = scrollValue_; i < s.Length && i < scrollValue_ + 5; i++, y += 22)
@@ -475,7 +473,7 @@ namespace form
 			return y;
 		}
 
-		// lists browsed with left/right (page_ picks the element)
+		// 左右でめくる一覧(page_ が要素)
 		private bool IsPaged()
 		{
 			return type_ == 43 || type_ == TYPE_BUSINESS_COUNTRYSELECT3 || type_ == TYPE_INFO_COUNTRY || type_ == TYPE_SPFLOOR_DICTIONARY;
@@ -488,7 +486,7 @@ namespace form
 			return y;
 		}
 
-		// what the screen is about
+		// 画面の対象
 		private string Subject()
 		{
 			if (type_ == TYPE_GET_OBJ || type_ == TYPE_GET_OBJ_FROM_CHARA || type_ == TYPE_GET_OBJ_FROM_AWARD || type_ == TYPE_GET_OBJ_FROM_STAMP)

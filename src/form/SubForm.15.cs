@@ -6,19 +6,16 @@ using game;
 
 namespace form
 {
-	// The build info (TYPE_TENANT_BUILDINFO / _RENEWAL): ary1 rows {points put on, least, most, free points of a renewal,
-	// value now, value with the free points, value with the most} for price, charm and P-power.
+	// 建設情報(TYPE_TENANT_BUILDINFO / _RENEWAL): ary1 は価格・魅力・Pﾊﾟﾜｰの行
 	public partial class SubForm
 	{
-		// what a point costs: a tenth of the building's price (a build), a heart (a renewal); a stone every 10 points gained
+		// 1ポイントの費用: 建設は価格の1/10、リニューアルはハート1個。10ポイントごとに石1個
 		const int POINT_PRICE_DIV = 10;
 		const int POINT_HEART = 1;
 		const int STONE_POINTS = 10;
 		static readonly string[] BUILDINFO_PARAM = { "価格", "魅力", "Pﾊﾟﾜｰ" };
 
-		// cost of the build/renewal: 0 money, 1 hearts, 2 stones (chosen: with the points put on, else the least).
-		// A build pays the building's price (each chip of a door column) and the points in money; a renewal the points in hearts.
-		// Stones: the building's own (build) or those already in it (renewal), and those of the points gained
+		// 建設・リニューアルの費用: 0 お金, 1 ハート, 2 石
 		public int GetBuildInfoEva(int kind, bool chosen, bool renewal)
 		{
 			int points = 0, gained = 0;
@@ -31,7 +28,7 @@ namespace form
 			}
 			if (kind == 2)
 			{
-				// a stair keeps no stones (Stair): it is built in its build time
+				// 階段は石を使わない
 				return tenantData_.buildType_ == TenantData.BUILDTYPE_STAIR ? 0 : (renewal ? tenant_.stoneNum_ : tenantData_.buildStoneNumMin_) + gained / STONE_POINTS;
 			}
 			if (kind == 1 || renewal)
@@ -43,13 +40,13 @@ namespace form
 			return price * BuildChips() + price * points / POINT_PRICE_DIV;
 		}
 
-		// the chips built: a door column's from its first chip to the one picked, each waiting for the stones
+		// 建てるチップの数(不思議な扉は列の分)
 		private int BuildChips()
 		{
 			return BitUtil.Check(tenantData_.flag_, TenantData.FLAG_ELEVATOR) ? JMath.Abs(TenantData.tenantBuildAddress[1] - TenantData.firstSelectAddress[1]) + 1 : 1;
 		}
 
-		// the params (now -> with the points, and the points put on), then the cost and the stones
+		// パラメータの変化と費用・石
 		private void Draw_buildInfo(Graphics g)
 		{
 			bool renewal = type_ == TYPE_TENANT_BUILDINFO_RENEWAL;

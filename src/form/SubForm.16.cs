@@ -5,8 +5,7 @@ using data;
 
 namespace form
 {
-	// the clerk screens: the lists (30, 32, TYPE_INFO_CLERK) by the first commit's SubForm2.Draw_clerkAll; the work policies (27),
-	// a clerk's info (25) and the coaching result (34) with the values their updates read
+	// 従業員の画面: 一覧、方針(27)、情報(25)、コーチングの結果(34)
 	public partial class SubForm
 	{
 		private bool Draw_clerkScreen(Graphics g, int y)
@@ -17,7 +16,7 @@ namespace form
 			}
 			else if (type_ == 27)
 			{
-				// page 0 each clerk's policy, 1 their skills, 2 each policy and its clerks (ary3)
+				// ページ 0 方針, 1 スキル, 2 方針ごとの従業員
 				Vector list = page_ == 2 ? ary2 : ary1;
 				string[] s = new string[list.Size()];
 				for (int i = 0; i < s.Length; i++)
@@ -40,7 +39,7 @@ namespace form
 			}
 			else if (type_ == 34)
 			{
-				// page 1 the skill {, before, after, up} and its level, 2 the base params {param, before, after, up}
+				// ページ 1 スキルとレベル, 2 基本パラメータ
 				int[][] r = page_ < 2 ? (int[][])ary1.ElementAt(0) : (int[][])ary2.ElementAt(0);
 				string[] s = new string[r.Length];
 				for (int i = 0; i < s.Length; i++)

@@ -475,7 +475,7 @@ namespace game
 			apdat_.DrawSeb(g, temp_cpos[0], temp_cpos[1], apdat_.resTest_.seb[tenantData.seb_], apdat_.resTest_.img[tenantData.img_], n);
 		}
 
-		//絵の番号(placeholder の絵: 番号だけが意味を持つ)
+		//絵の番号(仮の絵: 番号だけが意味を持つ)
 		const int IMG_CURTAIN = 40;
 		const int IMG_TWINKLE = 29;
 		const int SEB_TWINKLE = 10;

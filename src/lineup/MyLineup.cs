@@ -1,6 +1,6 @@
 namespace lineup {
 
-	// the maker's other apps; nothing fetches a lineup here, so only the saved bytes are kept
+	// 他のアプリの紹介(保存したデータを持つだけ)
 	public class MyLineup {
 
 		static MyLineup instance_;

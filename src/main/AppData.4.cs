@@ -284,10 +284,10 @@ namespace main
 			eventNum_ = new int[eventData_.Length];
 			delayEvents_.RemoveAllElements();
 			popupMessages_.RemoveAllElements();
-			int nameId = udat_.userNameIdCopy_;	// the name chosen on the new-game form stays
+			int nameId = udat_.userNameIdCopy_;	// 新規ゲーム画面で選んだ呼び名は残す
 			udat_.Setting();
 			udat_.userNameId_ = udat_.userNameIdCopy_ = nameId;
-			// Init() puts back the starting values read by Load (the constructors run it before Load)
+			// Load で読んだ値を初期値に戻す
 			foreach(TenantData d in tenantData_) { d.Init(); d.NewGame(); }
 			foreach(CountryData d in countryData_) { d.Init(); d.NewGame(); }
 			foreach(CustomerData d in customerData_) { d.Init(); d.NewGame(); }

@@ -2,14 +2,14 @@ namespace surface {
 	using kairo.unity.io;
 	using kairo.unity.surface;
 
-	// the pad below the game view (on the console host keys come as commands, so it has no touch areas)
+	// ゲーム画面の下のパッド(タッチ範囲なし)
 	public class GamePad : SurfaceBase {
 
 		public const int MODE_VIRTUAL = 0;
 		public const int MODE_PLAIN = 1;
 		public const int MODE_FULL = 2;
 
-		// pad heights at 320 dots wide
+		// 幅320ドットでのパッドの高さ
 		public const float SIZE_FULL = 120;
 		public static int SIZE_PLAIN = 65;
 		public const float SIZE_PLAIN_MIN = 40;
@@ -28,7 +28,7 @@ namespace surface {
 			return instance_;
 		}
 
-		// system.dat "gamepad.txt", line 1: the plain pad's height
+		// system.dat の gamepad.txt: 1行目がパッドの高さ
 		public static void Load(JarInflater inflater) {
 			SIZE_PLAIN = java.lang.JInteger.ParseInt(kairo.unity.util.StringUtil.LoadStringArray(inflater, "gamepad.txt")[0].Trim());
 		}
@@ -41,7 +41,6 @@ namespace surface {
 			mode_ = mode;
 		}
 
-		// nothing can touch it: it has no touch areas
 		public bool IsTouch() {
 			return false;
 		}

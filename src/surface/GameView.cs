@@ -4,12 +4,12 @@ namespace surface {
 	using kairo.unity.surface;
 	using kairo.unity.ui;
 
-	// the game's screen: forms draw on it and register their touch areas here
+	// ゲーム画面(フォームが描き、タッチ範囲を登録する)
 	public class GameView : SurfaceBase {
 
 		static GameView instance_;
 
-		// a touch came since the last draw
+		// 前の描画からタッチがあったか
 		bool touched_;
 
 		public static GameView GetInstance() {
@@ -17,7 +17,7 @@ namespace surface {
 			return instance_;
 		}
 
-		// side soft key width beside the game, in game dots (system.dat "gameview.txt", line 1)
+		// ゲームの横のソフトキーの幅(system.dat の gameview.txt)
 		static int sideSoftWidth_;
 
 		public static void Load(JarInflater inflater) {
@@ -32,7 +32,7 @@ namespace surface {
 			return (int)(GetHeight() * 100 / GetScaleRatio() + 0.01f);
 		}
 
-		// none unless system.dat gives a width
+		// system.dat で指定がなければ 0
 		public int GetSideSoftWidth() {
 			return sideSoftWidth_;
 		}
@@ -45,7 +45,7 @@ namespace surface {
 			return touched_;
 		}
 
-		// the whole view: a touch is the fire key
+		// 画面全体: タッチで決定
 		public static void AddTouch(int id) {
 			AddTouch(id, null);
 		}
@@ -55,7 +55,7 @@ namespace surface {
 			v.Add(id, 0, 0, v.GetGameWidth(), v.GetGameHeight(), 20, option, null, 0, 0);
 		}
 
-		// draws the Seb's frame at x,y; the frame's bounds are the area
+		// Seb のフレームを描き、その範囲をタッチ範囲にする
 		public static void AddTouch(Graphics g, int id, int x, int y, Seb seb, int frame, int value) {
 			seb.DrawFrame(g, x, y, seb.GetManager().img, frame, -1);
 			int x0 = int.MaxValue, y0 = int.MaxValue, x1 = int.MinValue, y1 = int.MinValue;
@@ -96,7 +96,7 @@ namespace surface {
 			AddComponent(c);
 		}
 
-		// the last drawn area with this id and value
+		// id と value が同じ最後のタッチ範囲
 		public new TouchComponent GetComponent(int id, int value) {
 			lock(components_) {
 				foreach(TouchComponent c in components_) {
@@ -106,7 +106,7 @@ namespace surface {
 			return null;
 		}
 
-		// a touch effect at x,y; over a Seb area it shows that Seb's frame
+		// タッチエフェクト(Seb の範囲ならそのフレームを出す)
 		public TouchEffect AddEffect(int id, float x, float y, int frame, TouchComponent component) {
 			object arg = null;
 			Seb seb = component != null ? component.seb : null;
@@ -119,7 +119,7 @@ namespace surface {
 			return TouchEffectManager.GetInstance().AddEffect(this, id, x, y, component, arg);
 		}
 
-		// the top form gets the touch: its OnTouchEvent, then the value (type | index) as a key or a selection
+		// 一番上のフォームにタッチを渡し、値をキーか選択にする
 		public override void OnTouch(TouchEvent e) {
 			touched_ = true;
 			FormBase f = form.FormManager.GetInstance().GetTopForm();

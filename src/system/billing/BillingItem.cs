@@ -2,10 +2,10 @@ namespace system.billing {
 	using java.lang;
 	using kairo.unity.util;
 
-	// an app-store product; its product id "type_value" names what it provides
+	// 課金アイテム(商品ID "種類_値")
 	public class BillingItem {
 
-		// flag: provided inside the game
+		// フラグ: ゲーム内で付与
 		public const int TYPE_IN_GAME_ADD = 1;
 
 		public int id_;
@@ -41,7 +41,7 @@ namespace system.billing {
 			return s.Length > 1 ? s[1] : string.Empty;
 		}
 
-		// "on" 1, "off" 0, else the number
+		// "on" 1, "off" 0, それ以外は数値
 		public int GetProvisionValue() {
 			string v = GetProvisionValueText();
 			if(v.Equals("on")) return 1;

@@ -1,6 +1,6 @@
 namespace system.billing {
 
-	// the app store: it answers unpaid, so nothing is bought; a test may set items_
+	// 課金(支払いはされない。テストは items_ を設定できる)
 	public class BillingManager {
 
 		static BillingManager instance_;

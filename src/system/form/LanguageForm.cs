@@ -3,10 +3,10 @@ namespace system.form {
 	using kairo.unity.surface;
 	using kairo.unity.ui;
 
-	// the language button of the title screen
+	// タイトル画面の言語ボタン
 	public class LanguageForm {
 
-		// touch-area id of the button
+		// ボタンのタッチID
 		const int TOUCH_ID = 100;
 
 		static ThreadStart onTouch_;
@@ -20,7 +20,7 @@ namespace system.form {
 			global::surface.GameView.AddTouch(g, TOUCH_ID, 4, y, 64, 16, 0);
 		}
 
-		// false when the touch was the button's (its action has run)
+		// ボタンのタッチなら処理して false
 		public static bool OnTouchEvent(TouchEvent e) {
 			if(e.component.id != TOUCH_ID || onTouch_ == null) return true;
 			onTouch_();

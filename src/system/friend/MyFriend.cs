@@ -4,13 +4,13 @@ namespace system.friend {
 	using kairo.unity.io;
 	using kairo.unity.util;
 
-	// friend registration kept in the system save: strs[0] name, ints[1] the id sent with it
+	// システムセーブのフレンド登録: strs[0] 名前, ints[1] id
 	public class FriendSave {
 		public SecureString[] strs = { new SecureString(string.Empty) };
 		public SecureInt[] ints = { new SecureInt(0), new SecureInt(0) };
 	}
 
-	// a friend: the id and name the server registered
+	// フレンド: サーバーに登録した id と名前
 	public class Friend {
 		public int id_;
 		public string name_;
@@ -21,7 +21,7 @@ namespace system.friend {
 		}
 	}
 
-	// the friend service
+	// フレンド機能
 	public class MyFriend {
 
 		static MyFriend instance_;
@@ -132,7 +132,7 @@ namespace system.friend {
 			return m.ToArray();
 		}
 
-		// the game save holds no friend data
+		// ゲームのセーブにフレンドのデータはない
 		public void NewGame(bool take) {}
 
 		public void LoadGame(byte[] data) {}

@@ -1,7 +1,7 @@
 namespace system.surface {
 	using kairo.unity.surface;
 
-	// the ad banner's place below the game (the console host shows no ads)
+	// ゲーム画面の下の広告バナー(広告は出ない)
 	public class GameBanner : SurfaceBase {
 
 		static GameBanner instance_;
