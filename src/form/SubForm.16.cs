@@ -39,7 +39,7 @@ namespace form
 			}
 			else if (type_ == 34)
 			{
-				// ページ 1 スキルとレベル, 2 基本パラメータ
+				// ページ 1 スキルとゲージ(1/20単位), 2 基本パラメータ
 				int[][] r = page_ < 2 ? (int[][])ary1.ElementAt(0) : (int[][])ary2.ElementAt(0);
 				string[] s = new string[r.Length];
 				for (int i = 0; i < s.Length; i++)

@@ -119,7 +119,7 @@ namespace surface {
 			return TouchEffectManager.GetInstance().AddEffect(this, id, x, y, component, arg);
 		}
 
-		// 一番上のフォームにタッチを渡し、値をキーか選択にする
+		// 一番上のフォームにタッチを渡し、離した時(5)の値をキーか選択にする
 		public override void OnTouch(TouchEvent e) {
 			touched_ = true;
 			FormBase f = form.FormManager.GetInstance().GetTopForm();
