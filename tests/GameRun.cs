@@ -1,11 +1,18 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 
 // Starts the program as a user does (its own Main), feeds it device commands and keeps what it printed.
 public class GameRun {
 	public string Output;
 	public int ExitCode;
+
+	// what each `screen` printed (the game screen draws the date in every frame)
+	public static string[] Screens(string o) {
+		return Regex.Split("\n" + o, @"(?=\n\d+ \d+ ﾒﾆｭｰ)").Skip(1).ToArray();
+	}
 
 	public static string NewSaveDir() {
 		string dir = Path.Combine(Path.GetTempPath(), "pyramid-test-" + Guid.NewGuid().ToString("N"));

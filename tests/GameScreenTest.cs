@@ -21,11 +21,6 @@ public class GameScreenTest {
 		return run.Output;
 	}
 
-	// what each `screen` printed (the game screen draws the date in every frame)
-	static string[] Screens(string o) {
-		return Regex.Split("\n" + o, @"(?=\n\d+ \d+ ﾒﾆｭｰ)").Skip(1).ToArray();
-	}
-
 	static string[] Dates(string o) {
 		return Regex.Matches(o, @"\d+年\d+月\d+週").Select(m => m.Value).ToArray();
 	}
@@ -38,14 +33,14 @@ public class GameScreenTest {
 	public void ANewGameShowsTheDateAndMoneyAndAWeekPassesIn360Frames() {
 		string o = Play("screen", "wait 340", "screen", "wait 30", "screen");
 		Assert.Equal(new[] { "1年1月1週", "1年1月1週", "1年1月2週" }, Dates(o));
-		Assert.Contains("10,000币", Screens(o)[0]);
+		Assert.Contains("10,000币", GameRun.Screens(o)[0]);
 		Assert.Contains("ﾒﾆｭｰ", o);
 	}
 
 	[Fact]
 	public void TheUpkeepIsPaidWhenTheMonthEnds() {
 		// the clerks break the first rock in the first month: its talks (three fires) stop the time until read
-		string[] s = Screens(Play("wait 1420", "screen", "key fire", "key fire", "key fire", "wait 1100", "screen"));
+		string[] s = GameRun.Screens(Play("wait 1420", "screen", "key fire", "key fire", "key fire", "wait 1100", "screen"));
 		Assert.StartsWith("1年2月", Dates(s[1])[0]);
 		Assert.Equal(10000, Money(s[0]));
 		int money = Money(s[1]);
@@ -54,7 +49,7 @@ public class GameScreenTest {
 
 	[Fact]
 	public void TheMainMenuOpensBySoftKeyFireOrTouchAndListsItsItems() {
-		string[] s = Screens(Play("key soft1", "wait 3", "screen", "key soft3", "wait 2", "screen",
+		string[] s = GameRun.Screens(Play("key soft1", "wait 3", "screen", "key soft3", "wait 2", "screen",
 			"key fire", "wait 3", "screen", "key soft3", "touch 10 10", "wait 3", "screen"));
 		foreach (int i in new[] { 0, 2, 3 }) {
 			Assert.All(MenuItems, item => Assert.Contains(item, s[i]));
@@ -64,7 +59,7 @@ public class GameScreenTest {
 
 	[Fact]
 	public void TouchOrAKeyPutsTheCursorOnAClerkAndFireOpensItsInfo() {
-		string[] s = Screens(Play(ToEntrance.Concat(new[] { "screen", "key fire", "wait 2", "screen", "key soft3",
+		string[] s = GameRun.Screens(Play(ToEntrance.Concat(new[] { "screen", "key fire", "wait 2", "screen", "key soft3",
 			"wait 60", "key fire", "wait 3", "screen" }).ToArray()));
 		Assert.Contains(Clerk, s[0]);
 		Assert.Matches(Info, s[1]);
@@ -73,7 +68,7 @@ public class GameScreenTest {
 
 	[Fact]
 	public void ClerksComeInTheMorningAndGoHomeAtNight() {
-		string[] s = Screens(Play(ToEntrance.Concat(new[] { "screen", "wait 320", "touch 120 120", "wait 2", "screen" }).ToArray()));
+		string[] s = GameRun.Screens(Play(ToEntrance.Concat(new[] { "screen", "wait 320", "touch 120 120", "wait 2", "screen" }).ToArray()));
 		Assert.Contains(Clerk, s[0]);			// came in through the entrance this morning
 		Assert.DoesNotContain("ネフェル", s[1]);	// gone home at night
 		Assert.Equal(new[] { "1年1月1週", "1年1月1週" }, Dates(string.Concat(s)));

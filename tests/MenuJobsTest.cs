@@ -171,7 +171,7 @@ public class MenuJobsTest {
 			Assert.True(at >= 0, s);
 		}
 		// the membership talk is read and closed while the opening it announces still shows
-		Assert.Contains(Regex.Split(o, @"(?=\n\d+ \d+ ﾒﾆｭｰ)"), s => s.Contains("お客さんが来店し始めます!!") && !s.Contains("加盟が認められました!"));
+		Assert.Contains(GameRun.Screens(o), s => s.Contains("お客さんが来店し始めます!!") && !s.Contains("加盟が認められました!"));
 		Assert.Equal(1, rank);
 		Assert.True(open);
 		Assert.True(opened);

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
 using data;
 using form;
 using game;
@@ -69,7 +68,7 @@ public class TimeEventsTest {
 			Enumerable.Range(0, 6).SelectMany(i => new object[] { "key fire", "wait 50", "screen" })).Append(Do(() => Apdat.RemoveAllMenuForms())).ToArray());
 		Assert.Contains("ランク2に昇格しました!", o);
 		// the talk is read and closed while the camel still shows
-		Assert.Contains(Regex.Split(o, @"(?=\n\d+ \d+ ﾒﾆｭｰ)"), s => s.Contains("らくだを譲ってもらいました!!") && !s.Contains("ランク2に昇格しました!"));
+		Assert.Contains(GameRun.Screens(o), s => s.Contains("らくだを譲ってもらいました!!") && !s.Contains("ランク2に昇格しました!"));
 		Assert.Equal(2, Udat.pyramidRank_);
 	}
 
