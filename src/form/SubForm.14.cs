@@ -242,7 +242,8 @@ namespace form
 				body = textAry_[System.Math.Min(page_, textAry_.Length - 1)];
 			}
 			if (body != null) y = Lines(g, body, y);
-			if (type_ == 0 || type_ == 10 || type_ == 14) surface.GameView.AddTouch(2);
+			if (type_ == 0 || type_ == 10 || type_ == 12 || type_ == 13 || type_ == 14) surface.GameView.AddTouch(2);
+			if (type_ == 12) Draw_titleBarArrow(g, 200, 160);
 			if (selectButtons_ != null)
 			{
 				int n = selectButtons_.Length;
@@ -289,6 +290,8 @@ namespace form
 					g.DrawString(kinds[i] + " " + YEN(r[i][0] - r[i][1]), 120, y, 2);
 				}
 				g.DrawString("合計 " + YEN(sum), 120, y, 2);
+				surface.GameView.AddTouch(2);
+				Draw_titleBarArrow(g, 200, 160);
 			}
 			else if (type_ >= 35 && type_ <= 37)
 			{
@@ -326,6 +329,7 @@ namespace form
 				y = Lines(g, "依頼主 " + r.GetRequestName() + "<br>" + r.GetAchiveTermName() + (r.isAchive_ ? " 達成" : "") + "<br>" + r.GetRequestExplain(), y);
 				y = Lines(g, "報酬 " + reward[r.reward1_[0]] + "<br>ｽﾀﾝﾌﾟ×" + r.stampNum_, y + 10);
 				if (r.pubData_ >= 0) Lines(g, "期限 " + (r.pubData_ / 12 + 1) + "年" + (r.pubData_ % 12 + 1) + "月", y);
+				surface.GameView.AddTouch(2);
 				Draw_titleBarArrow(g, 200, 160);
 			}
 			else if (type_ == TYPE_BUSINESS_TRADE_START)
@@ -381,6 +385,7 @@ namespace form
 			else if ((type_ == TYPE_TENANT_INFO || type_ == TYPE_TENANT_INFO_CLERKROOM) && isTenantConfirm_)
 			{
 				Lines(g, "価格 " + YEN(tenantData_.price_) + "\n魅力 " + tenantData_.charm_ + "\nPﾊﾟﾜｰ " + tenantData_.pPower_ + "\n維持費 " + YEN(tenantData_.upkeep_), y);
+				surface.GameView.AddTouch(2);
 			}
 			else if (type_ == TYPE_TENANT_INFO || type_ == TYPE_TENANT_INFO_CLERKROOM)
 			{
@@ -402,7 +407,12 @@ namespace form
 					s += (i > 0 ? "\n" : "") + (b[0] == 1 ? "ボーナスはありません" : t != null ? t.name_ + " " + StringUtil.Replace(string.Concat(TenantData.TB_MSG_NONCOLOR[t.tbType_]), "" + t.tbValue_)
 						: p != null ? p.name_ + " " + PowerSpotData.EFTYPE_MSG[p.efType_] + "+" + p.efValue_ : "ｾｰﾙ " + b[1] + "回");
 				}
-				Lines(g, (page_ + 1) + "/" + ary1.Size(), Lines(g, s, y) + 10);
+				y = Lines(g, s, y) + 10;
+				Lines(g, (page_ + 1) + "/" + ary1.Size(), y);
+				// 上下のページ
+				surface.GameView.AddTouch(2);
+				surface.GameView.AddTouch(g, 1, 70, y - 8, apdat_.resCom_.seb[2], 0, 17);
+				surface.GameView.AddTouch(g, 1, 138, y - 8, apdat_.resCom_.seb[2], 2, 19);
 			}
 			else if (type_ == 21)
 			{
@@ -432,10 +442,13 @@ namespace form
 			else
 			{
 				Vector list = ary1;
+				if (type_ == TYPE_TENANT_BUILD_END) surface.GameView.AddTouch(2);
 				if (list == null || list.Size() == 0 || type_ == TYPE_TENANT_BUILD_END) return;
 				if (IsPaged())
 				{
 					g.DrawString(Nm(list.ElementAt(System.Math.Min(page_, list.Size() - 1))), 120, y, 2);
+					surface.GameView.AddTouch(2);
+					Draw_titleBarArrow(g, 200, 160);
 					return;
 				}
 				for (int i = scrollValue_; i < list.Size() && i < scrollValue_ + 5; i++)

@@ -36,6 +36,7 @@ namespace form
 				for (int i = 0; i < bp.Length; i++) bp[i] = ClerkData.BP_NAME[i] + c.GetBaseParam(i);
 				Lines(g, "ﾗﾝｸ" + c.GetRank() + " 給料 " + YEN(c.GetSalary()) + "\n方針 " + ClerkData.POLICY_NAME[c.policy_] + " " + ClerkData.WORKING_NAME[c.work_]
 					+ "\n" + Skills(c) + "\n" + string.Join(" ", bp) + "\n調子 " + c.condition_value_, y);
+				surface.GameView.AddTouch(2);
 			}
 			else if (type_ == 34)
 			{

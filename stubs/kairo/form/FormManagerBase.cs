@@ -10,6 +10,7 @@ namespace kairo.unity.form {
 		private readonly List<FormBase> forms_ = new List<FormBase>();
 		internal int changes_;
 		private FormBase current_;	// the form whose Update runs now
+		internal FormBase drawing_;	// the form whose Draw runs now
 
 		public FormManagerBase() { instance_ = this; }
 
@@ -80,7 +81,12 @@ namespace kairo.unity.form {
 		public void DrawFrame(Graphics g) {
 			FormBase[] forms;
 			lock(lock_) forms = forms_.ToArray();
-			foreach(FormBase f in forms) f.Draw(g);
+			try {
+				foreach(FormBase f in forms) {
+					drawing_ = f;
+					f.Draw(g);
+				}
+			} finally { drawing_ = null; }
 		}
 	}
 }

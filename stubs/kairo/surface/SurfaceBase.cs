@@ -1,5 +1,6 @@
 // Stands in for the framework's surfaces and touch areas (kairo.unity.surface: SurfaceBase, TouchComponent, TouchEvent, TouchOption).
 using System.Collections.Generic;
+using kairo.unity.form;
 using kairo.unity.ui;
 
 namespace kairo.unity.surface {
@@ -23,16 +24,25 @@ namespace kairo.unity.surface {
 		public virtual void Draw(Graphics g) {}
 		public virtual void OnTouch(TouchEvent e) {}
 
-		public void AddComponent(TouchComponent c) { lock(components_) components_.Add(c); }
+		// an area belongs to the form that is drawn while it is added
+		public void AddComponent(TouchComponent c) {
+			c.form = FormManagerBase.instance_ != null ? FormManagerBase.instance_.drawing_ : null;
+			lock(components_) components_.Add(c);
+		}
 		public void ClearComponents() { lock(components_) components_.Clear(); }
 
-		// the top-most area containing the point (surface coordinates), widened by its option's margins
+		// the top-most area of the top form (or of no form) containing the point (surface coordinates): first by the area
+		// itself, then widened by its option's margins
 		public TouchComponent GetComponent(int x, int y) {
+			FormBase top = FormManagerBase.instance_ != null ? FormManagerBase.instance_.GetTopForm() : null;
 			lock(components_) {
-				for(int i = components_.Count - 1; i >= 0; i--) {
-					TouchComponent c = components_[i];
-					int[] m = c.option != null && c.option.margin != null ? c.option.margin : new int[4];
-					if(x >= c.x - m[0] && y >= c.y - m[1] && x < c.x + c.w + m[2] && y < c.y + c.h + m[3]) return c;
+				for(int pass = 0; pass < 2; pass++) {
+					for(int i = components_.Count - 1; i >= 0; i--) {
+						TouchComponent c = components_[i];
+						if(c.form != null && c.form != top) continue;
+						int[] m = pass > 0 && c.option != null && c.option.margin != null ? c.option.margin : new int[4];
+						if(x >= c.x - m[0] && y >= c.y - m[1] && x < c.x + c.w + m[2] && y < c.y + c.h + m[3]) return c;
+					}
 				}
 			}
 			return null;
@@ -45,6 +55,8 @@ namespace kairo.unity.surface {
 		public TouchOption option;
 		// the sprite sheet the area shows, if any (a touch effect over it shows its frame)
 		public Seb seb;
+		// the form that added it
+		internal FormBase form;
 
 		public long GetKey() { return ((long)id << 32) | (uint)value; }
 		public static int GetId(long key) { return (int)(key >> 32); }
