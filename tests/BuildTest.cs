@@ -121,13 +121,13 @@ public class BuildTest {
 
 	// the clerks carry the truck's stones (what the rock walls would give) to a shop between the entrance and the truck, and to
 	// a パン屋 behind it; 3 weeks after its stones a shop is finished: its balloon, the built screen, no raw
-	// rows on its first page, the pyramid's params on its second
+	// rows on its first page, which taps turn, the pyramid's params on its second
 	[Fact]
 	public void ClerksCarryTheStonesAndAShopIsFinishedAfterItsBuildTime() {
 		int[] stones = null;
 		string o = Play(Do(() => Udat.AddStone(12)), First, Shop, On(14, 0), "wait 3", Talk, "key fire", "wait 3", Talk, "key fire", List, "key right",
 			Shop, On(16, 0), "wait 3", "key fire", "wait 3", "key fire", "wait 3000", Do(() => stones = new[] { At(14, 0).stoneNum_, At(16, 0).stoneNum_ }),
-			"screen", "key fire", "wait 2", "key fire", "wait 2", "screen");
+			"screen", "touch 120 120", "wait 2", "touch 120 120", "wait 2", "screen");
 		Assert.Equal(new[] { 2, 2 }, stones);
 		InOrder(o, "完成", "屋が完成しました");
 		Assert.Matches(@"ﾋﾟﾗﾐｯﾄﾞの魅力 \d+→\d+ \(\+\d+\)\r?\n\d+ \d+ Pﾊﾟﾜｰ \d+→\d+ \(\+\d+\)", o);

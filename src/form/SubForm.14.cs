@@ -407,12 +407,12 @@ namespace form
 					s += (i > 0 ? "\n" : "") + (b[0] == 1 ? "ボーナスはありません" : t != null ? t.name_ + " " + StringUtil.Replace(string.Concat(TenantData.TB_MSG_NONCOLOR[t.tbType_]), "" + t.tbValue_)
 						: p != null ? p.name_ + " " + PowerSpotData.EFTYPE_MSG[p.efType_] + "+" + p.efValue_ : "ｾｰﾙ " + b[1] + "回");
 				}
-				y = Lines(g, s, y) + 10;
-				Lines(g, (page_ + 1) + "/" + ary1.Size(), y);
+				Lines(g, s, y);
+				Lines(g, (page_ + 1) + "/" + ary1.Size(), 170);
 				// 上下のページ
 				surface.GameView.AddTouch(2);
-				surface.GameView.AddTouch(g, 1, 70, y - 8, apdat_.resCom_.seb[2], 0, 17);
-				surface.GameView.AddTouch(g, 1, 138, y - 8, apdat_.resCom_.seb[2], 2, 19);
+				surface.GameView.AddTouch(g, 1, 70, 162, apdat_.resCom_.seb[2], 0, 17);
+				surface.GameView.AddTouch(g, 1, 138, 162, apdat_.resCom_.seb[2], 2, 19);
 			}
 			else if (type_ == 21)
 			{

@@ -1,0 +1,96 @@
+using System;
+using System.Linq;
+using data;
+using game;
+using main;
+using Xunit;
+
+// Taps (issue 20): a tap on what a screen draws does what its key does. A tap on an item selects it and a tap on the
+// selected one opens it; only the top form's areas take a tap; a row's own rect before its neighbour's margins; the
+// screens' whole view is their fire and their arrows turn their pages.
+[Collection("InProcess")]
+public class TapTest {
+	static readonly string[] NewGame = { "wait 400", "key fire", "wait 2", "key fire", "key down", "key down", "key fire",
+		"wait 60", "key fire", "wait 60", "key fire", "wait 2" };
+	static readonly string[] SystemMenu = { "touch 10 10", "wait 3", "touch 51 152", "wait 3", "touch 51 152", "wait 3" };	// ﾒﾆｭｰ > ｼｽﾃﾑ
+
+	static string Run(params string[] cmds) {
+		GameRun run = GameRun.Start(GameRun.NewSaveDir(), cmds.Append("quit").ToArray());
+		Assert.Equal(0, run.ExitCode);
+		Assert.DoesNotContain("error", run.Output);
+		return run.Output;
+	}
+
+	static string Play(params string[] cmds) { return Run(NewGame.Concat(cmds).ToArray()); }
+
+	// 正式版へ: the first tap selects it, the second opens the full version's page; スタート likewise opens the slots
+	[Fact]
+	public void TheTitlesItemsAreSelectedByATapAndOpenedByTheNext() {
+		string o = Run("wait 400", "touch 187 202", "wait 2", "screen", "touch 187 202", "wait 2", "touch 187 178", "wait 2", "screen",
+			"touch 187 178", "wait 3", "screen");
+		string[] s = o.Split("browser ");
+		Assert.Equal(2, s.Length);
+		Assert.Contains("正式版へ", s[0]);
+		Assert.DoesNotContain("セーブスロット", s[1].Substring(0, s[1].LastIndexOf("スタート")));
+		Assert.Contains("セーブスロット", s[1]);
+	}
+
+	// after a key moved the menu's cursor to 運営, a tap on 建設 selects 建設 and the next opens it
+	[Fact]
+	public void AKeyMovesTheMainMenusFocusThatATapJudges() {
+		string[] s = GameRun.Screens(Play("touch 10 10", "wait 3", "key down", "touch 51 37", "wait 3", "screen", "touch 51 37", "wait 5", "screen"));
+		Assert.DoesNotContain("仕事", s[0]);
+		Assert.Contains("ここでは施設を建設できます", s[1]);
+	}
+
+	// with ｼｽﾃﾑ open over the main menu, taps where 運営 is drawn open nothing
+	[Fact]
+	public void OnlyTheTopFormsAreasTakeATap() {
+		string[] s = GameRun.Screens(Play(SystemMenu.Concat(new[] { "touch 51 60", "wait 3", "touch 51 60", "wait 3", "screen" }).ToArray()));
+		Assert.Contains("説明書", s[0]);
+		Assert.DoesNotContain("仕事", s[0]);
+		Assert.DoesNotContain("画質", s[0]);
+	}
+
+	// in the build list, taps on 撤去's text take 撤去, not 階段 below it
+	[Fact]
+	public void ATapOnARowsTextTakesThatRow() {
+		string o = Play("key soft1", "wait 3", "key fire", "wait 80", "key fire", "wait 3", "touch 170 68", "wait 2", "touch 170 68", "wait 3", "screen");
+		Assert.Contains("どこを撤去しますか", o);
+	}
+
+	// ｾｰﾌﾞ's message and 説明書 close by a tap, the manual's arrow turns its page; 情報 > 収支 likewise
+	[Fact]
+	public void TheSaveMessageTheManualAndTheIncomeTurnAndCloseByTap() {
+		string[] s = GameRun.Screens(Play(SystemMenu.Concat(new[] { "touch 75 126", "wait 3", "screen", "touch 120 120", "wait 3", "screen" })
+			.Concat(SystemMenu).Concat(new[] { "touch 75 172", "wait 3", "touch 75 172", "wait 3", "touch 220 70", "wait 2", "screen", "touch 120 120", "wait 3", "screen",
+				"key soft1", "key up", "key up", "key fire", "key up", "key up", "key fire", "wait 2", "touch 220 70", "wait 2", "screen", "touch 120 120", "wait 3", "screen" }).ToArray()));
+		Assert.Contains("ゲームセーブ完了", s[0]);
+		Assert.Contains("【建設】", s[2]);
+		Assert.Contains("先月の収支", s[4]);
+		foreach (int i in new[] { 1, 3, 5 }) Assert.DoesNotMatch("ゲームセーブ完了|【|収支|ｼｽﾃﾑ", s[i]);
+	}
+
+	//---------------------------------------------------------- in the in-process game (InProcessGame)
+	static AppData Apdat { get { return AppData.GetInstance(); } }
+	static Action Do(Action a) { return a; }
+
+	// a shop's info: the down arrow turns to its bonus page, the up arrow back, and a tap on the first page opens its items
+	[Fact]
+	public void TheFacilityInfosArrowsTurnItsPagesAndATapOpensItsItems() {
+		string o = InProcessGame.Play(Do(() => {
+			TenantData.Build(new[] { 14, 0 }, 13, 0, true, false);
+			TenantData.Build(new[] { 16, 0 }, 15, 0, true, false);
+			Tenant.UpdateAllTenantParam();
+			Camera.cursor_pos.Set(14 * Camera.T_W + Camera.T_W / 2, Camera.TR_H / 2, 0);
+			Camera.pos.Set(Camera.cursor_pos);
+			Camera.GetInstance().cursorCnt_ = 0;
+		}), "wait 1", "touch 120 120", "wait 2", "screen", "touch 150 170", "wait 2", "screen", "touch 82 170", "wait 2", "touch 120 230", "wait 3", "screen",
+			"wait 80", "key fire", "wait 2", "key soft3", "wait 2", "key soft3", "wait 2", "key soft3", Do(() => Apdat.frmGame_.ChangeState(0)));
+		Assert.DoesNotContain("error", o);
+		string[] s = o.Split("価格 30币");
+		Assert.Contains("1/2", s[1]);
+		Assert.Contains("2/2", s[1].Substring(s[1].IndexOf("1/2")));
+		Assert.Contains("アイテムを飾ると", s[2]);
+	}
+}
