@@ -12,12 +12,7 @@ using Xunit;
 public class BootTitleTest {
 	const string Title = InProcessGame.Title;	// boot is over and the title menu is up
 
-	static string Save(params string[] cmds) {
-		GameRun run = GameRun.Start(GameRun.NewSaveDir(), cmds);
-		Assert.Equal(0, run.ExitCode);
-		Assert.DoesNotContain("error", run.Output);
-		return run.Output;
-	}
+	static string Save(params string[] cmds) { return GameRun.Run(cmds); }
 
 	[Fact]
 	public void BootShowsTheLoadingBoxThenTheTitleMenu() {

@@ -12,8 +12,6 @@ using Xunit;
 // brings the stones, finds a facility or a plan, and scrolls the view.
 [Collection("InProcess")]
 public class BuildTest {
-	static readonly string[] NewGame = { "wait 400", "key fire", "wait 2", "key fire", "key down", "key down", "key fire",
-		"wait 60", "key fire", "wait 60", "key fire", "wait 2" };
 	static readonly string[] List = { "key soft1", "wait 3", "key fire", "wait 5" };		// 建設: the list, tab 設備
 	static readonly string[] Shop = { "key right", "key right", "key fire", "wait 3" };	// tab 施設: 雑貨屋
 	static readonly string[] Remove = { "key right", "key fire", "wait 3" };				// 撤去
@@ -37,12 +35,7 @@ public class BuildTest {
 		}), "wait 1", "touch 120 120" };
 	}
 
-	static string Run(params object[] cmds) {
-		GameRun run = GameRun.Start(GameRun.NewSaveDir(), F(NewGame, cmds, "quit").Cast<string>().ToArray());
-		Assert.Equal(0, run.ExitCode);
-		Assert.DoesNotContain("error", run.Output);
-		return run.Output;
-	}
+	static string Run(params object[] cmds) { return GameRun.Play(F(cmds).Cast<string>().ToArray()); }
 
 	// the new kingdom without its rock walls; the test ends in the normal state, as the next game needs
 	static string Play(params object[] steps) {
@@ -268,5 +261,20 @@ public class BuildTest {
 			Tenant.UpdateAllTenantParam();
 		}), On(14, 0), "wait 2", "screen", "key down", "wait 2", "screen", "key soft3", "wait 2", On(17, 0), "wait 2", "screen");
 		InOrder(o, "雑貨屋", "価格 30币", "魅力 10", "Pﾊﾟﾜｰ 3", "アイテム なし", "1/2", "お花畑 周囲の施設の魅力が5上昇", "2/2", "事務室", "従業員 ネフェル");
+	}
+
+	// a shop's info by tap: the down arrow turns to its bonus page, the up arrow back, and a tap on the first page opens its items
+	[Fact]
+	public void TheFacilityInfosArrowsTurnItsPagesAndATapOpensItsItems() {
+		string o = Play(Do(() => {
+			TenantData.Build(new[] { 14, 0 }, 13, 0, true, false);
+			TenantData.Build(new[] { 16, 0 }, 15, 0, true, false);
+			Tenant.UpdateAllTenantParam();
+		}), On(14, 0), "wait 2", "screen", "touch 150 170", "wait 2", "screen", "touch 82 170", "wait 2", "touch 120 230", "wait 3", "screen",
+			Talk, "wait 2", "key soft3", "wait 2", "key soft3", "wait 2", "key soft3");
+		string[] s = o.Split("価格 30币");
+		Assert.Contains("1/2", s[1]);
+		Assert.Contains("2/2", s[1].Substring(s[1].IndexOf("1/2")));
+		Assert.Contains("アイテムを飾ると", s[2]);
 	}
 }

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Xunit;
 
 // Starts the program as a user does (its own Main), feeds it device commands and keeps what it printed.
 public class GameRun {
@@ -13,6 +14,21 @@ public class GameRun {
 	public static string[] Screens(string o) {
 		return Regex.Split("\n" + o, @"(?=\n\d+ \d+ ﾒﾆｭｰ)").Skip(1).ToArray();
 	}
+
+	// title -> スタート -> the empty slot -> ゲームスタート -> the opening talk (two pages) read through
+	public static readonly string[] NewGame = { "wait 400", "key fire", "wait 2", "key fire", "key down", "key down", "key fire",
+		"wait 60", "key fire", "wait 60", "key fire", "wait 2" };
+
+	// the commands from a new save folder: what the program printed, which holds no error, and it ended well
+	public static string Run(params string[] cmds) {
+		GameRun run = Start(NewSaveDir(), cmds);
+		Assert.Equal(0, run.ExitCode);
+		Assert.DoesNotContain("error", run.Output);
+		return run.Output;
+	}
+
+	// a new game, then the commands
+	public static string Play(params string[] cmds) { return Run(NewGame.Concat(cmds).Append("quit").ToArray()); }
 
 	public static string NewSaveDir() {
 		string dir = Path.Combine(Path.GetTempPath(), "pyramid-test-" + Guid.NewGuid().ToString("N"));

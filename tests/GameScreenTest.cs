@@ -5,21 +5,13 @@ using Xunit;
 // Issue 4 (game screen): the date and money, time passing and the month's upkeep, the main menu,
 // the cursor by touch and keys, the clerks who come to work.
 public class GameScreenTest {
-	// title -> スタート -> the empty slot -> ゲームスタート -> the opening talk (two pages) read through
-	static readonly string[] NewGame = { "wait 400", "key fire", "wait 2", "key fire", "key down", "key down", "key fire",
-		"wait 60", "key fire", "wait 60", "key fire", "wait 2" };
 	// the view starts left of the entrance (13,0): each touch on a ground chip centres the view on it
 	static readonly string[] ToEntrance = { "touch 230 200", "touch 230 120", "touch 230 120", "touch 80 120", "wait 2" };
 	const string Clerk = "ネフェル ";	// the bottom bar over a clerk of the new game: name and work
 	const string Info = "120 40 (ネフェル|クフ)";	// a clerk's info (type 25)
 	static readonly string[] MenuItems = { "建設", "運営", "経営計画", "ﾋﾟﾗﾐｯﾄﾞ協会", "情報", "ｼｽﾃﾑ" };
 
-	static string Play(params string[] cmds) {
-		GameRun run = GameRun.Start(GameRun.NewSaveDir(), NewGame.Concat(cmds).Append("quit").ToArray());
-		Assert.Equal(0, run.ExitCode);
-		Assert.DoesNotContain("error", run.Output);
-		return run.Output;
-	}
+	static string Play(params string[] cmds) { return GameRun.Play(cmds); }
 
 	static string[] Dates(string o) {
 		return Regex.Matches(o, @"\d+年\d+月\d+週").Select(m => m.Value).ToArray();

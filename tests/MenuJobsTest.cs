@@ -12,18 +12,11 @@ using Xunit;
 // What a new kingdom cannot reach yet (event flags of later ranks) runs in the in-process game (InProcessGame).
 [Collection("InProcess")]
 public class MenuJobsTest {
-	static readonly string[] NewGame = { "wait 400", "key fire", "wait 2", "key fire", "key down", "key down", "key fire",
-		"wait 60", "key fire", "wait 60", "key fire", "wait 2" };
 	// ﾒﾆｭｰ > 情報 (the fifth of six items) > its submenu
 	static readonly string[] Info = { "key soft1", "key up", "key up", "key fire" };
 	static readonly string[] SystemMenu = { "key soft1", "key up", "key fire" };
 
-	static string Play(params string[] cmds) {
-		GameRun run = GameRun.Start(GameRun.NewSaveDir(), NewGame.Concat(cmds).Append("quit").ToArray());
-		Assert.Equal(0, run.ExitCode);
-		Assert.DoesNotContain("error", run.Output);
-		return run.Output;
-	}
+	static string Play(params string[] cmds) { return GameRun.Play(cmds); }
 
 	static string[] Cat(params string[][] parts) { return parts.SelectMany(p => p).ToArray(); }
 

@@ -156,11 +156,9 @@ public class PeopleTest {
 	// 情報 > 従業員 by SubForm2.Draw_clerkAll, its pages
 	[Fact]
 	public void TheClerkScreensShowPoliciesAndValues() {
-		string[] newGame = { "wait 400", "key fire", "wait 2", "key fire", "key down", "key down", "key fire", "wait 60", "key fire", "wait 60", "key fire", "wait 2" };
-		string o = GameRun.Start(GameRun.NewSaveDir(), newGame.Concat(new[] { "key soft1", "key down", "key fire", "key fire", "key fire", "wait 2", "screen", "key soft3", "wait 2",
+		string o = GameRun.Play("key soft1", "key down", "key fire", "key fire", "key fire", "wait 2", "screen", "key soft3", "wait 2",
 			"key soft18", "wait 2", "screen", "key soft18", "wait 2", "screen", "key soft3", "key soft3", "key soft1", "key up", "key up", "key fire", "key down",
-			"key fire", "wait 2", "key right", "wait 2", "screen", "quit" }).ToArray()).Output;
-		Assert.DoesNotContain("error", o);
+			"key fire", "wait 2", "key right", "wait 2", "screen");
 		foreach (string s in new[] { "120 42 ネフェル 石の採掘", "120 64 クフ 建設", "ネフェル 採掘Lv1", "石の採掘 1人", "方針 石の採掘", "運動60 器用40 知識30 魅力50",
 			"従業員一覧 2/4", "現在2人の従業員がいます" }) Assert.Contains(s, o);
 	}

@@ -1,33 +1,19 @@
-using System;
 using System.Linq;
-using data;
-using game;
-using main;
 using Xunit;
 
 // Taps (issue 20): a tap on what a screen draws does what its key does. A tap on an item selects it and a tap on the
 // selected one opens it; only the top form's areas take a tap; a row's own rect before its neighbour's margins; the
-// screens' whole view is their fire and their arrows turn their pages.
-[Collection("InProcess")]
+// screens' whole view is their fire and their arrows turn their pages (the facility info's in BuildTest).
 public class TapTest {
-	static readonly string[] NewGame = { "wait 400", "key fire", "wait 2", "key fire", "key down", "key down", "key fire",
-		"wait 60", "key fire", "wait 60", "key fire", "wait 2" };
 	static readonly string[] SystemMenu = { "touch 10 10", "wait 3", "touch 51 152", "wait 3", "touch 51 152", "wait 3" };	// ﾒﾆｭｰ > ｼｽﾃﾑ
 
-	static string Run(params string[] cmds) {
-		GameRun run = GameRun.Start(GameRun.NewSaveDir(), cmds.Append("quit").ToArray());
-		Assert.Equal(0, run.ExitCode);
-		Assert.DoesNotContain("error", run.Output);
-		return run.Output;
-	}
-
-	static string Play(params string[] cmds) { return Run(NewGame.Concat(cmds).ToArray()); }
+	static string Play(params string[] cmds) { return GameRun.Play(cmds); }
 
 	// 正式版へ: the first tap selects it, the second opens the full version's page; スタート likewise opens the slots
 	[Fact]
 	public void TheTitlesItemsAreSelectedByATapAndOpenedByTheNext() {
-		string o = Run("wait 400", "touch 187 202", "wait 2", "screen", "touch 187 202", "wait 2", "touch 187 178", "wait 2", "screen",
-			"touch 187 178", "wait 3", "screen");
+		string o = GameRun.Run("wait 400", "touch 187 202", "wait 2", "screen", "touch 187 202", "wait 2", "touch 187 178", "wait 2", "screen",
+			"touch 187 178", "wait 3", "screen", "quit");
 		string[] s = o.Split("browser ");
 		Assert.Equal(2, s.Length);
 		Assert.Contains("正式版へ", s[0]);
@@ -69,28 +55,5 @@ public class TapTest {
 		Assert.Contains("【建設】", s[2]);
 		Assert.Contains("先月の収支", s[4]);
 		foreach (int i in new[] { 1, 3, 5 }) Assert.DoesNotMatch("ゲームセーブ完了|【|収支|ｼｽﾃﾑ", s[i]);
-	}
-
-	//---------------------------------------------------------- in the in-process game (InProcessGame)
-	static AppData Apdat { get { return AppData.GetInstance(); } }
-	static Action Do(Action a) { return a; }
-
-	// a shop's info: the down arrow turns to its bonus page, the up arrow back, and a tap on the first page opens its items
-	[Fact]
-	public void TheFacilityInfosArrowsTurnItsPagesAndATapOpensItsItems() {
-		string o = InProcessGame.Play(Do(() => {
-			TenantData.Build(new[] { 14, 0 }, 13, 0, true, false);
-			TenantData.Build(new[] { 16, 0 }, 15, 0, true, false);
-			Tenant.UpdateAllTenantParam();
-			Camera.cursor_pos.Set(14 * Camera.T_W + Camera.T_W / 2, Camera.TR_H / 2, 0);
-			Camera.pos.Set(Camera.cursor_pos);
-			Camera.GetInstance().cursorCnt_ = 0;
-		}), "wait 1", "touch 120 120", "wait 2", "screen", "touch 150 170", "wait 2", "screen", "touch 82 170", "wait 2", "touch 120 230", "wait 3", "screen",
-			"wait 80", "key fire", "wait 2", "key soft3", "wait 2", "key soft3", "wait 2", "key soft3", Do(() => Apdat.frmGame_.ChangeState(0)));
-		Assert.DoesNotContain("error", o);
-		string[] s = o.Split("価格 30币");
-		Assert.Contains("1/2", s[1]);
-		Assert.Contains("2/2", s[1].Substring(s[1].IndexOf("1/2")));
-		Assert.Contains("アイテムを飾ると", s[2]);
 	}
 }
