@@ -53,6 +53,11 @@ namespace game
 		// できる仕事がなければ入口のあたりで待って、また決める。夜は帰る
 		public bool DecideWork()
 		{
+			// お客さん(事務室で休んだ後など)は TenantUseCommon と同じく次の店へ
+			if (objType_ != OBJTYPE_CLERK) {
+				AddCommandGoTenant(0);
+				return true;
+			}
 			ClerkData clerk = GetClerkData();
 			if (udat_.monthCnt_ >= UserData.CLERK_TIME_STOP_WORK) {
 				SetGoHome();
