@@ -265,12 +265,14 @@ namespace form
 					int v = GetTouchValue(CONFIG_VALUES[i], 0);
 					if (i == CONFIG_ORIENTATION) v = v == -1 ? 0 : 1;
 					Draw_btmMsg(g, c[0] + " " + (c.Length > v + 1 ? c[v + 1] : "" + v), y + 20 * i, i == select_, i == select_, i);
+					if (i == select_) Draw_rowArrow(g, y + 20 * i);
 				}
 			}
 			else if (type_ == 20)
 			{
 				string[] items = { apdat_.frmTitle_.newGameName_, UserData.USER_NAME[udat_.userNameId_], "ゲームスタート" };
 				for (int i = 0; i < items.Length; i++) Draw_btmMsg(g, items[i], y + 24 * i, i == select_, i == select_, i);
+				if (select_ == 1) Draw_rowArrow(g, y + 24);
 			}
 			else if (type_ == TYPE_INFO_PYRAMID)
 			{
@@ -456,6 +458,13 @@ namespace form
 					Draw_btmMsg(g, Nm(list.ElementAt(i)), y + 22 * (i - scrollValue_), i == select_, i == select_, i);
 				}
 			}
+		}
+
+		// 選択中の行の値を変える左右の矢印(左右キー)
+		private void Draw_rowArrow(Graphics g, int y)
+		{
+			surface.GameView.AddTouch(g, 1, 16, y + 8, apdat_.resCom_.seb[2], 3, 16);
+			surface.GameView.AddTouch(g, 1, 224, y + 8, apdat_.resCom_.seb[2], 1, 18);
 		}
 
 		// 建設一覧のタブ(会話27の名前)

@@ -58,6 +58,7 @@ namespace form
 				int v = GameUtil.RateConvert(p[0], 0, p[2], p[5], p[6], true);
 				Draw_btmMsg(g, BUILDINFO_PARAM[i] + " " + p[4] + "→" + v + " (+" + (p[0] - p[1]) + ")", 64 + 22 * i, i == select_, i == select_, i);
 			}
+			Draw_rowArrow(g, 64 + 22 * select_);
 			g.SetColor(SC_WINDOW_BLACK);
 			g.DrawString(renewal ? LT("ハート <0>個", GetBuildInfoEva(1, true, true)) : YEN(GetBuildInfoEva(0, true, false)), 120, 140, 2);
 			g.DrawString(LT("石 <0>個", GetBuildInfoEva(2, true, renewal) * (renewal ? 1 : BuildChips())), 120, 158, 2);

@@ -13,6 +13,7 @@ namespace form
 			if (type_ == 30 || type_ == 32 || type_ == TYPE_INFO_CLERK)
 			{
 				SubForm2.Draw_clerkAll(g, page_, scrollValue_, ary1, select_);
+				if (type_ != 30) Draw_titleBarArrow(g, 220, 168);
 			}
 			else if (type_ == 27)
 			{

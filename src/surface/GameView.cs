@@ -128,8 +128,15 @@ namespace surface {
 			int type = (int)(e.component.value & 0xFFFF0000L);
 			int index = (int)(e.component.value & 0xFFFF);
 			Canvas canvas = Canvas.GetInstance();
+			int[] bar = type == 0x40000 && e.component.option != null ? e.component.option.values : null;
 			if(type == 0) {
 				canvas.KeyClick(1 << index);
+			} else if(bar != null) {
+				// スクロールバー(行数, 表示数, 選択の種類): 触った位置までスクロールし、選択を表示内に
+				int max = System.Math.Max(0, bar[0] - bar[1]);
+				int top = System.Math.Min(max, (e.y - e.component.y) * (max + 1) / e.component.h);
+				f.SetTouchValue(type, top);
+				f.SetTouchValue(bar[2], System.Math.Min(System.Math.Max(f.GetTouchValue(bar[2], 0), top), top + bar[1] - 1));
 			} else if(f.GetTouchValue(type, index) == index) {
 				canvas.KeyClick(Canvas.fire);
 			} else {

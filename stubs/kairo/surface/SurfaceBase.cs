@@ -65,6 +65,8 @@ namespace kairo.unity.surface {
 	public class TouchEvent {
 		public TouchComponent component;
 		public int type;
+		// the point touched (surface coordinates)
+		public int x, y;
 	}
 
 	// how a touch area behaves: its values (Create), flags, margins (left, top, right, bottom) and extra arguments

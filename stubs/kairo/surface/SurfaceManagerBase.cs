@@ -29,10 +29,11 @@ namespace kairo.unity.surface {
 			for(int i = surfaceList_.Count - 1; i >= 0; i--) {
 				SurfaceBase s = surfaceList_[i];
 				float r = s.GetScaleRatio() > 0 ? s.GetScaleRatio() / 100 : 1;
-				TouchComponent c = s.GetComponent((int)((x - s.GetX()) / r), (int)((y - s.GetY()) / r));
+				int sx = (int)((x - s.GetX()) / r), sy = (int)((y - s.GetY()) / r);
+				TouchComponent c = s.GetComponent(sx, sy);
 				if(c != null) {
-					s.OnTouch(new TouchEvent { component = c, type = 1 });
-					s.OnTouch(new TouchEvent { component = c, type = 5 });
+					s.OnTouch(new TouchEvent { component = c, type = 1, x = sx, y = sy });
+					s.OnTouch(new TouchEvent { component = c, type = 5, x = sx, y = sy });
 					return;
 				}
 			}
