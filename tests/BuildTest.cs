@@ -13,17 +13,17 @@ using Xunit;
 [Collection("InProcess")]
 public class BuildTest {
 	static readonly string[] List = { "key soft1", "wait 3", "key fire", "wait 5" };		// 建設: the list, tab 設備
-	static readonly string[] Shop = { "key right", "key right", "key fire", "wait 3" };	// tab 施設: 雑貨屋
+	internal static readonly string[] Shop = { "key right", "key right", "key fire", "wait 3" };	// tab 施設: 雑貨屋
 	static readonly string[] Remove = { "key right", "key fire", "wait 3" };				// 撤去
-	static readonly string[] Talk = { "wait 80", "key fire" };							// a talk read and closed
-	static readonly object[] First = F(List, Talk, "wait 3");							// the first 建設 explains first (talk 27)
+	internal static readonly string[] Talk = { "wait 80", "key fire" };							// a talk read and closed
+	internal static readonly object[] First = F(List, Talk, "wait 3");							// the first 建設 explains first (talk 27)
 	// the new game's view: (230,200) centres it on (8,0), (230,120) moves it 3 chips right; then fire on (14,0)
-	static readonly string[] To14 = { "touch 230 200", "touch 230 120", "touch 230 120", "touch 120 120" };
+	internal static readonly string[] To14 = { "touch 230 200", "touch 230 120", "touch 230 120", "touch 120 120" };
 
 	static AppData Apdat { get { return AppData.GetInstance(); } }
 	static UserData Udat { get { return UserData.GetInstance(); } }
 	static Action Do(Action a) { return a; }
-	static object[] F(params object[] parts) { return parts.SelectMany(p => p is object[] a ? F(a) : new[] { p }).ToArray(); }
+	internal static object[] F(params object[] parts) { return parts.SelectMany(p => p is object[] a ? F(a) : new[] { p }).ToArray(); }
 	static Tenant At(int x, int y) { return Apdat.mapchip_[y][x].GetTenant(); }
 
 	// the view scrolled to mapchip (x, y) with the cursor on it, then a touch on it: fire there
@@ -47,7 +47,7 @@ public class BuildTest {
 		}, F(steps, Do(() => Apdat.frmGame_.ChangeState(0))));
 	}
 
-	static void InOrder(string o, params string[] texts) {
+	internal static void InOrder(string o, params string[] texts) {
 		int at = 0;
 		foreach (string t in texts) {
 			at = o.IndexOf(t, at);

@@ -63,22 +63,16 @@ public class TapTest {
 	// list's page, each setting (速度 stays locked as its key leaves it)
 	[Fact]
 	public void TheArrowsBesideARowChangeItsValue() {
-		string o = GameRun.Run(new[] { "wait 400", "key fire", "wait 2", "key fire", "wait 3", "touch 120 66", "wait 3", "touch 230 72", "wait 3", "screen",
-			"key down", "key fire", "wait 60", "key fire", "wait 60", "key fire", "wait 2",
-			"key soft1", "wait 3", "key fire", "wait 85", "key fire", "wait 3", "key right", "key right", "key fire", "wait 3",
-			"touch 230 200", "touch 230 120", "touch 230 120", "touch 120 120", "wait 83", "key fire", "wait 2", "touch 230 72", "wait 3", "screen",
-			"touch 20 72", "wait 3", "screen", "key soft3", "wait 3", "key soft3", "wait 3", "key soft3", "wait 3",
+		string o = GameRun.Run(BuildTest.F(new[] { "wait 400", "key fire", "wait 2", "key fire", "wait 3", "touch 120 66", "wait 3", "touch 230 72", "wait 3", "screen",
+			"key down", "key fire", "wait 60", "key fire", "wait 60", "key fire", "wait 2" }, BuildTest.First, BuildTest.Shop, BuildTest.To14, "wait 3", BuildTest.Talk,
+			"wait 2", "touch 230 72", "wait 3", "screen", "touch 20 72", "wait 3", "screen", "key soft3", "wait 3", "key soft3", "wait 3", "key soft3", "wait 3",
 			"touch 10 10", "wait 3", "touch 51 129", "wait 3", "touch 51 129", "wait 3", "touch 75 126", "wait 3", "touch 75 126", "wait 3",
-			"touch 232 60", "wait 3", "screen", "touch 30 60", "wait 3", "screen", "key soft3", "wait 3", "key soft3", "wait 3", "key soft3", "wait 3" }
-			.Concat(SystemMenu).Concat(new[] { "touch 75 149", "wait 3", "touch 75 149", "wait 3", "touch 230 50", "wait 3", "touch 120 64", "wait 3",
+			"touch 232 60", "wait 3", "screen", "touch 30 60", "wait 3", "screen", "key soft3", "wait 3", "key soft3", "wait 3", "key soft3", "wait 3",
+			SystemMenu, "touch 75 149", "wait 3", "touch 75 149", "wait 3", "touch 230 50", "wait 3", "touch 120 64", "wait 3",
 			"touch 230 70", "wait 3", "touch 120 84", "wait 3", "touch 20 90", "wait 3", "touch 120 104", "wait 3", "touch 230 110", "wait 3",
-			"touch 120 124", "wait 3", "touch 230 130", "wait 3", "touch 120 144", "wait 3", "touch 20 150", "wait 3", "screen", "quit" }).ToArray());
-		int at = 0;
-		foreach (string t in new[] { "120 66 女王様", "価格 30→30 (+1)", "価格 30→30 (+0)", "従業員一覧 2/4", "従業員一覧 1/4",
-			"画質 高画質", "速度 普通", "BGM 2", "効果音 4", "金額表示 小数なし", "画面の向き 縦固定" }) {
-			at = o.IndexOf(t, at);
-			Assert.True(at >= 0, t);
-		}
+			"touch 120 124", "wait 3", "touch 230 130", "wait 3", "touch 120 144", "wait 3", "touch 20 150", "wait 3", "screen", "quit").Cast<string>().ToArray());
+		BuildTest.InOrder(o, "120 66 女王様", "価格 30→30 (+1)", "価格 30→30 (+0)", "従業員一覧 2/4", "従業員一覧 1/4",
+			"画質 高画質", "速度 普通", "BGM 2", "効果音 4", "金額表示 小数なし", "画面の向き 縦固定");
 	}
 }
 

@@ -435,8 +435,7 @@ namespace form
 					g.DrawString(BUILD_TAB_NAME[i], 60 + 60 * i, y + 2, 2);
 					surface.GameView.AddTouch(g, 3, 30 + 60 * i, y, 60, 16, 0x50000 | i);
 				}
-				surface.GameView.AddTouch(g, 18, 16, y + 8, apdat_.resCom_.seb[2], 3, 16);
-				surface.GameView.AddTouch(g, 18, 224, y + 8, apdat_.resCom_.seb[2], 1, 18);
+				Draw_rowArrow(g, y);
 			}
 			else if (Draw_clerkScreen(g, y))
 			{
@@ -460,11 +459,11 @@ namespace form
 			}
 		}
 
-		// 選択中の行の値を変える左右の矢印(左右キー)
+		// 行の左右の矢印(左右キー、建設一覧ではタブ)
 		private void Draw_rowArrow(Graphics g, int y)
 		{
-			surface.GameView.AddTouch(g, 1, 16, y + 8, apdat_.resCom_.seb[2], 3, 16);
-			surface.GameView.AddTouch(g, 1, 224, y + 8, apdat_.resCom_.seb[2], 1, 18);
+			surface.GameView.AddTouch(g, 18, 16, y + 8, apdat_.resCom_.seb[2], 3, 16);
+			surface.GameView.AddTouch(g, 18, 224, y + 8, apdat_.resCom_.seb[2], 1, 18);
 		}
 
 		// 建設一覧のタブ(会話27の名前)
