@@ -57,6 +57,14 @@ public class BootTitleTest {
 		Assert.True(box >= 0 && o.IndexOf("スタート", box) > box);
 	}
 
+	// a registration reply whose version is no number: boot goes on to the title
+	[Fact]
+	public void ARegistrationReplyWithNoVersionNumberGoesOnToTheTitle() {
+		GameRun run = GameRun.Start(new[] { "GAME_SERVER=version=abc" }, GameRun.NewSaveDir(), Title, "screen", "quit");
+		Assert.DoesNotContain("error", run.Output);
+		Assert.Contains("スタート", run.Output);
+	}
+
 	// the first start registers (countdown 30); the second reads it and counts on without registering
 	[Fact]
 	public void ASecondStartReadsTheSystemSaveTheFirstWrote() {

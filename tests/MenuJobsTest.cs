@@ -32,6 +32,7 @@ public class MenuJobsTest {
 		string done = After(o, "全員の方針を");
 		Assert.Contains("全員の方針を「石の採掘を優先」にしました。", done);
 		Assert.Contains("石の採掘", done.Substring(done.IndexOf('\n')));	// the clerks by policy
+		Assert.Contains("120 64 クフ 建設", done);	// the clerk left over takes the policy of her good skill (石運び)
 	}
 
 	// 経営計画: SALE needs hearts; アイテム販売 sells the two papyrus sheets for half their price (50币) each;

@@ -72,6 +72,25 @@ public class PeopleTest {
 		Assert.True(landed);
 	}
 
+	// a ship (5,0) and a magic carpet (10,0) come each morning (the carpet from either side): the ship sails all the way
+	// back, also when the carpet lands while it does (the carpet's talk read at the first landing)
+	[Fact]
+	public void TheShipSailsBackWhileTheCarpetLands() {
+		int last = -1;
+		float x = 0;
+		bool stuck = false;
+		Play(() => {
+			TenantData.Build(new[] { 10, 0 }, 18, 0, true, false);
+			VehicleManager.GetInstance().RegistVehicle(VehicleManager.VEHICLEID_SHIP, new[] { 5, 0 });
+		}, new object[] { "wait 300", "key fire" }.Concat(Watch(1500, () => {
+			VehicleManager v = VehicleManager.GetInstance();
+			stuck |= last == 3 && v.sh_state_[0] != 3 && x > -150;
+			last = v.sh_state_[0];
+			x = v.sh_pos_[0].x_;
+		})).ToArray());
+		Assert.False(stuck);
+	}
+
 	// ナイル村ツアー under way: its customers (ナイルの漁師) come together and buy at the shop; when the last leaves,
 	// the tour ends with its income, and 経営計画 offers it again
 	[Fact]
