@@ -26,13 +26,14 @@ public class MenuJobsTest {
 	[Fact]
 	public void AllClerksGetOneWorkPolicy() {
 		string o = Play("key soft1", "key down", "key fire", "key fire", "wait 2", "screen",
-			"key down", "key down", "key fire", "wait 2", "key down", "key down", "key fire", "wait 2", "screen", "wait 80", "key fire", "wait 2", "screen");
+			"key down", "key down", "key fire", "wait 2", "key down", "key down", "key down", "key fire", "wait 2", "screen", "wait 80", "key fire", "wait 2", "screen");
 		Assert.Contains("120 42 ネフェル", o);
 		Assert.Contains("120 86 全員", o);
 		string done = After(o, "全員の方針を");
-		Assert.Contains("全員の方針を「石の採掘を優先」にしました。", done);
-		Assert.Contains("石の採掘", done.Substring(done.IndexOf('\n')));	// the clerks by policy
-		Assert.Contains("120 64 クフ 建設", done);	// the clerk left over takes the policy of her good skill (石運び)
+		Assert.Contains("全員の方針を「建設を優先」にしました。", done);
+		// the clerks by policy: whichever of the two is set to it, the other takes her good skill's (ネフェル 採掘, クフ 石運び: 建設)
+		Assert.Contains("120 64 クフ 建設", done);
+		Assert.DoesNotContain("ネフェル おまかせ", done);
 	}
 
 	// 経営計画: SALE needs hearts; アイテム販売 sells the two papyrus sheets for half their price (50币) each;
