@@ -78,16 +78,18 @@ public class PeopleTest {
 	public void TheShipSailsBackWhileTheCarpetLands() {
 		int last = -1;
 		float x = 0;
-		bool stuck = false;
+		bool back = false, stuck = false;
 		Play(() => {
 			TenantData.Build(new[] { 10, 0 }, 18, 0, true, false);
 			VehicleManager.GetInstance().RegistVehicle(VehicleManager.VEHICLEID_SHIP, new[] { 5, 0 });
 		}, new object[] { "wait 300", "key fire" }.Concat(Watch(1500, () => {
 			VehicleManager v = VehicleManager.GetInstance();
+			back |= last == 3 && v.sh_state_[0] != 3;	// 3: sailing back (VEHICLE_MODE_RETURN), then standby or the next morning
 			stuck |= last == 3 && v.sh_state_[0] != 3 && x > -150;
 			last = v.sh_state_[0];
 			x = v.sh_pos_[0].x_;
 		})).ToArray());
+		Assert.True(back);
 		Assert.False(stuck);
 	}
 
